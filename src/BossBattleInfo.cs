@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Boss-encounter dialog from a dig; the player fights or runs.
+/// </summary>
+public class BossBattleInfo : MonoBehaviour {
+    public UILabel2 name;
+    public UILabel labContent;
+    public DiggerPanelInfo diggerPanelInfo;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    /// <summary>
+    /// 
+    /// </summary>
+    /// <param name="str">名字</param>
+    /// <param name="content">说明</param>
+    public void show(string str,string content) {
+        name.text = str;
+        labContent.text = content;
+    }
+    /// <summary>
+    /// 战斗
+    /// </summary>
+    public void onBattle() {
+        DiggerBattle(1);
+    }
+    /// <summary>
+    /// 跑路
+    /// </summary>
+    public void onRun() {
+        DiggerBattle(0);
+    }
+    /// <summary>
+    /// type 1 fights and 0 runs; the result is sent as code 503003.
+    /// </summary>
+    public void DiggerBattle(int type) {
+        EEJson  json = EEJsonCreator.createJson();
+        json.setValue("c", 503003);
+        json.setValue("type", type);
+        LoadDataBase.loadDataBase.SendData(new DiggerBattleInfo(json));
+        // Only running re-enables digging here; after a fight the flag stays false on this path.
+        Destroy(gameObject);
+        if(type==0)
+        diggerPanelInfo.isSendDigger = true;
+    }
+    public void closeBut() {
+        onRun();
+    }
+}

@@ -1,0 +1,12 @@
+namespace LSocket.cmd
+{
+    public class CommandID
+    {
+        /**
+         * 登录
+         */
+       
+        public static int LOGIN = 1001;
+      
+    }
+}

@@ -1,0 +1,12 @@
+using ICSharpCode.SharpZipLib.Zip;
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+class MovieController : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}
