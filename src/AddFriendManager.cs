@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EE;
 
 /// <summary>
 /// Add-friend screen: lists recommended players or a name search, filled from roleList when reply

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XmlSd;
 /// <summary>
 /// 箭头及箭头物体
 /// </summary>

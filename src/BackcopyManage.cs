@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.maple.game.vo;
 using System.Collections.Generic;
 using System;
 

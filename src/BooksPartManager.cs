@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Defaults.UI;
 using UnityEngine;
 
 /// <summary>
@@ -76,7 +75,7 @@ public class BooksPartManager : ManagerBase
             if (GameData.currIdtItem != null)
             {
                 isShowIdt = false;
-                GameData.ShowIdtPanel(BtnType.books, BtnType.school);
+                GameData.ShowIdtPanel(GameData.currIdtItem.id, GameData.currIdtItem.stepId);
             }
         }
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cross;
 
 /// <summary>
 /// Opens or toggles the building screen that matches info.type when the button is pressed.

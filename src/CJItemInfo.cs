@@ -1,5 +1,4 @@
 using UnityEngine;
-using EE;
 
 public class CJItemInfo : MonoBehaviour {
     public UITexture texture;

@@ -1,5 +1,3 @@
-using com.game;
-using com.game.vo;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using EE;
 
 /// <summary>
 /// Chat panel: keeps a shared message history of at most chatMsgLength entries and charges a

@@ -1,5 +1,4 @@
 using System;
-using Defaults.UI;
 using UnityEngine;
 
 /// <summary>
@@ -88,12 +87,12 @@ public class DayTaskinfo : MonoBehaviour
                 SceneManager.getInstance().changeToScene("shanZhuang", -1);
                 return;
             }
-            // Types up to technology are buildings, reached by loading the home scene focused on
-            // that building.
-            if (info.type <= BtnType.technology)
+            // Types up to collect_XiuLian (1 to 4) act on a building, reached by loading the home
+            // scene focused on that building (OpenPrefabUI builds no prefab panel for them).
+            if (info.type <= BtnType.collect_XiuLian)
             {
                 ToolManager.ClosePrefabUI();
-                MainUI.currBuildLocaData = (BulidingLocalData)GameData.MyBuilds[info.bType];
+                MainUI.currBuildLocaData = (BuildLocaData)GameData.MyBuilds[info.bType];
                 SZBuildingManager.IsShowExplain = true;
                 SceneManager.getInstance().changeToScene("shanZhuang", -1);
             }

@@ -5,7 +5,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Net;
-using SimpleJson;
 
 
 

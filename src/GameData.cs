@@ -280,7 +280,7 @@ public class GameData {
          CallMsgAnchor((MsgAnchorType)anchor);
     }
 
-    public static void ShowMsgPanel(MsgItem msg, string mv)
+    public static void ShowMsgPanel(MsgItem msg, string mv = "")
     {
         if (msg == null)
         {
@@ -547,7 +547,7 @@ public class GameData {
             PlotPanel.transform.localScale = Vector3.one;
             PlotPanel.transform.localPosition = Vector3.zero;
 
-            if (currPlotItem.Type == PlotType.GK)
+            if (currPlotItem.Type == PlotType.JQ)
             {
                 GKGCManager panelManager = PlotPanel.GetComponent<GKGCManager>();
                 if (GameData.mainMange != null)

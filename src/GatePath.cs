@@ -10,9 +10,9 @@ public class GatePath : EEJsonObjectInterface
     public string cj;
     public int num;
     public int sort;
-    public double x;
-    public double y;
-    public double z;
+    public float x;
+    public float y;
+    public float z;
     public bool fromJson(EEJson json)
     {
         json.getValue("id", out id);

@@ -1,5 +1,4 @@
 using System;
-using FastBuf;
 
 // Token: 0x02000221 RID: 545
 public class Goods : EEJsonObjectInterface, IComparable

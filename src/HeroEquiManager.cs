@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PomeloclientForU3d;
 using System.Linq;
 /// <summary>
 /// Drives the equipment screen. proObj[0] holds the hero list and proObj[1] the backpack grid; the

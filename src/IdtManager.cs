@@ -118,7 +118,7 @@ public class IdtManager : MonoBehaviour
                 arrowsPic.transform.localRotation = new Quaternion(0, 0, 0, 0);
                 arrowsPic.transform.Rotate(Vector3.forward * idtItem.rotation);
             }
-            else if (idtItem.type == arrowsType.up)
+            else if (idtItem.type == arrowsType.flash)
             {
                 obj[0].SetActive(true);
                 obj[1].SetActive(false);

@@ -322,7 +322,7 @@ public class JYWebClient : MonoBehaviour
         else
         {
             Debug.Log(e.Error);
-            if (httpClient.Type == httpType.login)
+            if (httpClient.Type == httpType.game)
             {
                 MsgPanelManager.isSendMessage = true;
                 isShowMsgPanel = true;
@@ -331,7 +331,7 @@ public class JYWebClient : MonoBehaviour
             }
             else
             {
-                // For every type except login, a transport error drops the whole queue.
+                // For every type except game, a transport error drops the whole queue.
                 // ExecReconnection then puts back only the message that was in flight.
                 sendList[httpClient.Type].Clear();
             }
@@ -393,7 +393,7 @@ public class JYWebClient : MonoBehaviour
                         MsgRoot.root.ReLogin(null, null);
                         return;
                     }
-                    else if (jyClient.Type == httpType.login || jyClient.Type == httpType.chat)
+                    else if (jyClient.Type == httpType.game || jyClient.Type == httpType.chat)
                     {
                         GameData.mainMange.space.Allot(result);
                     }
@@ -428,7 +428,7 @@ public class JYWebClient : MonoBehaviour
             if (isReconnection == true)
             {
                 EEJson eeJson = EEJsonCreator.createJson();
-                if (jyClient.Type == httpType.login)
+                if (jyClient.Type == httpType.game)
                 {
                     eeJson = HTTPNano.loginJson;
                 }else if (jyClient.Type == httpType.chat)

@@ -1,4 +1,3 @@
-using FastBuf;
 
 // Token: 0x02000253 RID: 595
 public class JingYing : EEJsonObjectInterface

@@ -92,7 +92,7 @@ public class LoadDataBase : MonoBehaviour
                 dddd[i].SetData();
                 // Pop-up messages are shown at once, and the others are queued on
                 // GameData.msgItems under its lock.
-                if (dddd[i].maType == MsgType.弹框)
+                if (dddd[i].maType == MsgAnchorType.Promptly)
                 {
                     GameData.ShowMsgPanel(GameData.MsgData[dddd[i].k_m.ToString()], dddd[i].k_v);
                 }

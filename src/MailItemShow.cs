@@ -56,7 +56,7 @@ public class MailItemShow : MonoBehaviour
 				temp.fromJson(attach.value);
 				temp.Copy();
 		        heroObj = temp;
-				mIcon.aynascMainTexture = (Texture)IconManager.getHeadIcon(ClientResData.getClientRes(temp.modeId).iconName);
+				mIcon.aynascMainTexture = IconManager.getHeadIcon(ClientResData.getClientRes(temp.modeId).iconName);
 				// Hero heads are drawn at 88 rather than 98 to fit inside the hero frame.
 				mIcon.transform.localScale = new Vector3(88, 88, 1);
 				heroType.gameObject.SetActive(true);

@@ -70,7 +70,7 @@ public class MainUI : ManagerBase
 			InitActVO(data.Json);
 			break;
         case 700004:
-            CensorshipMange.GetGateVO(data.Json);
+            CensorshipMange.GetGateVO(data.Json, false, false);
                 break;
 		default:
 			break;

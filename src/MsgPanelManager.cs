@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 /// <summary>
-/// Message panel; only the globalPopWin type shows the first manager, every other type hides it.
+/// Message panel; only the common type shows the first manager, every other type hides it.
 /// </summary>
 public class MsgPanelManager : MonoBehaviour
 {
@@ -28,7 +28,7 @@ public class MsgPanelManager : MonoBehaviour
         {
             managers[0].SetActive(false);
         }
-        else if (msg.Type == MsgType.globalPopWin)
+        else if (msg.Type == MsgType.common)
         {
             managers[0].GetComponent<GlobalPopWinManager>().Show(msg, mv);
             managers[0].SetActive(true);

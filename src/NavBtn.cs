@@ -251,7 +251,7 @@ public class NavBtn : MonoBehaviour
     /// 将组下的面板销毁
     /// </summary>
     /// <param name="group"></param>
-    public static void DestroyCurrPanel(int? group)
+    public static void DestroyCurrPanel(int? group = null)
     {
         // A null group clears the records without destroying any panel objects.
         if (group != null)

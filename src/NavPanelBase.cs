@@ -39,9 +39,9 @@ public class NavPanelBase : MonoBehaviour
 	void Update () {
         if (isNav)
         {
-            if (type == NavPanelType.Panel)
+            if (type == NavPanelType.ShowAll)
             {
-                // The first Panel-type panel to see the flag clears it, even if its level is not 0
+                // The first ShowAll-type panel to see the flag clears it, even if its level is not 0
                 // and it does nothing.
                 isNav = false;
                 if (level == 0)

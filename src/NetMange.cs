@@ -1,4 +1,3 @@
-using How;
 using System.IO;
 using UnityEngine;
 

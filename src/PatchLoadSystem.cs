@@ -5,9 +5,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using UnityEngine;
 
-using LuaInterface;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 public class sFileInfo
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataBase;
 using System.Collections.Generic;
 using System;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics;
-using EE;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

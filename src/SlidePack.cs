@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using TelveVikUtils;
 
 /// <summary>
 /// Scrolling strip that recycles a fixed set of content slots over a longer item list, wrapping

@@ -1,4 +1,3 @@
-using FastBuf;
 
 // Token: 0x02000234 RID: 564
 public class SortName : EEJsonObjectInterface

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TelveVikUtils;
 
 /// <summary>
 /// Routes server replies by command id to handler coroutines on this object, on a central handler,

@@ -1,4 +1,3 @@
-using FastBuf;
 
 // Token: 0x0200023A RID: 570
 public class Store : EEJsonObjectInterface

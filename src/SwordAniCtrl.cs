@@ -101,7 +101,7 @@ public class SwordAniCtrl: MonoBehaviour {
     }
     
     public void playSound(string str) {
-        GameSound.sPlaySound(str);
+        GameSound.sPlaySound(str, 1);
     }
     
     /// <summary>

@@ -24,7 +24,7 @@ public class TaskManager : ManagerBase {
         }
     }
     private static int[] taskResultType;
-    public static bool GetTaskResultFinished(int? type)
+    public static bool GetTaskResultFinished(int? type = null)
     {
         // With fewer than two entries the array counts as cleared and the answer is always false.
         if (TaskResultType.Length >=2)

@@ -37,9 +37,9 @@ public class TipsBase : MonoBehaviour
 		if(obj is HeroObject ||  obj is Goods || obj is string)
 		{
 			GameObject resource = null;
-			// The existing tooltip is destroyed and rebuilt when a hero follows a battle tooltip
+			// The existing tooltip is destroyed and rebuilt when a hero follows a goods tooltip
 			// or goods follows a hero tooltip; otherwise its object is reused.
-			if(tips == null || (obj is HeroObject && tips.type == TipsType.battle) || (obj is Goods && tips.type == TipsType.hero))
+			if(tips == null || (obj is HeroObject && tips.type == TipsType.goods) || (obj is Goods && tips.type == TipsType.hero))
 			{			
 				if(tips != null)
 				{

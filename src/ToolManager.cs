@@ -44,7 +44,7 @@ public class ToolManager
     /// has more digits than length, an error is logged and only the last length digits are kept,
     /// e.g. 1234 with length 3 gives "234".
     /// </summary>
-    public static string NumToString(int num, int length)
+    public static string NumToString(int num, int length = 2)
     {
         char[] numStr = new char[length];
         char[] bn = num.ToString().ToCharArray();
@@ -393,7 +393,7 @@ public class ToolManager
     /// <summary>
     /// 关闭非统一管理界面 或排除某界面
     /// </summary>
-    public static void CloseNoUnifiedPrefabUI(BtnType? btnType)
+    public static void CloseNoUnifiedPrefabUI(BtnType? btnType = null)
     {
         // A null btnType closes all four systems. Otherwise each system stays open when btnType is
         // its own type or equals currPanelBtnType.

@@ -22,4 +22,10 @@ public class UIState
     } 
 
     public static int lastBuild;
+
+    /// <summary>
+    /// Screen ids that StatS compares with opUI, numbered 0 to 3; the code that sets opUI uses
+    /// plain numbers (0, 5 and 7).
+    /// </summary>
+    public enum OPENID { KCLB, ZZIUI, PAIHUangL, XIULIANT }
 }

@@ -76,7 +76,7 @@ public class WorkShopShenJiangInfo : ManagerBase
         if ((Object)this.CurrGoods == (Object)null || this.CurrGoods.goods == null)
             return;
         // Registers this panel so that the 404008 reply is routed back to UpDataPanel.
-        LoadDataBase.profilerPanel = (MonoBehaviour)this;
+        LoadDataBase.profilerPanel = this;
         EEJson eeJson = EEJsonCreator.createJson();
         eeJson.setValue("c", 404007);
         eeJson.setValue("itemId", this.CurrGoods.goods.id);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utilities;
 
 /// <summary>
 /// Workshop screen with a scrolling equipment grid and two tabs: 0 is the create panel, 1 the

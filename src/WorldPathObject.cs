@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utilities;
 
 public class WorldPathData : EEJsonObjectInterface{
     public int key;
@@ -55,11 +54,11 @@ public class pathPointData : EEJsonObjectInterface {
     /// <summary>
     /// X地图的位置
     /// </summary>
-    public double x;
+    public float x;
     /// <summary>
     /// Y地图的位置
     /// </summary>
-    public double z;
+    public float z;
     public int parm;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using FastBuf;
 
 // Token: 0x02000244 RID: 580
 public class itemstrengthCO : EEJsonObjectInterface

@@ -1,4 +1,3 @@
-using FastBuf;
 
 // Token: 0x0200024B RID: 587
 public class teXinData : EEJsonObjectInterface

@@ -1,0 +1,83 @@
+// Stand-in for the Unity engine: input. There is no device, so no key, button or touch is ever down and every axis is 0.
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27,
+		A = 97,
+		D = 100,
+		S = 115,
+		W = 119,
+		LeftShift = 304
+	}
+
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+
+	public struct Touch
+	{
+		public TouchPhase phase;
+	}
+
+	public static class Input
+	{
+		public static bool multiTouchEnabled = true;
+
+		public static Vector3 mousePosition
+		{
+			get { return Vector3.zero; }
+		}
+
+		public static int touchCount
+		{
+			get { return 0; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			return new Touch();
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return false;
+		}
+
+		public static float GetAxis(string axisName)
+		{
+			return 0f;
+		}
+	}
+}
