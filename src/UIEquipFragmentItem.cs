@@ -13,7 +13,8 @@ public class UIEquipFragmentItem : MonoBehaviour
 	public UILabel2 mNumText;
 
 	/// <summary>
-	/// The source slot a target slot's unit came from; null for an empty or source slot.
+	/// The source slot a target slot's unit came from; null for a source slot. Emptying the slot
+	/// keeps it, since WorkshopRecastUI empties a target slot before giving the unit back.
 	/// </summary>
 	public UIEquipFragmentItem mLinkItem;
 
@@ -31,7 +32,6 @@ public class UIEquipFragmentItem : MonoBehaviour
 	public void setData(EquipFragmentData data)
 	{
 		mData = data;
-		mLinkItem = null;
 		if (mData == null)
 		{
 			if (mIcon != null)
@@ -97,7 +97,7 @@ public class UIEquipFragmentItem : MonoBehaviour
 	void OnClick()
 	{
 		WorkshopRecastUI recast = NGUITools.FindInParents<WorkshopRecastUI>(gameObject);
-		if (!mEnable || recast == null || recast.mResultItem == this)
+		if (!mEnable || recast == null || recast.mResultItem == this || mData == null)
 		{
 			return;
 		}
@@ -105,7 +105,7 @@ public class UIEquipFragmentItem : MonoBehaviour
 		{
 			WorkshopSystem.getInstance().onRemoveFragToChange(this);
 		}
-		else if (mData != null && mNumber > 0)
+		else if (mNumber > 0)
 		{
 			WorkshopSystem.getInstance().onAddFragToChange(this);
 		}

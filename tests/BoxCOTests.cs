@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class BoxCOTests
@@ -12,8 +13,11 @@ public class BoxCOTests
 		return box;
 	}
 
+	// Templates the box reads, and the persistent main manager whose screens a box refreshes.
 	static void Templates()
 	{
+		EngineLoop.Reset();
+		GameData.mainMange = new GameObject("MainMange").AddComponent<MainMange>();
 		GameData.allGoods = new Dictionary<string, Goods>();
 		GameData.allGoods["1001"] = new Goods { baseId = "1001", name = "sword" };
 		GameData.allGoods["2001"] = new Goods { baseId = "2001", name = "shard" };

@@ -1,9 +1,10 @@
+using System;
 using System.IO;
 using PlatformSDK;
 using UnityEngine;
 using Xunit;
 
-public class SdkTests
+public class SdkTests : IDisposable
 {
     const string ServerListUrl = "http://127.0.0.1:9/serverList";
 
@@ -19,6 +20,14 @@ public class SdkTests
             ServerData.sServerList.Add(new ServerData { group = group, server = "http://127.0.0.1:9/Swordsman/doGame" });
         }
         ServerData.sInitFlag = true;
+        LaucherUI.mUpdateLogin = false;
+    }
+
+    public void Dispose()
+    {
+        ServerData.sServerList.Clear();
+        ServerData.sCurServerData = null;
+        ServerData.sInitFlag = false;
         LaucherUI.mUpdateLogin = false;
     }
 

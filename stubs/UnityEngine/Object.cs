@@ -32,12 +32,8 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			Object o = other as Object;
-			if (other != null && o == null)
-			{
-				return false;
-			}
-			return this == o;
+			// Same object, or a destroyed one compared with null; lists can still remove destroyed objects.
+			return ReferenceEquals(this, other) || (other == null && IsNull(this));
 		}
 
 		public override int GetHashCode()

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Resources (text assets from a folder; art answers a blank placeholder) and TextAsset.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -9,6 +10,9 @@ namespace UnityEngine
 	{
 		/// <summary>Folder of the text assets: Load(path) reads &lt;Folder&gt;/&lt;path&gt;.txt|.json|.bytes.</summary>
 		public static string Folder = "Resources";
+
+		/// <summary>Prefabs that the host builds in place of the game's asset files (scenes and prefabs are not shipped); Load answers them first.</summary>
+		public static readonly Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
 
 		static readonly string[] textExtensions = { ".txt", ".json", ".bytes" };
 
@@ -25,6 +29,11 @@ namespace UnityEngine
 		/// <summary>A text asset when its file exists; a blank GameObject (not in the scene) when a prefab may be asked for; else null.</summary>
 		static Object Load(string path, Type systemTypeInstance)
 		{
+			Object prefab;
+			if (Prefabs.TryGetValue(path, out prefab) && systemTypeInstance.IsInstanceOfType(prefab))
+			{
+				return prefab;
+			}
 			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 			{
 				foreach (string ext in textExtensions)

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's controls (UIButtonMessage, UIButtonTween, UIImageButton, UISlider, UIInput): they answer the NGUI events
-// (OnClick, OnPress, OnInput) sent to their object by name, as UICamera would; there is no pointer or keyboard of their own.
+// Stand-in for NGUI's controls (UIButtonMessage, UIButtonTween, UIImageButton, UISlider, UIInput): they answer NGUI's events (OnClick, OnPress, OnInput) sent to their object by name.
 using UnityEngine;
 using AnimationOrTween;
 
