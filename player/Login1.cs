@@ -15,6 +15,7 @@ public static class Login1
 		PlatformSDK.DeviceService.Install(Application.persistentDataPath);
 		PlatformSDK.PlatformService.Install(settings.account, settings.sid, settings.channel, settings.ServerListUrl);
 
+		Resources.Prefabs.Clear();
 		Resources.Prefabs["Tools/MsgRoot"] = BuildMsgRoot();
 		Resources.Prefabs["GUI/NavLoading/prefab/uiRoot"] = BuildNavLoading();
 		Application.loadedLevelName = "Login1";
