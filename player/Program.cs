@@ -25,7 +25,7 @@ public static class Program
 			if (!pressed && laucherUI && laucherUI.mLoginMessage.enabled && (settings.pressLogin || Console.KeyAvailable && Console.ReadLine() != null))
 			{
 				pressed = true;
-				Debug.Log("[player] login button enabled, pressing it");
+				Debug.Log("[player] login tables loaded and login button enabled: pressing it");
 				laucherUI.mLoginMessage.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			}
 			if (Application.loadedLevelName != scene)

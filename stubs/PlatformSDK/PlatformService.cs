@@ -53,9 +53,11 @@ namespace PlatformSDK
 			{
 				case "init":
 					receiver = (string)args[0];
+					Debug.Log("[sdk] init");
 					AndroidJavaObject.UnitySendMessage(receiver, "onInitFinish", "");
 					return null;
 				case "login":
+					Debug.Log("[sdk] login as " + account);
 					AndroidJavaObject.UnitySendMessage(receiver, "onLoginSuccess", sid + "|" + account);
 					return null;
 				case "getChannel":
