@@ -30,9 +30,6 @@ namespace UnityEngine
 
 		public static int targetFrameRate { get; set; } = -1;
 
-		/// <summary>Set by Quit (the stand-in does not end the process).</summary>
-		public static bool QuitRequested { get; private set; }
-
 		public static void RegisterLogCallback(LogCallback handler)
 		{
 			logCallback = handler;
@@ -74,12 +71,11 @@ namespace UnityEngine
 		internal static void ResetState()
 		{
 			pendingOperation = null;
-			QuitRequested = false;
 		}
 
+		/// <summary>The stand-in does not end the process.</summary>
 		public static void Quit()
 		{
-			QuitRequested = true;
 		}
 	}
 }
