@@ -10,37 +10,78 @@ namespace GameServer
 	/// Answers each command with reply code request + 1 and rs. Accounts are kept by accountId; the
 	/// commands after login carry no account, so they answer for the account that logged in last.
 	/// </summary>
-	public class GameCommands
+	public partial class GameCommands
 	{
 		/// <summary>Hero index 0..2 sent in "select" picks these hero templates (CreatePlayer.mHeroId).</summary>
 		static readonly int[] HeroBaseIds = { 50304, 50204, 50104 };
 		/// <summary>Normal and rage skill of each of those heroes, as in HeroTemplate.</summary>
 		static readonly string[][] HeroSkills = { new[] { "1005", "1006" }, new[] { "1003", "1004" }, new[] { "1001", "1002" } };
 
-		class Account
+		public class Account
 		{
 			public string accountId;
 			public RoleInfo role;
 		}
 
-		class RoleInfo
+		/// <summary>
+		/// A role and the facts the replies change, kept in the shapes the replies send them: the role
+		/// object of 200001, the heroes of 300001, the bag of 400001 and the home buildings of 200003.
+		/// Each area's file adds what its commands keep.
+		/// </summary>
+		public partial class RoleInfo
 		{
 			public string id;
 			public string name;
 			public int sex;
 			public int heroIndex;
 			public string resName;
+			public JsonObject info;
+			public JsonArray heros = new JsonArray();
+			public JsonArray items = new JsonArray();
+			public JsonArray builds = new JsonArray();
+			int lastId;
+
+			/// <summary>A new hero or item id: the role id and a running number.</summary>
+			public string NextId()
+			{
+				return id + (++lastId).ToString("D3");
+			}
 		}
 
 		readonly object lockObj = new object();
 		readonly string baseUrl;
 		readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+		/// <summary>The answers of the commands past the login, by request code, added by each area's file.</summary>
+		readonly Dictionary<int, Func<JsonObject, JsonObject>> handlers = new Dictionary<int, Func<JsonObject, JsonObject>>();
 		Account current;
 		int nextRoleId = 10001;
 
 		public GameCommands(string baseUrl)
 		{
 			this.baseUrl = baseUrl;
+			AddEntry();
+			AddManor();
+			AddHeroes();
+			AddItems();
+			AddCombat();
+			AddSocial();
+			AddShop();
+		}
+
+		/// <summary>The role of accountId, or null: what the replies have changed, for a host to read.</summary>
+		public RoleInfo RoleOf(string accountId)
+		{
+			lock (lockObj)
+			{
+				Account account;
+				return accounts.TryGetValue(accountId, out account) ? account.role : null;
+			}
+		}
+
+		/// <summary>The role of the account that logged in last, or null.</summary>
+		RoleInfo Current
+		{
+			get { return current == null ? null : current.role; }
 		}
 
 		/// <summary>
@@ -64,33 +105,20 @@ namespace GameServer
 			return Reply(request, 1);
 		}
 
-		public JsonObject Chat(JsonObject request)
-		{
-			JsonObject reply = Reply(request, 1);
-			reply["chats"] = new JsonArray();
-			return reply;
-		}
-
-		/// <summary>No billing here: every pay request is refused.</summary>
-		public JsonObject Pay(JsonObject request)
-		{
-			return Reply(request, 0);
-		}
-
 		public JsonObject Game(JsonObject request)
 		{
 			lock (lockObj)
 			{
 				int c = Code(request);
 				JsonObject reply;
+				Func<JsonObject, JsonObject> handler;
 				switch (c)
 				{
 					case 100001: return Login(request);
 					case 100005: return CreateRole(request);
-					case 700003: return EnterGate(request);
 					case 300001:
 						reply = Reply(request, 1);
-						reply["heros"] = Heros();
+						reply["heros"] = Current == null ? new JsonArray() : Current.heros.DeepClone();
 						return reply;
 					case 998005:
 						reply = Reply(request, 1);
@@ -101,86 +129,23 @@ namespace GameServer
 						reply = Reply(request, 1);
 						reply["boards"] = new JsonArray();
 						return reply;
-					case 403003:
-						reply = Reply(request, 1);
-						reply["buyVips"] = new JsonArray();
-						return reply;
 					case 200001:
-						if (current == null || current.role == null)
+						if (Current == null)
 							return Reply(request, 0);
 						reply = Reply(request, 1);
-						reply["role"] = Role(current);
-						return reply;
-					case 900003:
-						reply = Reply(request, 1);
-						reply["result"] = "";
-						return reply;
-					case 701001:
-						reply = Reply(request, 1);
-						reply["result"] = "0,0";
-						return reply;
-					case 602001:
-						reply = Reply(request, 1);
-						reply["slaveBox"] = 0;
-						reply["count"] = 0;
-						reply["rels"] = new JsonArray();
-						return reply;
-					case 702001:
-						reply = Reply(request, 1);
-						reply["roles"] = new JsonArray();
-						reply["heros"] = "";
-						reply["roundWin"] = 0;
-						reply["winTimes"] = 0;
-						return reply;
-					case 702015:
-						reply = Reply(request, 1);
-						reply["type"] = 0;
-						reply["nowScore"] = 0;
-						reply["nowLoc"] = 0;
-						reply["loc"] = 0;
-						reply["getBox"] = 0;
-						reply["rankList"] = new JsonArray();
+						reply["role"] = Current.info.DeepClone();
 						return reply;
 					case 400001:
 						reply = Reply(request, 1);
-						reply["items"] = new JsonArray();
-						return reply;
-					case 402001:
-						reply = Reply(request, 1);
-						reply["books"] = new JsonArray();
-						reply["proEnd"] = 0;
-						return reply;
-					case 502001:
-						reply = Reply(request, 1);
-						reply["nowTower"] = 0;
-						reply["canAct"] = 0;
-						reply["towerSoul"] = 0;
-						reply["allTowerSoul"] = 0;
-						reply["towerProp"] = "";
-						return reply;
-					case 203001:
-						reply = Reply(request, 1);
-						reply["tasks"] = new JsonArray();
+						reply["items"] = Current == null ? new JsonArray() : Current.items.DeepClone();
 						return reply;
 					case 200003:
 						reply = Reply(request, 1);
-						reply["home"] = new JsonObject { ["builds"] = new JsonArray(MainBuild()) };
-						return reply;
-					case 301001:
-						reply = Reply(request, 1);
-						reply["score"] = 0;
-						reply["result"] = "1,0,0;2,0,0;3,0,0";
-						return reply;
-					case 302001:
-						reply = Reply(request, 1);
-						reply["infos"] = new JsonArray();
-						reply["useType"] = 0;
-						return reply;
-					case 601003:
-						reply = Reply(request, 1);
-						reply["emails"] = new JsonArray();
+						reply["home"] = new JsonObject { ["builds"] = Current == null ? new JsonArray() : Current.builds.DeepClone() };
 						return reply;
 					default:
+						if (Current != null && handlers.TryGetValue(c, out handler))
+							return handler(request);
 						return Reply(request, 0);
 				}
 			}
@@ -226,37 +191,24 @@ namespace GameServer
 				if (a.role != null && a.role.name == name)
 					return Reply(request, -1);
 			}
-			current.role = new RoleInfo
+			RoleInfo role = new RoleInfo
 			{
 				id = (nextRoleId++).ToString(), name = name, sex = sex,
 				heroIndex = heroIndex, resName = Text(request, "resName")
 			};
+			role.info = NewRole(current.accountId, role);
+			role.heros.Add(NewHero(role, HeroBaseIds[heroIndex], HeroSkills[heroIndex], 1));
+			role.builds.Add(MainBuild());
+			NewRoleEntry(role);
+			NewRoleManor(role);
+			NewRoleHeroes(role);
+			NewRoleItems(role);
+			NewRoleCombat(role);
+			NewRoleSocial(role);
+			NewRoleShop(role);
+			current.role = role;
 			JsonObject reply = Reply(request, 1);
 			reply["hideGates"] = new JsonArray(FirstAct());
-			return reply;
-		}
-
-		/// <summary>
-		/// 700003: the first gate (GateTemplate 111001, whose path leads to the scene gate1).
-		/// </summary>
-		JsonObject EnterGate(JsonObject request)
-		{
-			JsonObject reply = Reply(request, 1);
-			reply["buildId"] = 1;
-			JsonObject gate = new JsonObject
-			{
-				["id"] = 111001, ["isPass"] = 0, ["actId"] = 11100, ["type"] = 0,
-				["gold"] = 0, ["exp"] = 0, ["sp"] = 0, ["sort"] = 1
-			};
-			reply["gateInfo"] = new JsonArray(gate);
-			reply["gold"] = 0;
-			reply["exp"] = 0;
-			reply["stone"] = 0;
-			for (int i = 1; i <= 6; i++)
-			{
-				reply["e" + i] = 0;
-				reply["ae" + i] = 0;
-			}
 			return reply;
 		}
 
@@ -269,29 +221,24 @@ namespace GameServer
 			};
 		}
 
-		JsonArray Heros()
+		/// <summary>A hero of baseId at level 1, at position (0 on the bench).</summary>
+		static JsonObject NewHero(RoleInfo role, int baseId, string[] skills, int position)
 		{
-			JsonArray heros = new JsonArray();
-			if (current == null || current.role == null)
-				return heros;
-			RoleInfo role = current.role;
-			heros.Add(new JsonObject
-			{
-				["id"] = role.id + "1", ["roleId"] = role.id, ["baseId"] = HeroBaseIds[role.heroIndex], ["name"] = "hero",
-				["att"] = 10, ["hp"] = 100, ["maxHp"] = 100, ["def"] = 10, ["speed"] = 10, ["qual"] = 1,
-				["level"] = 1, ["exp"] = 0, ["position"] = 1, ["feture1"] = "", ["feture2"] = "", ["feture3"] = "",
-				["feture4"] = "", ["feture5"] = "", ["normalSkill"] = HeroSkills[role.heroIndex][0],
-				["rageSkill"] = HeroSkills[role.heroIndex][1]
-			});
-			return heros;
-		}
-
-		static JsonObject Role(Account account)
-		{
-			RoleInfo r = account.role;
 			return new JsonObject
 			{
-				["id"] = r.id, ["aid"] = account.accountId, ["sid"] = 1, ["name"] = r.name,
+				["id"] = role.NextId(), ["roleId"] = role.id, ["baseId"] = baseId, ["name"] = "hero",
+				["att"] = 10, ["hp"] = 100, ["maxHp"] = 100, ["def"] = 10, ["speed"] = 10, ["qual"] = 1,
+				["level"] = 1, ["exp"] = 0, ["position"] = position, ["feture1"] = "", ["feture2"] = "", ["feture3"] = "",
+				["feture4"] = "", ["feture5"] = "", ["normalSkill"] = skills[0], ["rageSkill"] = skills[1]
+			};
+		}
+
+		/// <summary>The role object of 200001 for a new role; the replies change it in place.</summary>
+		static JsonObject NewRole(string accountId, RoleInfo r)
+		{
+			return new JsonObject
+			{
+				["id"] = r.id, ["aid"] = accountId, ["sid"] = 1, ["name"] = r.name,
 				["tl"] = 100, ["jl"] = 100, ["mo"] = 0, ["tlsx"] = 100, ["jlsx"] = 100, ["xw"] = 0, ["lv"] = 1,
 				["gd"] = 1000, ["yb"] = 0, ["pointAdd"] = 0, ["vipPoint"] = 0, ["exp"] = 0, ["fexp"] = 0, ["xb"] = r.sex,
 				["owz"] = new JsonArray(1, 0, 0, 0, 0, 0), ["qhs"] = 0, ["mapBuild"] = new JsonArray(),
@@ -311,6 +258,28 @@ namespace GameServer
 				["type"] = 1, ["level"] = 1, ["reapNum"] = "0", ["forceReapPoint"] = "0", ["clearCdPoint"] = "0",
 				["reapCd"] = "0", ["canShowBook"] = "", ["cdEnd"] = 0, ["cd"] = 0, ["state"] = 1, ["reapCdEnd"] = 0
 			};
+		}
+
+		/// <summary>A refusal that shows MessageTemplate msgId: rs 0 with one message.</summary>
+		static JsonObject Refuse(JsonObject request, int msgId)
+		{
+			JsonObject reply = Reply(request, 0);
+			reply["msg"] = new JsonArray(new JsonObject { ["k_m"] = msgId, ["k_v"] = "", ["k_t"] = "", ["k_at"] = 0 });
+			return reply;
+		}
+
+		static int Int(JsonObject o, string key)
+		{
+			int n;
+			return int.TryParse(Text(o, key), out n) ? n : 0;
+		}
+
+		/// <summary>Adds n to the number o[key] and returns the new value.</summary>
+		static int Add(JsonObject o, string key, int n)
+		{
+			int value = Int(o, key) + n;
+			o[key] = value;
+			return value;
 		}
 
 		static JsonObject Reply(JsonObject request, int rs)

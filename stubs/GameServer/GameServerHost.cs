@@ -31,6 +31,8 @@ namespace GameServer
 		Thread thread;
 		GameCommands commands;
 
+		/// <summary>The answers and the facts they keep per role.</summary>
+		public GameCommands Commands { get { return commands; } }
 		public int Port { get; private set; }
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
 

@@ -1,0 +1,44 @@
+// Stand-in for the game's server: friends, mail and the chat channel (jobs 36-39).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class GameCommands
+	{
+		void AddSocial()
+		{
+			handlers[602001] = request =>
+			{
+				JsonObject reply = Reply(request, 1);
+				reply["slaveBox"] = 0;
+				reply["count"] = 0;
+				reply["rels"] = new JsonArray();
+				return reply;
+			};
+			handlers[601003] = request =>
+			{
+				JsonObject reply = Reply(request, 1);
+				reply["emails"] = new JsonArray();
+				return reply;
+			};
+		}
+
+		/// <summary>What a new role starts with for these jobs.</summary>
+		void NewRoleSocial(RoleInfo role)
+		{
+		}
+
+		/// <summary>The chat channel: the poll and its login.</summary>
+		public JsonObject Chat(JsonObject request)
+		{
+			lock (lockObj)
+			{
+				JsonObject reply = Reply(request, 1);
+				reply["chats"] = new JsonArray();
+				return reply;
+			}
+		}
+	}
+}

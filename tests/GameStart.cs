@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Reflection;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start as the player runs it, in process, against the game-server stand-in: Login1 and the
+/// MsgRoot prefab built, SDK login, the login press, 100001 and the scene its reply leads to. A job's
+/// test derives from it, enters the manor and builds its screen's objects as the prefab holds them.
+/// </summary>
+public class GameStart : IDisposable
+{
+	protected readonly GameServerHost server = new GameServerHost();
+
+	public GameStart()
+	{
+		server.Start(0);
+		// A new process: the start scene instantiates MsgRoot once per process.
+		typeof(preLoadMsgRootAndNano).GetField("isLoadMsgRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+		EngineLoop.Reset();
+		PlayerPrefs.DeleteAll();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory("login").FullName;
+		ServerData.sServerList.Clear();
+		ServerData.sCurServerData = null;
+		ServerData.sInitFlag = false;
+		LaucherUI.mUpdateLogin = false;
+	}
+
+	public virtual void Dispose()
+	{
+		EngineLoop.Reset();
+		server.Stop();
+	}
+
+	protected static string TablesFolder()
+	{
+		DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!Directory.Exists(Path.Combine(dir.FullName, "src", "Resources", "Data")))
+		{
+			dir = dir.Parent;
+		}
+		return Path.Combine(dir.FullName, "src", "Resources");
+	}
+
+	/// <summary>Starts the game for account, presses login once it is enabled, and runs until the scene is reached.</summary>
+	protected void LoginAndReach(string account, string scene)
+	{
+		PlayerSettings settings = new PlayerSettings { serverUrl = server.BaseUrl, resourcesFolder = TablesFolder(), account = account, sid = "sid-" + account, channel = 3 };
+		LaucherUI laucherUI = Login1.Build(settings);
+		Assert.True(Run(() => laucherUI.mLoginMessage.enabled), "login button never enabled");
+		laucherUI.mLoginMessage.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Application.loadedLevelName == scene), "scene is " + Application.loadedLevelName);
+	}
+
+	/// <summary>Sends a message to the game's URL as another client would (a role made over the wire).</summary>
+	protected void Send(string message)
+	{
+		using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+		{
+			http.PostAsync(server.BaseUrl + GameServerHost.GamePath, new StringContent("message=" + message)).Result.EnsureSuccessStatusCode();
+		}
+	}
+
+	/// <summary>Makes account a role named name over the wire, then starts the game into the manor with the scene's MainUI.</summary>
+	protected MainUI EnterManor(string account, string name)
+	{
+		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
+		Send("{\"c\":100005,\"select\":\"2,0\",\"name\":\"" + name + "\",\"resName\":\"10010\"}");
+		LoginAndReach(account, "shanZhuang");
+		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
+		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
+
+		GameObject go = new GameObject("MainUI");
+		MainUI main = go.AddComponent<MainUI>();
+		main.NewBox = Child(go, "NewBox");
+		Child(main.NewBox, "newText").AddComponent<UISprite>();
+		main.giftNewBox = Child(go, "giftNewBox");
+		main.emailNote = Child(go, "emailNote");
+		main.MainUIBtns = Child(go, "MainUIBtns");
+		main.mianUI = Child(go, "mianUI");
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
+		Settle();
+		return main;
+	}
+
+	/// <summary>The top role bar: name, stamina, energy, exp and the four purses.</summary>
+	static GameObject BuildRoleBar()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/RoleItemTop/prefab/MainUI_LeftTop");
+		RoleItemUI ui = root.AddComponent<RoleItemUI>();
+		ui.icon = Child(root, "icon").AddComponent<UITexture>();
+		ui.pmgressBar = new UISprite[3];
+		ui.vipSprite = new UISprite[3];
+		for (int i = 0; i < 3; i++)
+		{
+			ui.pmgressBar[i] = Child(root, "bar" + i).AddComponent<UISprite>();
+			ui.vipSprite[i] = Child(root, "vip" + i).AddComponent<UISprite>();
+		}
+		ui.butSprite = Child(root, "but").AddComponent<UISprite>();
+		ui.labText = new UILabel[8];
+		for (int i = 0; i < ui.labText.Length; i++)
+		{
+			ui.labText[i] = Child(root, "lab" + i).AddComponent<UILabel>();
+		}
+		ui.levelImg = Child(root, "level").AddComponent<LevelImgManager>();
+		ui.levelImg.LvImg = new UISprite[] { Child(root, "lv0").AddComponent<UISprite>(), Child(root, "lv1").AddComponent<UISprite>(), Child(root, "lv2").AddComponent<UISprite>() };
+		ui.mPPBtn = Child(root, "pp");
+		return root;
+	}
+
+	static GameObject BuildAnnouncement()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/announcement/prefab/announcement");
+		AnnoManager anno = root.AddComponent<AnnoManager>();
+		anno.grid = Child(root, "grid").transform;
+		anno.contentTemp = Child(root, "content");
+		return root;
+	}
+
+	/// <summary>Frames paced for the network replies that arrive on other threads.</summary>
+	protected static bool Run(Func<bool> done)
+	{
+		for (int i = 0; i < 3000 && !done(); i++)
+		{
+			EngineLoop.Frame();
+			Thread.Sleep(2);
+		}
+		return done();
+	}
+
+	/// <summary>Runs frames until every request sent has had its reply handled.</summary>
+	protected static void Settle()
+	{
+		for (int i = 0; i < 20; i++)
+		{
+			EngineLoop.Frame();
+			Thread.Sleep(5);
+		}
+	}
+
+	protected static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+}
