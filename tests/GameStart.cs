@@ -18,7 +18,7 @@ public class GameStart : IDisposable
 
 	public GameStart()
 	{
-		server.Start(0);
+		server.Start(0, Path.Combine(TablesFolder(), "Data"));
 		// A new process: the start scene instantiates MsgRoot once per process.
 		typeof(preLoadMsgRootAndNano).GetField("isLoadMsgRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 		EngineLoop.Reset();

@@ -9,14 +9,14 @@ namespace GameServer
 	{
 		void AddCombat()
 		{
-			handlers[700003] = EnterGate;
-			handlers[701001] = request =>
+			On(700003, EnterGate);
+			On(701001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["result"] = "0,0";
 				return reply;
-			};
-			handlers[702001] = request =>
+			});
+			On(702001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["roles"] = new JsonArray();
@@ -24,8 +24,8 @@ namespace GameServer
 				reply["roundWin"] = 0;
 				reply["winTimes"] = 0;
 				return reply;
-			};
-			handlers[702015] = request =>
+			});
+			On(702015, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["type"] = 0;
@@ -35,8 +35,8 @@ namespace GameServer
 				reply["getBox"] = 0;
 				reply["rankList"] = new JsonArray();
 				return reply;
-			};
-			handlers[502001] = request =>
+			});
+			On(502001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["nowTower"] = 0;
@@ -45,12 +45,29 @@ namespace GameServer
 				reply["allTowerSoul"] = 0;
 				reply["towerProp"] = "";
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>
 		void NewRoleCombat(RoleInfo role)
 		{
+		}
+
+		/// <summary>602001 type 3: the role's retainers and slots.</summary>
+		JsonObject Retainers(JsonObject request)
+		{
+			JsonObject reply = Reply(request, 1);
+			reply["type"] = 3;
+			reply["slaveBox"] = 0;
+			reply["count"] = 0;
+			reply["rels"] = new JsonArray();
+			return reply;
+		}
+
+		/// <summary>602011 type 3 for one of the role's retainers: dismisses it; null when roleId is none of them.</summary>
+		JsonObject DismissRetainer(JsonObject request)
+		{
+			return null;
 		}
 
 		/// <summary>

@@ -9,13 +9,13 @@ namespace GameServer
 	{
 		void AddHeroes()
 		{
-			handlers[301001] = request =>
+			On(301001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["score"] = 0;
 				reply["result"] = "1,0,0;2,0,0;3,0,0";
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>

@@ -9,13 +9,13 @@ namespace GameServer
 	{
 		void AddItems()
 		{
-			handlers[402001] = request =>
+			On(402001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["books"] = new JsonArray();
 				reply["proEnd"] = 0;
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>

@@ -9,13 +9,13 @@ namespace GameServer
 	{
 		void AddManor()
 		{
-			handlers[302001] = request =>
+			On(302001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["infos"] = new JsonArray();
 				reply["useType"] = 0;
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>

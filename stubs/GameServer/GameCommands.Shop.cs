@@ -9,24 +9,24 @@ namespace GameServer
 	{
 		void AddShop()
 		{
-			handlers[203001] = request =>
+			On(203001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["tasks"] = new JsonArray();
 				return reply;
-			};
-			handlers[900003] = request =>
+			});
+			On(900003, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["result"] = "";
 				return reply;
-			};
-			handlers[403003] = request =>
+			});
+			On(403003, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["buyVips"] = new JsonArray();
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>

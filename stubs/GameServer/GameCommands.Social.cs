@@ -9,24 +9,31 @@ namespace GameServer
 	{
 		void AddSocial()
 		{
-			handlers[602001] = request =>
+			On(602001, request =>
 			{
+				if (Int(request, "type") == 3)
+					return Retainers(request);
 				JsonObject reply = Reply(request, 1);
 				reply["slaveBox"] = 0;
 				reply["count"] = 0;
 				reply["rels"] = new JsonArray();
 				return reply;
-			};
-			handlers[601003] = request =>
+			});
+			On(601003, request =>
 			{
 				JsonObject reply = Reply(request, 1);
 				reply["emails"] = new JsonArray();
 				return reply;
-			};
+			});
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>
 		void NewRoleSocial(RoleInfo role)
+		{
+		}
+
+		/// <summary>A raid makes the raider one of the target's enemies (602001 type 2).</summary>
+		void AddEnemy(RoleInfo target, RoleInfo raider)
 		{
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the command answers, and the few facts the player's own input changes.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -50,15 +51,31 @@ namespace GameServer
 
 		readonly object lockObj = new object();
 		readonly string baseUrl;
+		readonly string tablesFolder;
+		readonly Dictionary<string, JsonArray> tables = new Dictionary<string, JsonArray>();
 		readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
 		/// <summary>The answers of the commands past the login, by request code, added by each area's file.</summary>
 		readonly Dictionary<int, Func<JsonObject, JsonObject>> handlers = new Dictionary<int, Func<JsonObject, JsonObject>>();
 		Account current;
 		int nextRoleId = 10001;
 
-		public GameCommands(string baseUrl)
+		/// <summary>What using an item does, by its baseId: the role value it raises and by how much; each area's file adds its goods.</summary>
+		readonly Dictionary<string, KeyValuePair<string, int>> useEffects = new Dictionary<string, KeyValuePair<string, int>>();
+		/// <summary>Goods of MarketTemplate that are no bag item (places, slots, packs), by goodsId: what buying one does.</summary>
+		readonly Dictionary<int, Action<RoleInfo, JsonObject>> purchases = new Dictionary<int, Action<RoleInfo, JsonObject>>();
+		/// <summary>The role values and the reply keys that report their new totals.</summary>
+		static readonly Dictionary<string, string> ReplyKeys = new Dictionary<string, string>
+		{
+			["gd"] = "gold", ["yb"] = "point", ["tl"] = "sp", ["jl"] = "energy", ["qhs"] = "stone", ["xw"] = "practice"
+		};
+
+		/// <summary>tablesFolder holds the game tables (src/Resources/Data): prices, items and rewards are read there.</summary>
+		public GameCommands(string baseUrl, string tablesFolder)
 		{
 			this.baseUrl = baseUrl;
+			this.tablesFolder = tablesFolder;
+			On(403001, Buy);
+			On(400003, UseItem);
 			AddEntry();
 			AddManor();
 			AddHeroes();
@@ -66,6 +83,12 @@ namespace GameServer
 			AddCombat();
 			AddSocial();
 			AddShop();
+		}
+
+		/// <summary>Registers the answer of a request code; a code has one answer.</summary>
+		void On(int code, Func<JsonObject, JsonObject> handler)
+		{
+			handlers.Add(code, handler);
 		}
 
 		/// <summary>The role of accountId, or null: what the replies have changed, for a host to read.</summary>
@@ -258,6 +281,114 @@ namespace GameServer
 				["type"] = 1, ["level"] = 1, ["reapNum"] = "0", ["forceReapPoint"] = "0", ["clearCdPoint"] = "0",
 				["reapCd"] = "0", ["canShowBook"] = "", ["cdEnd"] = 0, ["cd"] = 0, ["state"] = 1, ["reapCdEnd"] = 0
 			};
+		}
+
+		/// <summary>The rows of a game table, read once.</summary>
+		JsonArray Table(string name)
+		{
+			JsonArray rows;
+			if (!tables.TryGetValue(name, out rows))
+			{
+				rows = JsonNode.Parse(File.ReadAllText(Path.Combine(tablesFolder, name + ".txt"))).AsArray();
+				tables[name] = rows;
+			}
+			return rows;
+		}
+
+		/// <summary>The first row of table whose key reads value, or null.</summary>
+		JsonObject Row(string table, string key, string value)
+		{
+			foreach (JsonNode row in Table(table))
+			{
+				if (Text(row.AsObject(), key) == value)
+					return row.AsObject();
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Puts num of baseId into the role's bag: onto its stack, or as a new item with its ItemTemplate
+		/// columns. Returns the stack.
+		/// </summary>
+		JsonObject GiveItem(RoleInfo role, string baseId, int num)
+		{
+			foreach (JsonNode node in role.items)
+			{
+				JsonObject stack = node.AsObject();
+				if (Text(stack, "baseId") == baseId && Int(stack, "location") == 2)
+				{
+					Add(stack, "num", num);
+					return stack;
+				}
+			}
+			JsonObject item = Row("ItemTemplate", "baseId", baseId).DeepClone().AsObject();
+			item["id"] = role.NextId();
+			item["roleId"] = role.id;
+			item["heroId"] = "0";
+			item["num"] = num;
+			item["location"] = 2;
+			item["grid"] = role.items.Count;
+			role.items.Add(item);
+			return item;
+		}
+
+		/// <summary>The item of the role with id, or null.</summary>
+		static JsonObject Item(RoleInfo role, string id)
+		{
+			foreach (JsonNode node in role.items)
+			{
+				if (Text(node.AsObject(), "id") == id)
+					return node.AsObject();
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// 403001 {goodsId}: the MarketTemplate row's price (its discount price when it has one) in gold or
+		/// yuanbao; short → message 100301 (gold) or 100302 (yuanbao) with the price. The goods go into the
+		/// bag, or do what purchases holds for them.
+		/// </summary>
+		JsonObject Buy(JsonObject request)
+		{
+			JsonObject store = Row("MarketTemplate", "id", Text(request, "goodsId"));
+			if (store == null)
+				return Reply(request, 0);
+			RoleInfo role = Current;
+			int gold = Int(store, "exp_discountPrice_subgold") > 0 ? Int(store, "exp_discountPrice_subgold") : Int(store, "exp_price_subgold");
+			int point = Int(store, "exp_discountPrice_subpoint") > 0 ? Int(store, "exp_discountPrice_subpoint") : Int(store, "exp_price_subpoint");
+			if (Int(role.info, "gd") < gold || Int(role.info, "yb") < point)
+			{
+				JsonObject refusal = Refuse(request, Int(role.info, "gd") < gold ? 100301 : 100302);
+				refusal["msg"][0]["k_v"] = (Int(role.info, "gd") < gold ? gold : point) + "|0";
+				return refusal;
+			}
+			JsonObject reply = Reply(request, 1);
+			reply["gold"] = Add(role.info, "gd", -gold);
+			reply["point"] = Add(role.info, "yb", -point);
+			Action<RoleInfo, JsonObject> purchase;
+			if (purchases.TryGetValue(Int(store, "id"), out purchase))
+				purchase(role, reply);
+			else
+				reply["item"] = GiveItem(role, Text(store, "goods"), Math.Max(1, Int(store, "goodsNum"))).DeepClone();
+			return reply;
+		}
+
+		/// <summary>
+		/// 400003 {itemId, heroId}: one of the stack is used up and raises the role value useEffects names
+		/// for its baseId; the reply carries that value's new total. An item with no use is refused.
+		/// </summary>
+		JsonObject UseItem(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject item = Item(role, Text(request, "itemId"));
+			KeyValuePair<string, int> effect;
+			if (item == null || Int(item, "num") < 1 || !useEffects.TryGetValue(Text(item, "baseId"), out effect))
+				return Reply(request, 0);
+			if (Add(item, "num", -1) == 0)
+				role.items.Remove(item);
+			JsonObject reply = Reply(request, 1);
+			reply[ReplyKeys[effect.Key]] = Add(role.info, effect.Key, effect.Value);
+			return reply;
 		}
 
 		/// <summary>A refusal that shows MessageTemplate msgId: rs 0 with one message.</summary>

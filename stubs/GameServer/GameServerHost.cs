@@ -36,7 +36,8 @@ namespace GameServer
 		public int Port { get; private set; }
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
 
-		public void Start(int port)
+		/// <summary>tablesFolder: the game tables the answers read (src/Resources/Data).</summary>
+		public void Start(int port, string tablesFolder)
 		{
 			if (port == 0)
 			{
@@ -46,7 +47,7 @@ namespace GameServer
 				probe.Stop();
 			}
 			Port = port;
-			commands = new GameCommands(BaseUrl);
+			commands = new GameCommands(BaseUrl, tablesFolder);
 			listener = new HttpListener();
 			listener.Prefixes.Add(BaseUrl + "/");
 			listener.Start();

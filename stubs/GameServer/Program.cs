@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the console start. Settings: a JSON file {"port": N} (default settings.json beside the program) or --port N.
+// Stand-in for the game's server: the console start. Settings: a JSON file {"port": N, "tables": folder of the game tables} (default settings.json beside the program) or --port N.
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
@@ -19,14 +19,14 @@ namespace GameServer
 				else
 					settingsPath = args[i];
 			}
+			JsonNode settings = JsonNode.Parse(File.ReadAllText(settingsPath));
 			if (port < 0)
-			{
-				JsonNode settings = JsonNode.Parse(File.ReadAllText(settingsPath));
 				port = (int)settings["port"];
-			}
+			// The tables folder is taken from the settings file's own folder when relative.
+			string tables = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(settingsPath)), (string)settings["tables"]));
 
 			GameServerHost host = new GameServerHost();
-			host.Start(port);
+			host.Start(port, tables);
 			Console.WriteLine("GameServer listening on " + host.BaseUrl);
 			ManualResetEvent stop = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
