@@ -316,6 +316,15 @@ namespace GameServer
 			return DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 		}
 
+		/// <summary>What read finds in the role of accountId, read under the server's lock while replies run.</summary>
+		public T Read<T>(string accountId, Func<RoleInfo, T> read)
+		{
+			lock (lockObj)
+			{
+				return read(accounts[accountId].role);
+			}
+		}
+
 		/// <summary>Posts a system notice (chatType 0) to every role's chat poll, as the operators do.</summary>
 		public void Notice(string content)
 		{
