@@ -28,6 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// A singleton of the game: left open by an earlier start, it would build no top bar in the manor.
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()

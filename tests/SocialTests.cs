@@ -15,9 +15,7 @@ public class SocialTests : GameStart
 
 	public SocialTests()
 	{
-		// The game's singletons outlive a start: the top bar's system would stay open without its
-		// bar, the mail system would keep the last start's mail, the chat its lines.
-		RoleItemSystem.getInstance().close(true);
+		// The mail system and the chat history are the game's own singletons and outlive a start.
 		MailSystem.getInstance().close(true);
 		MailSystem.getInstance().clear();
 		MailSystem.getInstance().mLastDeleteData.Clear();
