@@ -107,11 +107,12 @@ public class SocialTests : GameStart
 		MainUI main = EnterSocialManor();
 		BuildMailScreen();
 
-		SendAs("bo", "{\"c\":601001,\"toRoleName\":\"Ann\",\"title\":\"Hello\",\"content\":\"Shall we raid together?\"}");
-		NextPoll(() => main.emailNote.activeSelf);
+		Assert.True(Run(() => main.emailNote.activeSelf), "no new-mail mark");
 		main.showChat();
-		Assert.True(Run(() => MailRows().Count == 3), "the mailbox does not list three mails");
+		Assert.True(Run(() => MailRows().Count == 2 && !main.emailNote.activeSelf), "the mailbox does not list two mails");
 		MailUI ui = UnityEngine.Object.FindObjectOfType<MailUI>();
+		SendAs("bo", "{\"c\":601001,\"toRoleName\":\"Ann\",\"title\":\"Hello\",\"content\":\"Shall we raid together?\"}");
+		NextPoll(() => MailRows().Count == 3 && main.emailNote.activeSelf);
 
 		MailRow("Hello").onSelect();
 		Assert.True(Run(() => ui.mNormalMailContent.text == "Shall we raid together?"), "the mail was not read");
@@ -164,12 +165,12 @@ public class SocialTests : GameStart
 		Assert.Equal("    Enter the name of the role to write to", MessageText());
 		ui.mInputPlayerName.text = "Nobody";
 		ui.onSendMail();
-		Settle();
-		Assert.Equal("Nobody", ui.mInputPlayerName.text);
-		Assert.Single(bo.mails);
 
+		// Replies are handled in turn: once the welcome mail is read, the refusal has come back.
 		MailRow("Welcome").onSelect();
 		Assert.True(Run(() => ui.mButtonMessage.functionName == "onSureSysMail"), "the welcome mail was not read");
+		Assert.Equal("Nobody", ui.mInputPlayerName.text);
+		Assert.Single(bo.mails);
 		Press(ui.mButtonMessage);
 		Assert.True(Run(() => Text(FindMail(Player, "title", "Welcome"), "attachState") == "2"), "the gold was not claimed");
 		int gold = int.Parse(Text(ann.info, "gd"));
