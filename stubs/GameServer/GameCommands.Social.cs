@@ -293,19 +293,20 @@ namespace GameServer
 
 		RoleInfo RoleById(string id)
 		{
-			foreach (Account account in accounts.Values)
-			{
-				if (account.role != null && account.role.id == id)
-					return account.role;
-			}
-			return null;
+			return FindRole(role => role.id == id);
 		}
 
 		RoleInfo RoleByName(string name)
 		{
+			return FindRole(role => role.name == name);
+		}
+
+		/// <summary>The first role that match accepts, or null.</summary>
+		RoleInfo FindRole(Func<RoleInfo, bool> match)
+		{
 			foreach (Account account in accounts.Values)
 			{
-				if (account.role != null && account.role.name == name)
+				if (account.role != null && match(account.role))
 					return account.role;
 			}
 			return null;
