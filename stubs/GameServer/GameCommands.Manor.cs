@@ -7,21 +7,302 @@ namespace GameServer
 {
 	public partial class GameCommands
 	{
+		/// <summary>The producing buildings: tavern (gold), smithy (stone), bureau (prestige).</summary>
+		static readonly int[] ProducingTypes = { 2, 3, 4 };
+		/// <summary>The role value each producing building's levy raises, by building type.</summary>
+		static readonly Dictionary<int, string> LevyKeys = new Dictionary<int, string> { [2] = "gd", [3] = "qhs", [4] = "xw" };
+		/// <summary>Free levies a producing building gives before its count is spent.</summary>
+		const int FreeLevies = 5;
+		/// <summary>Stamina a meal gives.</summary>
+		const int MealStamina = 30;
+		const string StaminaPill = "213001";
+		const string EnergyPill = "213002";
+		const string Wine = "213003";
+		/// <summary>MarketTemplate row of the gold pack (yuanbao for gold, no bag item).</summary>
+		const int GoldPack = 210034;
+		const int GoldPackGold = 10000;
+		const int NoGoldToUpgrade = 100711;
+		const int StillUpgrading = 100712;
+		const int StillCoolingDown = 100713;
+		const int NoYuanbao = 100714;
+		const int NoLevyLeft = 100715;
+		const int TopLevel = 100716;
+
+		public partial class RoleInfo
+		{
+			/// <summary>Meals taken today: 1 noon, 2 evening, 3 the wine.</summary>
+			public List<int> meals = new List<int>();
+			/// <summary>When each building's upgrade ends, by type (unix ms; 0 none).</summary>
+			public Dictionary<int, long> upgradeEnds = new Dictionary<int, long>();
+			/// <summary>When each producing building's levy cooldown ends, by type (unix ms; 0 none).</summary>
+			public Dictionary<int, long> levyEnds = new Dictionary<int, long>();
+		}
+
 		void AddManor()
 		{
-			On(302001, request =>
-			{
-				JsonObject reply = Reply(request, 1);
-				reply["infos"] = new JsonArray();
-				reply["useType"] = 0;
-				return reply;
-			});
+			On(202001, WorldMove);
+			On(201003, UpgradeBuilding);
+			On(201011, FinishUpgrade);
+			On(201007, Levy);
+			On(201009, HurryLevy);
+			On(302001, MealInfo);
+			On(302003, EatMeal);
+			On(302005, TakeWine);
+			useEffects[StaminaPill] = new KeyValuePair<string, int>("tl", 20);
+			useEffects[EnergyPill] = new KeyValuePair<string, int>("jl", 10);
+			useEffects[Wine] = new KeyValuePair<string, int>("tl", 10);
+			purchases[GoldPack] = (role, reply) => { reply["gold"] = Add(role.info, "gd", GoldPackGold); };
 		}
 
 		/// <summary>What a new role starts with for these jobs.</summary>
 		void NewRoleManor(RoleInfo role)
 		{
+			// 5 opens the profile and the purses, 6 the manor from the world map.
+			AddOnce(role.info["ogf"].AsArray(), 5);
+			AddOnce(role.info["ogf"].AsArray(), 6);
+			AddOnce(role.info["mapBuild"].AsArray(), "1");
+			AddOnce(role.info["mapBuild"].AsArray(), "2");
+			foreach (int type in ProducingTypes)
+			{
+				if (Build(role, type) == null)
+					role.builds.Add(NewBuild(type));
+			}
+			Add(role.info, "gd", 4000);
+			Add(role.info, "yb", 100);
+			Add(role.info, "tl", -50);
+			Add(role.info, "jl", -50);
+			if (Int(role.info, "fexp") == 0)
+				Add(role.info, "fexp", 100);
 		}
 
+		static void AddOnce(JsonArray list, JsonNode value)
+		{
+			foreach (JsonNode node in list)
+			{
+				if (node.ToString() == value.ToString())
+					return;
+			}
+			list.Add(value);
+		}
+
+		/// <summary>A building at level 1 with the keys of MainBuild, its lists from its BuildingUpgrade row.</summary>
+		JsonObject NewBuild(int type)
+		{
+			JsonObject row = Row(type, 1);
+			return new JsonObject
+			{
+				["type"] = type, ["level"] = 1, ["reapNum"] = Text(row, "reapNum"), ["forceReapPoint"] = Text(row, "forceReapPoint"),
+				["clearCdPoint"] = Text(row, "clearCdPoint"), ["reapCd"] = Text(row, "reapCd"), ["canShowBook"] = "", ["cdEnd"] = 0,
+				["cd"] = 0, ["state"] = 1, ["reapCdEnd"] = 0, ["reapTimes"] = 0
+			};
+		}
+
+		/// <summary>The role's building of type, or null.</summary>
+		static JsonObject Build(RoleInfo role, int type)
+		{
+			foreach (JsonNode node in role.builds)
+			{
+				if (Int(node.AsObject(), "type") == type)
+					return node.AsObject();
+			}
+			return null;
+		}
+
+		/// <summary>The BuildingUpgrade row of type at level, or null.</summary>
+		JsonObject Row(int type, int level)
+		{
+			foreach (JsonNode node in Table("BuildingUpgrade"))
+			{
+				if (Int(node.AsObject(), "type") == type && Int(node.AsObject(), "level") == level)
+					return node.AsObject();
+			}
+			return null;
+		}
+
+		/// <summary>Entry index of a comma list column, the last one past its end.</summary>
+		static int ListAt(JsonObject row, string key, int index)
+		{
+			string[] list = Text(row, key).Split(',');
+			return int.Parse(list[Math.Min(index, list.Length - 1)]);
+		}
+
+		static long Now()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		}
+
+		/// <summary>Milliseconds left until the end kept in ends for type; 0 when it has passed.</summary>
+		static int Left(Dictionary<int, long> ends, int type)
+		{
+			long end;
+			return ends.TryGetValue(type, out end) ? (int)Math.Max(0, end - Now()) : 0;
+		}
+
+		/// <summary>The building of the request's type with its timers brought up to now (ms left), or null.</summary>
+		static JsonObject BuildOf(RoleInfo role, JsonObject request)
+		{
+			int type = Int(request, "type");
+			JsonObject build = Build(role, type);
+			if (build != null)
+			{
+				build["cdEnd"] = Left(role.upgradeEnds, type);
+				build["reapCdEnd"] = Left(role.levyEnds, type);
+			}
+			return build;
+		}
+
+		/// <summary>202001 {loc:"point,screen"}: the place on the world map, kept for the next 200001.</summary>
+		JsonObject WorldMove(JsonObject request)
+		{
+			string[] loc = Text(request, "loc").Split(',');
+			int point, screen;
+			if (loc.Length != 2 || !int.TryParse(loc[0], out point) || !int.TryParse(loc[1], out screen))
+				return Reply(request, 0);
+			Current.info["loc"] = point + "," + screen;
+			return Reply(request, 1);
+		}
+
+		/// <summary>
+		/// 201003 {type}: the next level for the gold of the building's BuildingUpgrade row; the build
+		/// takes the row's cd ms. Refused at the top level, while a build runs, and without the gold.
+		/// </summary>
+		JsonObject UpgradeBuilding(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject build = BuildOf(role, request);
+			if (build == null)
+				return Reply(request, 0);
+			JsonObject row = Row(Int(build, "type"), Int(build, "level"));
+			if (Row(Int(build, "type"), Int(build, "level") + 1) == null)
+				return Refuse(request, TopLevel);
+			if (Int(build, "cdEnd") > 0)
+				return Refuse(request, StillUpgrading);
+			int gold = Int(row, "exp_upgrade_subgold");
+			if (Int(role.info, "gd") < gold)
+				return Refuse(request, NoGoldToUpgrade);
+			int cd = Int(row, "cd");
+			Add(build, "level", 1);
+			build["cdEnd"] = cd;
+			build["cd"] = cd;
+			role.upgradeEnds[Int(build, "type")] = Now() + cd;
+			JsonObject reply = Reply(request, 1);
+			reply["gold"] = Add(role.info, "gd", -gold);
+			reply["cd"] = cd;
+			return reply;
+		}
+
+		/// <summary>201011 {type}: the running build ends at once for 2 yuanbao per started 10 minutes left.</summary>
+		JsonObject FinishUpgrade(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject build = BuildOf(role, request);
+			if (build == null || Int(build, "cdEnd") == 0)
+				return Reply(request, 0);
+			int point = (Int(build, "cdEnd") + 599999) / 600000 * 2;
+			if (Int(role.info, "yb") < point)
+				return Refuse(request, NoYuanbao);
+			build["cdEnd"] = 0;
+			role.upgradeEnds[Int(build, "type")] = 0;
+			JsonObject reply = Reply(request, 1);
+			reply["point"] = Add(role.info, "yb", -point);
+			return reply;
+		}
+
+		/// <summary>
+		/// 201007 {type}: a producing building gives its row's reapNum entry for the levies made so far
+		/// (tavern gold, smithy stone, bureau prestige), then cools down for its reapCd entry. Refused
+		/// while cooling down and once the free levies are spent.
+		/// </summary>
+		JsonObject Levy(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject build = BuildOf(role, request);
+			if (build == null || !LevyKeys.ContainsKey(Int(build, "type")))
+				return Reply(request, 0);
+			if (Int(build, "reapCdEnd") > 0)
+				return Refuse(request, StillCoolingDown);
+			int times = Int(build, "reapTimes");
+			if (times >= FreeLevies)
+				return Refuse(request, NoLevyLeft);
+			JsonObject row = Row(Int(build, "type"), Int(build, "level"));
+			Add(role.info, LevyKeys[Int(build, "type")], ListAt(row, "reapNum", times));
+			int cd = ListAt(row, "reapCd", times);
+			build["reapTimes"] = times + 1;
+			build["reapCdEnd"] = cd;
+			role.levyEnds[Int(build, "type")] = Now() + cd;
+			JsonObject reply = Reply(request, 1);
+			reply["info"] = (times + 1) + ";" + cd;
+			reply["gold"] = Int(role.info, "gd");
+			reply["stone"] = Int(role.info, "qhs");
+			reply["prestige"] = Int(role.info, "xw");
+			return reply;
+		}
+
+		/// <summary>201009 {type}: the levy cooldown ends for the row's clearCdPoint entry of the levies made.</summary>
+		JsonObject HurryLevy(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject build = BuildOf(role, request);
+			if (build == null || Int(build, "reapCdEnd") == 0)
+				return Reply(request, 0);
+			int point = ListAt(Row(Int(build, "type"), Int(build, "level")), "clearCdPoint", Int(build, "reapTimes") - 1);
+			if (Int(role.info, "yb") < point)
+				return Refuse(request, NoYuanbao);
+			build["reapCdEnd"] = 0;
+			role.levyEnds[Int(build, "type")] = 0;
+			JsonObject reply = Reply(request, 1);
+			reply["point"] = Add(role.info, "yb", -point);
+			return reply;
+		}
+
+		/// <summary>The meal slot on offer: the stand-in has no clock, so noon, evening and the wine come in turn, and the wine's slot stays.</summary>
+		static int MealSlot(RoleInfo role)
+		{
+			for (int slot = 1; slot < 3; slot++)
+			{
+				if (!role.meals.Contains(slot))
+					return slot;
+			}
+			return 3;
+		}
+
+		/// <summary>302001: the meals taken and the slot on offer.</summary>
+		JsonObject MealInfo(JsonObject request)
+		{
+			JsonObject reply = Reply(request, 1);
+			JsonArray infos = new JsonArray();
+			foreach (int meal in Current.meals)
+			{
+				infos.Add(meal);
+			}
+			reply["infos"] = infos;
+			reply["useType"] = MealSlot(Current);
+			return reply;
+		}
+
+		/// <summary>302003: the meal of the slot on offer raises stamina; refused once both are eaten.</summary>
+		JsonObject EatMeal(JsonObject request)
+		{
+			RoleInfo role = Current;
+			int slot = MealSlot(role);
+			if (slot == 3)
+				return Reply(request, 0);
+			role.meals.Add(slot);
+			JsonObject reply = Reply(request, 1);
+			reply["sp"] = Add(role.info, "tl", MealStamina);
+			return reply;
+		}
+
+		/// <summary>302005: after both meals, the wine goes into the bag once.</summary>
+		JsonObject TakeWine(JsonObject request)
+		{
+			RoleInfo role = Current;
+			if (MealSlot(role) != 3 || role.meals.Contains(3))
+				return Reply(request, 0);
+			role.meals.Add(3);
+			JsonObject reply = Reply(request, 1);
+			reply["items"] = new JsonArray(GiveItem(role, Wine, 1).DeepClone());
+			return reply;
+		}
 	}
 }
