@@ -28,6 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// The role bar an earlier test opened went with its objects: its system opens a new one.
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()

@@ -101,6 +101,206 @@ public class ManorTests : GameStart
 		Assert.Empty(errors);
 	}
 
+	/// <summary>
+	/// Job 8: the tavern's upgrade spends gold and starts the build timer, the timer is finished for
+	/// yuanbao after the pay note, and the next upgrade without the gold is refused with its message.
+	/// </summary>
+	[Fact]
+	public void ABuildingUpgradesFinishesForYuanbaoAndIsRefusedWithoutGold()
+	{
+		MainUI main = Enter("builder");
+		SZUpData tavern = BuildManor(main)[1];
+		PayNote();
+		MessagePanel();
+		GameCommands.RoleInfo role = RoleOf("builder");
+		int gold = Number(role.info, "gd");
+		int point = Number(role.info, "yb");
+
+		tavern.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		SZBuildingManager panel = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+		Assert.Equal("1500", panel.sjLabel[0].text);
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => GameData.MyBuilds[BuildingType.JiuGuan].level == 2));
+		Assert.Equal(gold - 1500, GameData.role.gd);
+		Assert.Equal((gold - 1500).ToString(), role.info["gd"].ToString());
+		Assert.Equal(gold - 1500, int.Parse(Object.FindObjectOfType<RoleItemUI>().labText[5].text));
+		Assert.Matches("^00:(30:00|29:5[0-9])$", panel.sjLabel[1].text);
+		Assert.Equal("QUpLevel", panel.btnFunctionName[0].functionName);
+
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
+		Assert.Contains(" 6 ", Object.FindObjectOfType<GamePayNoteUI>().mShowString.text);
+		ConfirmPayNote();
+		Assert.True(Run(() => panel.btnFunctionName[0].functionName == "UpLevel"));
+		Settle();
+		Assert.Equal(point - 6, GameData.role.yb);
+		Assert.Equal((point - 6).ToString(), role.info["yb"].ToString());
+		Assert.Equal(0, GameData.MyBuilds[BuildingType.JiuGuan].cdEnd);
+
+		Assert.True(gold - 1500 < GameData.buildLocaData[BuildingType.JiuGuan][2].exp_upgrade_subgold);
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => Object.FindObjectOfType<GlobalPopWinManager>() != null));
+		Assert.Contains("Not enough gold", Object.FindObjectOfType<GlobalPopWinManager>().labText.text);
+		Assert.Equal(2, GameData.MyBuilds[BuildingType.JiuGuan].level);
+		Assert.Equal("2", Build(role, 2)["level"].ToString());
+		Assert.Equal(gold - 1500, GameData.role.gd);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>
+	/// Job 9: tavern, smithy and bureau each levy (gold, stone, prestige), cool down, are hurried for
+	/// yuanbao after the pay note and levy again.
+	/// </summary>
+	[Fact]
+	public void EachProducingBuildingLeviesCoolsDownIsHurriedAndLeviesAgain()
+	{
+		MainUI main = Enter("levier");
+		SZUpData[] builds = BuildManor(main);
+		PayNote();
+		GameCommands.RoleInfo role = RoleOf("levier");
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		string[] keys = { "gd", "qhs", "xw" };
+		for (int type = 2; type <= 4; type++)
+		{
+			string key = keys[type - 2];
+			int before = Number(role.info, key);
+			int point = Number(role.info, "yb");
+			builds[type - 1].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+			SZBuildingManager panel = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+			Assert.Equal("5/5", panel.zsUILabel[0].text);
+			int amount = int.Parse(panel.zsUILabel[1].text);
+
+			Press(panel.btnFunctionName[1]);
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "QCollect"));
+			Assert.Equal(before + amount, Number(role.info, key));
+			Assert.Equal(bar.ChangeNo(before + amount), bar.labText[3 + type].text);
+			Assert.Matches("^00:(10:00|09:5[0-9])$", panel.zsUILabel[2].text);
+			Assert.Equal("2", panel.zsUILabel[3].text);
+
+			Press(panel.btnFunctionName[1]);
+			ConfirmPayNote();
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "Collect"));
+			Settle();
+			Assert.Equal("4/5", panel.zsUILabel[0].text);
+			Assert.Equal(point - 2, Number(role.info, "yb"));
+			Assert.Equal(point - 2, GameData.role.yb);
+
+			Press(panel.btnFunctionName[1]);
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "QCollect"));
+			Settle();
+			Assert.Equal(before + 2 * amount, Number(role.info, key));
+			Assert.Equal(2, GameData.MyBuilds[(BuildingType)type].reapTimes);
+		}
+		Assert.Empty(errors);
+	}
+
+	static int Number(System.Text.Json.Nodes.JsonObject o, string key)
+	{
+		return int.Parse(o[key].ToString());
+	}
+
+	static System.Text.Json.Nodes.JsonObject Build(GameCommands.RoleInfo role, int type)
+	{
+		foreach (System.Text.Json.Nodes.JsonNode build in role.builds)
+		{
+			if (build["type"].ToString() == type.ToString())
+				return build.AsObject();
+		}
+		return null;
+	}
+
+	/// <summary>The player's press on a button: NGUI sends it OnClick.</summary>
+	static void Press(Component button)
+	{
+		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>
+	/// The manor's buildings (main, tavern, smithy, bureau) as scene shanZhuang holds them, and the
+	/// building panel they open.
+	/// </summary>
+	static SZUpData[] BuildManor(MainUI main)
+	{
+		main.ButtonMeun = Child(main.gameObject, "ButtonMeun");
+		BuildingPanel();
+		GameObject scene = Resources.Load<GameObject>("buildings");
+		SZBuilding manor = scene.AddComponent<SZBuilding>();
+		manor.szUpDatas = new SZUpData[4];
+		for (int i = 0; i < 4; i++)
+		{
+			manor.szUpDatas[i] = Add<SZUpData>(scene, "build" + (i + 1));
+			manor.szUpDatas[i].bType = (BuildingType)(i + 1);
+			manor.szUpDatas[i].gameObject.AddComponent<BoxCollider>();
+		}
+		manor = (Object.Instantiate(scene) as GameObject).GetComponent<SZBuilding>();
+		Settle();
+		return manor.szUpDatas;
+	}
+
+	/// <summary>The building panel: upgrade area, levy area, the feature buttons' grid and template.</summary>
+	static void BuildingPanel()
+	{
+		SZBuildingManager panel = Prefab<SZBuildingManager>("GUI/SZBuilding/prefab/JianZhuItem");
+		GameObject root = panel.gameObject;
+		panel.zsItem = new[] { Child(root, "zs0"), Child(root, "zs1"), Child(root, "zs2"), Child(root, "zs3") };
+		panel.zsImage = Many<UISprite>(root, "zsImage", 4);
+		panel.zsUILabel = Many<UILabel>(root, "zsLabel", 6);
+		panel.sjItem = new[] { Child(root, "sj0"), Child(root, "sj1") };
+		panel.sjImage = Many<UISprite>(root, "sjImage", 2);
+		panel.sjLabel = Many<UILabel>(root, "sjLabel", 3);
+		panel.JZName = Add<UISprite>(root, "name");
+		panel.JZitem = Many<UILabel>(root, "item", 2);
+		panel.levelImg = Many<UISprite>(root, "level", 2);
+		panel.btnFunctionName = Many<UIButtonMessage>(root, "button", 2);
+		foreach (UIButtonMessage message in panel.btnFunctionName)
+		{
+			message.target = root;
+		}
+		panel.panel = new GameObject[5];
+		panel.panel[0] = Add<UIGrid>(Child(root, "ListView"), "Panel").gameObject;
+		for (int i = 1; i < 5; i++)
+		{
+			panel.panel[i] = Child(root, "panel" + i);
+		}
+		panel.explain = Child(root, "explain");
+		GameObject button = Child(root, "FunButton");
+		button.SetActive(false);
+		button.AddComponent<UIButtonMessage>();
+		button.AddComponent<BtnTypeManager>();
+		Child(button, "DisSprite");
+		foreach (string look in new[] { "nomoral", "selected" })
+		{
+			GameObject state = Child(button, look);
+			Add<UISprite>(state, "Image");
+			Add<UISprite>(state, "Text");
+		}
+		panel.FunButton = new[] { button };
+	}
+
+	/// <summary>The pay note asked before yuanbao are spent.</summary>
+	static void PayNote()
+	{
+		GamePayNoteUI note = Prefab<GamePayNoteUI>("GUI/PopPanel/prefab/popWinNotePay");
+		note.mShowString = Add<UILabel>(note.gameObject, "text");
+		note.mNeverNote = Add<UISprite>(note.gameObject, "never");
+	}
+
+	/// <summary>The pay note's "sure", once it is shown.</summary>
+	static void ConfirmPayNote()
+	{
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
+		Object.FindObjectOfType<GamePayNoteUI>().SendMessage("onSure", SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>The common message panel a refusal shows.</summary>
+	static void MessagePanel()
+	{
+		MsgPanelManager panel = Prefab<MsgPanelManager>("GUI/PopPanel/prefab/MsgPanel1");
+		GlobalPopWinManager text = Add<GlobalPopWinManager>(panel.gameObject, "text");
+		text.labText = Add<UILabel2>(text.gameObject, "label");
+		panel.managers = new[] { text.gameObject };
+	}
+
 	/// <summary>Scene shijie as it holds the world map: terrain, buildings, nine areas, the world screen.</summary>
 	static GameObject BuildWorld()
 	{
