@@ -65,7 +65,7 @@ using UnityEngine;
 		}
 		else if(data.useType == 3)
 		{
-			mMineBtn[1].SetActive(true);
+			mMineBtn[1].SetActive(!isGetMine);
 		}
 		else
 		{

@@ -194,6 +194,89 @@ public class ManorTests : GameStart
 		Assert.Empty(errors);
 	}
 
+	/// <summary>
+	/// Job 10: the tavern's big meal: noon eaten, reopened for the evening meal, the wine taken, and
+	/// reopened with nothing offered again.
+	/// </summary>
+	[Fact]
+	public void BothMealsAreEatenAndTheWineTakenNoneOfferedTwice()
+	{
+		MainUI main = Enter("diner");
+		SZUpData tavern = BuildManor(main)[1];
+		BigMealPanel();
+		GameCommands.RoleInfo role = RoleOf("diner");
+		int stamina = Number(role.info, "tl");
+		tavern.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		GameObject eatRice = SZBuildingManager.DownPanel.transform.FindChild("ListView").FindChild("Panel").FindChild("02eatRice").gameObject;
+
+		BigMealUI meal = OpenMeal(eatRice);
+		Press(meal.mEatBtn[1]);
+		Assert.True(Run(() => meal.mEatCountLable.text == "1/2"));
+		Assert.False(meal.mEatBtn[1].activeSelf);
+		Assert.Equal(stamina + 30, GameData.role.tl);
+
+		meal = ReopenMeal(eatRice);
+		Assert.Equal("赶紧吃哦", meal.mAfternoonLable.text);
+		Press(meal.mEatBtn[1]);
+		Assert.True(Run(() => meal.mMineBtn[1].activeSelf));
+		Assert.Equal("2/2", meal.mEatCountLable.text);
+		Press(meal.mMineBtn[1]);
+		Assert.True(Run(() => GameData.BBGoods.Exists(g => g.baseId == "213003")));
+		Assert.Equal("Wine", GameData.BBGoods.Find(g => g.baseId == "213003").name);
+
+		meal = ReopenMeal(eatRice);
+		Assert.False(meal.mEatBtn[1].activeSelf);
+		Assert.False(meal.mMineBtn[1].activeSelf);
+		Assert.Equal(stamina + 60, Number(role.info, "tl"));
+		Assert.Equal(stamina + 60, GameData.role.tl);
+		Assert.Equal(new List<int> { 1, 2, 3 }, role.meals);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>Presses the building's meal button and waits for the meal screen's first sync.</summary>
+	static BigMealUI OpenMeal(GameObject eatRice)
+	{
+		Press(eatRice);
+		Assert.True(Run(() => Object.FindObjectOfType<BigMealUI>() != null && Object.FindObjectOfType<BigMealUI>().mContent.activeSelf));
+		Settle();
+		return Object.FindObjectOfType<BigMealUI>();
+	}
+
+	/// <summary>The meal button pressed again closes the screen; pressed once more it opens it anew.</summary>
+	static BigMealUI ReopenMeal(GameObject eatRice)
+	{
+		Press(eatRice);
+		Assert.True(Run(() => Object.FindObjectOfType<BigMealUI>() == null));
+		Settle();
+		return OpenMeal(eatRice);
+	}
+
+	/// <summary>The big meal screen: two meal labels, the count, the eat and wine buttons (index 1 pressable, hidden until a sync offers it).</summary>
+	static void BigMealPanel()
+	{
+		BigMealUI meal = Prefab<BigMealUI>("GUI/BigMeal/prefab/uiRoot");
+		GameObject root = meal.gameObject;
+		meal.mEatBtn = new[] { Child(root, "eat0"), Child(root, "eat1") };
+		meal.mMineBtn = new[] { Child(root, "wine0"), Child(root, "wine1") };
+		Button(meal.mEatBtn[1], root, "sendEatFood");
+		Button(meal.mMineBtn[1], root, "sendGetMine");
+		meal.mEatBtn[1].SetActive(false);
+		meal.mMineBtn[1].SetActive(false);
+		meal.mEatCountLable = Add<UILabel2>(root, "count");
+		meal.mAfternoonLable = Add<UILabel2>(root, "evening");
+		meal.mMorningLable = Add<UILabel2>(root, "noon");
+		meal.mRoleTexture = Add<UITexture>(root, "role");
+		meal.mContent = Child(root, "content");
+		meal.mContent.SetActive(false);
+	}
+
+	static void Button(GameObject button, GameObject target, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+	}
+
 	static int Number(System.Text.Json.Nodes.JsonObject o, string key)
 	{
 		return int.Parse(o[key].ToString());
@@ -211,6 +294,11 @@ public class ManorTests : GameStart
 
 	/// <summary>The player's press on a button: NGUI sends it OnClick.</summary>
 	static void Press(Component button)
+	{
+		Press(button.gameObject);
+	}
+
+	static void Press(GameObject button)
 	{
 		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 	}
