@@ -89,10 +89,8 @@ public class ManorTests : GameStart
 		Assert.True(Run(() => show.seletc.activeSelf));
 		show.Send();
 		Assert.True(Run(() => StageChooseSystem.getInstance().getIsOpen()));
-		Settle();
-
+		Assert.True(Run(() => GameData.role.loc == "6,1"));
 		Assert.Equal("6,1", RoleOf("walker").info["loc"].ToString());
-		Assert.Equal("6,1", GameData.role.loc);
 		Assert.Equal(2, GameData.gateBuildId);
 
 		Object.FindObjectOfType<RoleItemUI>().GoScene();
@@ -123,7 +121,8 @@ public class ManorTests : GameStart
 		Assert.True(Run(() => GameData.MyBuilds[BuildingType.JiuGuan].level == 2));
 		Assert.Equal(gold - 1500, GameData.role.gd);
 		Assert.Equal((gold - 1500).ToString(), role.info["gd"].ToString());
-		Assert.Equal(gold - 1500, int.Parse(Object.FindObjectOfType<RoleItemUI>().labText[5].text));
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		Assert.Equal(bar.ChangeNo(gold - 1500), bar.labText[5].text);
 		Assert.Matches("^00:(30:00|29:5[0-9])$", panel.sjLabel[1].text);
 		Assert.Equal("QUpLevel", panel.btnFunctionName[0].functionName);
 
@@ -207,6 +206,7 @@ public class ManorTests : GameStart
 		GameCommands.RoleInfo role = RoleOf("diner");
 		int stamina = Number(role.info, "tl");
 		tavern.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Settle();
 		GameObject eatRice = SZBuildingManager.DownPanel.transform.FindChild("ListView").FindChild("Panel").FindChild("02eatRice").gameObject;
 
 		BigMealUI meal = OpenMeal(eatRice);
@@ -275,6 +275,104 @@ public class ManorTests : GameStart
 		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = functionName;
+	}
+
+	/// <summary>
+	/// Job 11: the profile opens from the top bar; stamina is bought (none owned: using sends
+	/// nothing) and used, energy and a gold pack are bought, and the bar and profile labels follow.
+	/// </summary>
+	[Fact]
+	public void TheProfileOpensStaminaIsBoughtAndUsedEnergyAndGoldAreBought()
+	{
+		Enter("buyer");
+		ProfilePanels();
+		GameCommands.RoleInfo role = RoleOf("buyer");
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		int stamina = Number(role.info, "tl");
+		int energy = Number(role.info, "jl");
+		int point = Number(role.info, "yb");
+		int gold = Number(role.info, "gd");
+
+		bar.SendMessage("ShowMenPaiInfo", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Object.FindObjectOfType<MenPaiItemInfo>() != null));
+		MenPaiItemInfo profile = Object.FindObjectOfType<MenPaiItemInfo>();
+		Settle();
+		Assert.Equal("体力" + stamina + "/" + GameData.role.tlsx, profile.roleLabel[5].text);
+		Assert.Equal("5/5", profile.num[0].text);
+
+		profile.SendMessage("AddTL", SendMessageOptions.RequireReceiver);
+		InterimShop shop = OpenShop();
+		Assert.Equal("0", shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text);
+		shop.SendMessage("UseGoods", SendMessageOptions.RequireReceiver);
+		Settle();
+		Assert.Equal(stamina, Number(role.info, "tl"));
+		shop.SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text == "1"));
+		Assert.Equal(point - 10, GameData.role.yb);
+		Assert.Equal(bar.ChangeNo(point - 10), bar.labText[4].text);
+		shop.SendMessage("UseGoods", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.tl == stamina + 20));
+		Assert.Equal(stamina + 20, Number(role.info, "tl"));
+		Assert.Equal((stamina + 20) + "/" + GameData.role.tlsx, bar.labText[1].text);
+		Assert.Equal("0", shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text);
+		shop.SendMessage("Close", SendMessageOptions.RequireReceiver);
+		Assert.Equal("体力" + (stamina + 20) + "/" + GameData.role.tlsx, profile.roleLabel[5].text);
+
+		profile.SendMessage("AddJL", SendMessageOptions.RequireReceiver);
+		shop = OpenShop();
+		Assert.Equal("Energy pill", shop.panel[0].GetComponentInChildren<InterimShopItem>().goods.name);
+		shop.SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text == "1"));
+		Assert.Equal(point - 20, Number(role.info, "yb"));
+		Assert.Equal(energy, GameData.role.jl);
+		shop.SendMessage("Close", SendMessageOptions.RequireReceiver);
+
+		bar.SendMessage("addMoney", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Object.FindObjectOfType<FirsCongzhiManager>() != null));
+		Object.FindObjectOfType<FirsCongzhiManager>().SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.gd == gold + 10000));
+		Assert.Equal(gold + 10000, Number(role.info, "gd"));
+		Assert.Equal(point - 40, GameData.role.yb);
+		Assert.Equal(bar.ChangeNo(gold + 10000), bar.labText[5].text);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>Waits for the small shop a stamina or energy message opens.</summary>
+	static InterimShop OpenShop()
+	{
+		Assert.True(Run(() => Object.FindObjectOfType<InterimShop>() != null && Object.FindObjectOfType<InterimShopItem>() != null));
+		Settle();
+		return Object.FindObjectOfType<InterimShop>();
+	}
+
+	/// <summary>The profile, the small shop (goods grid, goods template, use panel) and the gold pack's pay panel.</summary>
+	static void ProfilePanels()
+	{
+		GameObject profile = Prefab("GUI/PopPanel/prefab/MenPaiItemInfos");
+		profile.AddComponent<RoleManager>();
+		MenPaiItemInfo info = profile.AddComponent<MenPaiItemInfo>();
+		info.roleLabel = Many<UILabel>(profile, "role", 7);
+		info.timeLabel = Many<UILabel>(profile, "time", 10);
+		info.num = Many<UILabel>(profile, "num", 3);
+
+		InterimShop shop = Prefab<InterimShop>("GUI/PopPanel/prefab/InterimShop");
+		GameObject root = shop.gameObject;
+		shop.labText = Many<UILabel>(root, "label", 7);
+		shop.labText2 = Add<UILabel2>(root, "readme");
+		shop.sprite = Add<UISprite>(root, "price");
+		shop.panel = new[] { Add<UIGrid>(root, "grid").gameObject, Child(root, "goods"), Child(root, "use") };
+		shop.panel[1].SetActive(false);
+		InterimShopItem goods = shop.panel[1].AddComponent<InterimShopItem>();
+		goods.labText = Many<UILabel>(shop.panel[1], "num", 1);
+		goods.sprite = Many<UISprite>(shop.panel[1], "sprite", 3);
+		goods.icon = Add<UITexture>(shop.panel[1], "icon");
+		goods.manager = shop;
+
+		FirsCongzhiManager pay = Prefab<FirsCongzhiManager>("GUI/PopPanel/prefab/ChongZhiPoint");
+		pay.labText = Add<UILabel2>(pay.gameObject, "text");
+		pay.payPanel = new[] { Child(pay.gameObject, "pay") };
+		pay.panel = Child(pay.gameObject, "panel");
+		pay.manager = Child(pay.gameObject, "manager");
 	}
 
 	static int Number(System.Text.Json.Nodes.JsonObject o, string key)

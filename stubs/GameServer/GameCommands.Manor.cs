@@ -69,8 +69,15 @@ namespace GameServer
 			}
 			Add(role.info, "gd", 4000);
 			Add(role.info, "yb", 100);
+			// Below the caps, a point back every 6 minutes (stamina) and 3 hours (energy), none due yet.
 			Add(role.info, "tl", -50);
 			Add(role.info, "jl", -50);
+			if (Int(role.info, "tltime") == 0)
+				Add(role.info, "tltime", 360);
+			if (Int(role.info, "lasttl") == 0)
+				Add(role.info, "lasttl", Int(role.info, "tltime"));
+			if (Int(role.info, "lastjl") == 0)
+				Add(role.info, "lastjl", 3 * 60 * 60);
 			if (Int(role.info, "fexp") == 0)
 				Add(role.info, "fexp", 100);
 		}
