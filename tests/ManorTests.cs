@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -375,14 +376,14 @@ public class ManorTests : GameStart
 		pay.manager = Child(pay.gameObject, "manager");
 	}
 
-	static int Number(System.Text.Json.Nodes.JsonObject o, string key)
+	static int Number(JsonObject o, string key)
 	{
 		return int.Parse(o[key].ToString());
 	}
 
-	static System.Text.Json.Nodes.JsonObject Build(GameCommands.RoleInfo role, int type)
+	static JsonObject Build(GameCommands.RoleInfo role, int type)
 	{
-		foreach (System.Text.Json.Nodes.JsonNode build in role.builds)
+		foreach (JsonNode build in role.builds)
 		{
 			if (build["type"].ToString() == type.ToString())
 				return build.AsObject();

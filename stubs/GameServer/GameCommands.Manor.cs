@@ -7,9 +7,7 @@ namespace GameServer
 {
 	public partial class GameCommands
 	{
-		/// <summary>The producing buildings: tavern (gold), smithy (stone), bureau (prestige).</summary>
-		static readonly int[] ProducingTypes = { 2, 3, 4 };
-		/// <summary>The role value each producing building's levy raises, by building type.</summary>
+		/// <summary>The producing buildings by type, and the role value each one's levy raises: tavern gold, smithy stone, bureau prestige.</summary>
 		static readonly Dictionary<int, string> LevyKeys = new Dictionary<int, string> { [2] = "gd", [3] = "qhs", [4] = "xw" };
 		/// <summary>Free levies a producing building gives before its count is spent.</summary>
 		const int FreeLevies = 5;
@@ -32,19 +30,18 @@ namespace GameServer
 		{
 			/// <summary>Meals taken today: 1 noon, 2 evening, 3 the wine.</summary>
 			public List<int> meals = new List<int>();
-			/// <summary>When each building's upgrade ends, by type (unix ms; 0 none).</summary>
-			public Dictionary<int, long> upgradeEnds = new Dictionary<int, long>();
-			/// <summary>When each producing building's levy cooldown ends, by type (unix ms; 0 none).</summary>
-			public Dictionary<int, long> levyEnds = new Dictionary<int, long>();
+			/// <summary>When the buildings' timers end (unix ms), by timer key (cdEnd: upgrade, reapCdEnd: levy cooldown) and type.</summary>
+			public Dictionary<string, long> timerEnds = new Dictionary<string, long>();
 		}
 
 		void AddManor()
 		{
 			On(202001, WorldMove);
 			On(201003, UpgradeBuilding);
-			On(201011, FinishUpgrade);
+			On(201011, request => Hurry(request, "cdEnd", build => (Int(build, "cdEnd") + 599999) / 600000 * 2));
 			On(201007, Levy);
-			On(201009, HurryLevy);
+			On(201009, request => Hurry(request, "reapCdEnd",
+				build => ListAt(Row(Int(build, "type"), Int(build, "level")), "clearCdPoint", Int(build, "reapTimes") - 1)));
 			On(302001, MealInfo);
 			On(302003, EatMeal);
 			On(302005, TakeWine);
@@ -62,7 +59,7 @@ namespace GameServer
 			AddOnce(role.info["ogf"].AsArray(), 6);
 			AddOnce(role.info["mapBuild"].AsArray(), "1");
 			AddOnce(role.info["mapBuild"].AsArray(), "2");
-			foreach (int type in ProducingTypes)
+			foreach (int type in LevyKeys.Keys)
 			{
 				if (Build(role, type) == null)
 					role.builds.Add(NewBuild(type));
@@ -138,22 +135,28 @@ namespace GameServer
 			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		}
 
-		/// <summary>Milliseconds left until the end kept in ends for type; 0 when it has passed.</summary>
-		static int Left(Dictionary<int, long> ends, int type)
+		/// <summary>Sets the building's timer key to ms and keeps when it ends.</summary>
+		static void StartTimer(RoleInfo role, JsonObject build, string key, int ms)
+		{
+			build[key] = ms;
+			role.timerEnds[key + Int(build, "type")] = ms > 0 ? Now() + ms : 0;
+		}
+
+		/// <summary>Milliseconds left on the building's timer key; 0 once it has ended.</summary>
+		static int Left(RoleInfo role, JsonObject build, string key)
 		{
 			long end;
-			return ends.TryGetValue(type, out end) ? (int)Math.Max(0, end - Now()) : 0;
+			return role.timerEnds.TryGetValue(key + Int(build, "type"), out end) ? (int)Math.Max(0, end - Now()) : 0;
 		}
 
 		/// <summary>The building of the request's type with its timers brought up to now (ms left), or null.</summary>
 		static JsonObject BuildOf(RoleInfo role, JsonObject request)
 		{
-			int type = Int(request, "type");
-			JsonObject build = Build(role, type);
+			JsonObject build = Build(role, Int(request, "type"));
 			if (build != null)
 			{
-				build["cdEnd"] = Left(role.upgradeEnds, type);
-				build["reapCdEnd"] = Left(role.levyEnds, type);
+				build["cdEnd"] = Left(role, build, "cdEnd");
+				build["reapCdEnd"] = Left(role, build, "reapCdEnd");
 			}
 			return build;
 		}
@@ -189,27 +192,29 @@ namespace GameServer
 				return Refuse(request, NoGoldToUpgrade);
 			int cd = Int(row, "cd");
 			Add(build, "level", 1);
-			build["cdEnd"] = cd;
+			StartTimer(role, build, "cdEnd", cd);
 			build["cd"] = cd;
-			role.upgradeEnds[Int(build, "type")] = Now() + cd;
 			JsonObject reply = Reply(request, 1);
 			reply["gold"] = Add(role.info, "gd", -gold);
 			reply["cd"] = cd;
 			return reply;
 		}
 
-		/// <summary>201011 {type}: the running build ends at once for 2 yuanbao per started 10 minutes left.</summary>
-		JsonObject FinishUpgrade(JsonObject request)
+		/// <summary>
+		/// 201011 (key cdEnd: 2 yuanbao per started 10 minutes left) and 201009 (key reapCdEnd: the
+		/// clearCdPoint entry of the levies made) {type}: the building's running timer ends at once for
+		/// the yuanbao price gives.
+		/// </summary>
+		JsonObject Hurry(JsonObject request, string key, Func<JsonObject, int> price)
 		{
 			RoleInfo role = Current;
 			JsonObject build = BuildOf(role, request);
-			if (build == null || Int(build, "cdEnd") == 0)
+			if (build == null || Int(build, key) == 0)
 				return Reply(request, 0);
-			int point = (Int(build, "cdEnd") + 599999) / 600000 * 2;
+			int point = price(build);
 			if (Int(role.info, "yb") < point)
 				return Refuse(request, NoYuanbao);
-			build["cdEnd"] = 0;
-			role.upgradeEnds[Int(build, "type")] = 0;
+			StartTimer(role, build, key, 0);
 			JsonObject reply = Reply(request, 1);
 			reply["point"] = Add(role.info, "yb", -point);
 			return reply;
@@ -235,30 +240,12 @@ namespace GameServer
 			Add(role.info, LevyKeys[Int(build, "type")], ListAt(row, "reapNum", times));
 			int cd = ListAt(row, "reapCd", times);
 			build["reapTimes"] = times + 1;
-			build["reapCdEnd"] = cd;
-			role.levyEnds[Int(build, "type")] = Now() + cd;
+			StartTimer(role, build, "reapCdEnd", cd);
 			JsonObject reply = Reply(request, 1);
 			reply["info"] = (times + 1) + ";" + cd;
 			reply["gold"] = Int(role.info, "gd");
 			reply["stone"] = Int(role.info, "qhs");
 			reply["prestige"] = Int(role.info, "xw");
-			return reply;
-		}
-
-		/// <summary>201009 {type}: the levy cooldown ends for the row's clearCdPoint entry of the levies made.</summary>
-		JsonObject HurryLevy(JsonObject request)
-		{
-			RoleInfo role = Current;
-			JsonObject build = BuildOf(role, request);
-			if (build == null || Int(build, "reapCdEnd") == 0)
-				return Reply(request, 0);
-			int point = ListAt(Row(Int(build, "type"), Int(build, "level")), "clearCdPoint", Int(build, "reapTimes") - 1);
-			if (Int(role.info, "yb") < point)
-				return Refuse(request, NoYuanbao);
-			build["reapCdEnd"] = 0;
-			role.levyEnds[Int(build, "type")] = 0;
-			JsonObject reply = Reply(request, 1);
-			reply["point"] = Add(role.info, "yb", -point);
 			return reply;
 		}
 
