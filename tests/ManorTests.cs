@@ -1,0 +1,535 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 7-11 from the manor: the world map and back, a building's upgrade, the levy, the big meal,
+/// the profile with stamina, energy and gold bought.
+/// </summary>
+public class ManorTests : GameStart
+{
+	/// <summary>Exceptions the game logged (a reply handler that throws stops every later reply).</summary>
+	readonly List<string> errors = new List<string>();
+
+	MainUI Enter(string account)
+	{
+		MainUI main = EnterManor(account, account);
+		Application.RegisterLogCallback((text, trace, type) =>
+		{
+			if (type == LogType.Exception)
+				errors.Add(text + "\n" + trace);
+		});
+		return main;
+	}
+
+	GameCommands.RoleInfo RoleOf(string account)
+	{
+		return server.Commands.RoleOf(account);
+	}
+
+	/// <summary>A prefab root holding component T, registered at path.</summary>
+	static T Prefab<T>(string path) where T : Component
+	{
+		return Prefab(path).AddComponent<T>();
+	}
+
+	static GameObject Prefab(string path)
+	{
+		GameObject root = Resources.Load<GameObject>(path);
+		Resources.Prefabs[path] = root;
+		return root;
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	static T[] Many<T>(GameObject parent, string name, int count) where T : Component
+	{
+		T[] all = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			all[i] = Add<T>(parent, name + i);
+		}
+		return all;
+	}
+
+	/// <summary>
+	/// Job 7: from the manor into scene shijie, a locked building ignored, the opened one in the next
+	/// area walked to point by point (202001 each), its stages opened, then back to the manor.
+	/// </summary>
+	[Fact]
+	public void TheRoleWalksTheWorldMapToABuildingAndReturnsToTheManor()
+	{
+		MainUI main = Enter("walker");
+		main.ToWrold();
+		Assert.True(Run(() => Application.loadedLevelName == "shijie"));
+
+		GameObject figure = Prefab("RoleObject/Women");
+		Add<AnimationController>(figure, "body").gameObject.AddComponent<Animation>();
+		Prefab<WorldPathObject>("Tools/worldPathObject");
+		ShowNameUI plate = Prefab<ShowNameUI>("GUI/PublicPrefab/prefab/NameUI");
+		plate.tex = Add<UITexture>(plate.gameObject, "tex");
+		plate.mBg = Add<UITexture>(plate.gameObject, "bg");
+		plate.diggerIcon = Child(plate.gameObject, "digger");
+		GameObject world = Object.Instantiate(BuildWorld()) as GameObject;
+		WorldShow show = world.GetComponentInChildren<WorldShow>();
+		WroldChangeScreen screens = world.GetComponentInChildren<WroldChangeScreen>();
+		// The map opens on the area of the newest building (2, in the second area).
+		Assert.True(Run(() => show.builds != null && show.builds.worldBuild.Count == 2));
+		Assert.Equal(1, screens.X);
+		CameraLook locked = show.builds.worldBuild.Find(b => b.name == "3");
+		CameraLook opened = show.builds.worldBuild.Find(b => b.name == "2");
+		Assert.False(locked.mIsOpen);
+		locked.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Assert.Equal(0, show.id);
+		opened.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => show.seletc.activeSelf));
+		show.Send();
+		Assert.True(Run(() => StageChooseSystem.getInstance().getIsOpen()));
+		Assert.True(Run(() => GameData.role.loc == "6,1"));
+		Assert.Equal("6,1", RoleOf("walker").info["loc"].ToString());
+		Assert.Equal(2, GameData.gateBuildId);
+
+		Object.FindObjectOfType<RoleItemUI>().GoScene();
+		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"));
+		Assert.Equal(4, GameData.MyBuilds.Count);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>
+	/// Job 8: the tavern's upgrade spends gold and starts the build timer, the timer is finished for
+	/// yuanbao after the pay note, and the next upgrade without the gold is refused with its message.
+	/// </summary>
+	[Fact]
+	public void ABuildingUpgradesFinishesForYuanbaoAndIsRefusedWithoutGold()
+	{
+		MainUI main = Enter("builder");
+		SZUpData tavern = BuildManor(main)[1];
+		PayNote();
+		MessagePanel();
+		GameCommands.RoleInfo role = RoleOf("builder");
+		int gold = Number(role.info, "gd");
+		int point = Number(role.info, "yb");
+
+		tavern.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		SZBuildingManager panel = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+		Assert.Equal("1500", panel.sjLabel[0].text);
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => GameData.MyBuilds[BuildingType.JiuGuan].level == 2));
+		Assert.Equal(gold - 1500, GameData.role.gd);
+		Assert.Equal((gold - 1500).ToString(), role.info["gd"].ToString());
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		Assert.Equal(bar.ChangeNo(gold - 1500), bar.labText[5].text);
+		Assert.Matches("^00:(30:00|29:5[0-9])$", panel.sjLabel[1].text);
+		Assert.Equal("QUpLevel", panel.btnFunctionName[0].functionName);
+
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
+		Assert.Contains(" 6 ", Object.FindObjectOfType<GamePayNoteUI>().mShowString.text);
+		ConfirmPayNote();
+		Assert.True(Run(() => panel.btnFunctionName[0].functionName == "UpLevel"));
+		Settle();
+		Assert.Equal(point - 6, GameData.role.yb);
+		Assert.Equal((point - 6).ToString(), role.info["yb"].ToString());
+		Assert.Equal(0, GameData.MyBuilds[BuildingType.JiuGuan].cdEnd);
+
+		Assert.True(gold - 1500 < GameData.buildLocaData[BuildingType.JiuGuan][2].exp_upgrade_subgold);
+		Press(panel.btnFunctionName[0]);
+		Assert.True(Run(() => Object.FindObjectOfType<GlobalPopWinManager>() != null));
+		Assert.Contains("Not enough gold", Object.FindObjectOfType<GlobalPopWinManager>().labText.text);
+		Assert.Equal(2, GameData.MyBuilds[BuildingType.JiuGuan].level);
+		Assert.Equal("2", Build(role, 2)["level"].ToString());
+		Assert.Equal(gold - 1500, GameData.role.gd);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>
+	/// Job 9: tavern, smithy and bureau each levy (gold, stone, prestige), cool down, are hurried for
+	/// yuanbao after the pay note and levy again.
+	/// </summary>
+	[Fact]
+	public void EachProducingBuildingLeviesCoolsDownIsHurriedAndLeviesAgain()
+	{
+		MainUI main = Enter("levier");
+		SZUpData[] builds = BuildManor(main);
+		PayNote();
+		GameCommands.RoleInfo role = RoleOf("levier");
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		string[] keys = { "gd", "qhs", "xw" };
+		for (int type = 2; type <= 4; type++)
+		{
+			string key = keys[type - 2];
+			int before = Number(role.info, key);
+			int point = Number(role.info, "yb");
+			builds[type - 1].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+			SZBuildingManager panel = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+			Assert.Equal("5/5", panel.zsUILabel[0].text);
+			int amount = int.Parse(panel.zsUILabel[1].text);
+
+			Press(panel.btnFunctionName[1]);
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "QCollect"));
+			Assert.Equal(before + amount, Number(role.info, key));
+			Assert.Equal(bar.ChangeNo(before + amount), bar.labText[3 + type].text);
+			Assert.Matches("^00:(10:00|09:5[0-9])$", panel.zsUILabel[2].text);
+			Assert.Equal("2", panel.zsUILabel[3].text);
+
+			Press(panel.btnFunctionName[1]);
+			ConfirmPayNote();
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "Collect"));
+			Settle();
+			Assert.Equal("4/5", panel.zsUILabel[0].text);
+			Assert.Equal(point - 2, Number(role.info, "yb"));
+			Assert.Equal(point - 2, GameData.role.yb);
+
+			Press(panel.btnFunctionName[1]);
+			Assert.True(Run(() => panel.btnFunctionName[1].functionName == "QCollect"));
+			Settle();
+			Assert.Equal(before + 2 * amount, Number(role.info, key));
+			Assert.Equal(2, GameData.MyBuilds[(BuildingType)type].reapTimes);
+		}
+		Assert.Empty(errors);
+	}
+
+	/// <summary>
+	/// Job 10: the tavern's big meal: noon eaten, reopened for the evening meal, the wine taken, and
+	/// reopened with nothing offered again.
+	/// </summary>
+	[Fact]
+	public void BothMealsAreEatenAndTheWineTakenNoneOfferedTwice()
+	{
+		MainUI main = Enter("diner");
+		SZUpData tavern = BuildManor(main)[1];
+		BigMealPanel();
+		GameCommands.RoleInfo role = RoleOf("diner");
+		int stamina = Number(role.info, "tl");
+		tavern.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Settle();
+		GameObject eatRice = SZBuildingManager.DownPanel.transform.FindChild("ListView").FindChild("Panel").FindChild("02eatRice").gameObject;
+
+		BigMealUI meal = OpenMeal(eatRice);
+		Press(meal.mEatBtn[1]);
+		Assert.True(Run(() => meal.mEatCountLable.text == "1/2"));
+		Assert.False(meal.mEatBtn[1].activeSelf);
+		Assert.Equal(stamina + 30, GameData.role.tl);
+
+		meal = ReopenMeal(eatRice);
+		Assert.Equal("赶紧吃哦", meal.mAfternoonLable.text);
+		Press(meal.mEatBtn[1]);
+		Assert.True(Run(() => meal.mMineBtn[1].activeSelf));
+		Assert.Equal("2/2", meal.mEatCountLable.text);
+		Press(meal.mMineBtn[1]);
+		Assert.True(Run(() => GameData.BBGoods.Exists(g => g.baseId == "213003")));
+		Assert.Equal("Wine", GameData.BBGoods.Find(g => g.baseId == "213003").name);
+
+		meal = ReopenMeal(eatRice);
+		Assert.False(meal.mEatBtn[1].activeSelf);
+		Assert.False(meal.mMineBtn[1].activeSelf);
+		Assert.Equal(stamina + 60, Number(role.info, "tl"));
+		Assert.Equal(stamina + 60, GameData.role.tl);
+		Assert.Equal(new List<int> { 1, 2, 3 }, role.meals);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>Presses the building's meal button and waits for the meal screen's first sync.</summary>
+	static BigMealUI OpenMeal(GameObject eatRice)
+	{
+		Press(eatRice);
+		Assert.True(Run(() => Object.FindObjectOfType<BigMealUI>() != null && Object.FindObjectOfType<BigMealUI>().mContent.activeSelf));
+		Settle();
+		return Object.FindObjectOfType<BigMealUI>();
+	}
+
+	/// <summary>The meal button pressed again closes the screen; pressed once more it opens it anew.</summary>
+	static BigMealUI ReopenMeal(GameObject eatRice)
+	{
+		Press(eatRice);
+		Assert.True(Run(() => Object.FindObjectOfType<BigMealUI>() == null));
+		Settle();
+		return OpenMeal(eatRice);
+	}
+
+	/// <summary>The big meal screen: two meal labels, the count, the eat and wine buttons (index 1 pressable, hidden until a sync offers it).</summary>
+	static void BigMealPanel()
+	{
+		BigMealUI meal = Prefab<BigMealUI>("GUI/BigMeal/prefab/uiRoot");
+		GameObject root = meal.gameObject;
+		meal.mEatBtn = new[] { Child(root, "eat0"), Child(root, "eat1") };
+		meal.mMineBtn = new[] { Child(root, "wine0"), Child(root, "wine1") };
+		Button(meal.mEatBtn[1], root, "sendEatFood");
+		Button(meal.mMineBtn[1], root, "sendGetMine");
+		meal.mEatBtn[1].SetActive(false);
+		meal.mMineBtn[1].SetActive(false);
+		meal.mEatCountLable = Add<UILabel2>(root, "count");
+		meal.mAfternoonLable = Add<UILabel2>(root, "evening");
+		meal.mMorningLable = Add<UILabel2>(root, "noon");
+		meal.mRoleTexture = Add<UITexture>(root, "role");
+		meal.mContent = Child(root, "content");
+		meal.mContent.SetActive(false);
+	}
+
+	static void Button(GameObject button, GameObject target, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+	}
+
+	/// <summary>
+	/// Job 11: the profile opens from the top bar; stamina is bought (none owned: using sends
+	/// nothing) and used, energy and a gold pack are bought, and the bar and profile labels follow.
+	/// </summary>
+	[Fact]
+	public void TheProfileOpensStaminaIsBoughtAndUsedEnergyAndGoldAreBought()
+	{
+		Enter("buyer");
+		ProfilePanels();
+		GameCommands.RoleInfo role = RoleOf("buyer");
+		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
+		int stamina = Number(role.info, "tl");
+		int energy = Number(role.info, "jl");
+		int point = Number(role.info, "yb");
+		int gold = Number(role.info, "gd");
+
+		bar.SendMessage("ShowMenPaiInfo", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Object.FindObjectOfType<MenPaiItemInfo>() != null));
+		MenPaiItemInfo profile = Object.FindObjectOfType<MenPaiItemInfo>();
+		Settle();
+		Assert.Equal("体力" + stamina + "/" + GameData.role.tlsx, profile.roleLabel[5].text);
+		Assert.Equal("5/5", profile.num[0].text);
+
+		profile.SendMessage("AddTL", SendMessageOptions.RequireReceiver);
+		InterimShop shop = OpenShop();
+		Assert.Equal("0", shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text);
+		shop.SendMessage("UseGoods", SendMessageOptions.RequireReceiver);
+		Settle();
+		Assert.Equal(stamina, Number(role.info, "tl"));
+		shop.SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text == "1"));
+		Assert.Equal(point - 10, GameData.role.yb);
+		Assert.Equal(bar.ChangeNo(point - 10), bar.labText[4].text);
+		shop.SendMessage("UseGoods", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.tl == stamina + 20));
+		Assert.Equal(stamina + 20, Number(role.info, "tl"));
+		Assert.Equal((stamina + 20) + "/" + GameData.role.tlsx, bar.labText[1].text);
+		Assert.Equal("0", shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text);
+		shop.SendMessage("Close", SendMessageOptions.RequireReceiver);
+		Assert.Equal("体力" + (stamina + 20) + "/" + GameData.role.tlsx, profile.roleLabel[5].text);
+
+		profile.SendMessage("AddJL", SendMessageOptions.RequireReceiver);
+		shop = OpenShop();
+		Assert.Equal("Energy pill", shop.panel[0].GetComponentInChildren<InterimShopItem>().goods.name);
+		shop.SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => shop.panel[0].GetComponentInChildren<InterimShopItem>().labText[0].text == "1"));
+		Assert.Equal(point - 20, Number(role.info, "yb"));
+		Assert.Equal(energy, GameData.role.jl);
+		shop.SendMessage("Close", SendMessageOptions.RequireReceiver);
+
+		bar.SendMessage("addMoney", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Object.FindObjectOfType<FirsCongzhiManager>() != null));
+		Object.FindObjectOfType<FirsCongzhiManager>().SendMessage("Shopping", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.gd == gold + 10000));
+		Assert.Equal(gold + 10000, Number(role.info, "gd"));
+		Assert.Equal(point - 40, GameData.role.yb);
+		Assert.Equal(bar.ChangeNo(gold + 10000), bar.labText[5].text);
+		Assert.Empty(errors);
+	}
+
+	/// <summary>Waits for the small shop a stamina or energy message opens.</summary>
+	static InterimShop OpenShop()
+	{
+		Assert.True(Run(() => Object.FindObjectOfType<InterimShop>() != null && Object.FindObjectOfType<InterimShopItem>() != null));
+		Settle();
+		return Object.FindObjectOfType<InterimShop>();
+	}
+
+	/// <summary>The profile, the small shop (goods grid, goods template, use panel) and the gold pack's pay panel.</summary>
+	static void ProfilePanels()
+	{
+		GameObject profile = Prefab("GUI/PopPanel/prefab/MenPaiItemInfos");
+		profile.AddComponent<RoleManager>();
+		MenPaiItemInfo info = profile.AddComponent<MenPaiItemInfo>();
+		info.roleLabel = Many<UILabel>(profile, "role", 7);
+		info.timeLabel = Many<UILabel>(profile, "time", 10);
+		info.num = Many<UILabel>(profile, "num", 3);
+
+		InterimShop shop = Prefab<InterimShop>("GUI/PopPanel/prefab/InterimShop");
+		GameObject root = shop.gameObject;
+		shop.labText = Many<UILabel>(root, "label", 7);
+		shop.labText2 = Add<UILabel2>(root, "readme");
+		shop.sprite = Add<UISprite>(root, "price");
+		shop.panel = new[] { Add<UIGrid>(root, "grid").gameObject, Child(root, "goods"), Child(root, "use") };
+		shop.panel[1].SetActive(false);
+		InterimShopItem goods = shop.panel[1].AddComponent<InterimShopItem>();
+		goods.labText = Many<UILabel>(shop.panel[1], "num", 1);
+		goods.sprite = Many<UISprite>(shop.panel[1], "sprite", 3);
+		goods.icon = Add<UITexture>(shop.panel[1], "icon");
+		goods.manager = shop;
+
+		FirsCongzhiManager pay = Prefab<FirsCongzhiManager>("GUI/PopPanel/prefab/ChongZhiPoint");
+		pay.labText = Add<UILabel2>(pay.gameObject, "text");
+		pay.payPanel = new[] { Child(pay.gameObject, "pay") };
+		pay.panel = Child(pay.gameObject, "panel");
+		pay.manager = Child(pay.gameObject, "manager");
+	}
+
+	static int Number(JsonObject o, string key)
+	{
+		return int.Parse(o[key].ToString());
+	}
+
+	static JsonObject Build(GameCommands.RoleInfo role, int type)
+	{
+		foreach (JsonNode build in role.builds)
+		{
+			if (build["type"].ToString() == type.ToString())
+				return build.AsObject();
+		}
+		return null;
+	}
+
+	/// <summary>The player's press on a button: NGUI sends it OnClick.</summary>
+	static void Press(Component button)
+	{
+		Press(button.gameObject);
+	}
+
+	static void Press(GameObject button)
+	{
+		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>
+	/// The manor's buildings (main, tavern, smithy, bureau) as scene shanZhuang holds them, and the
+	/// building panel they open.
+	/// </summary>
+	static SZUpData[] BuildManor(MainUI main)
+	{
+		main.ButtonMeun = Child(main.gameObject, "ButtonMeun");
+		BuildingPanel();
+		GameObject scene = Resources.Load<GameObject>("buildings");
+		SZBuilding manor = scene.AddComponent<SZBuilding>();
+		manor.szUpDatas = new SZUpData[4];
+		for (int i = 0; i < 4; i++)
+		{
+			manor.szUpDatas[i] = Add<SZUpData>(scene, "build" + (i + 1));
+			manor.szUpDatas[i].bType = (BuildingType)(i + 1);
+			manor.szUpDatas[i].gameObject.AddComponent<BoxCollider>();
+		}
+		manor = (Object.Instantiate(scene) as GameObject).GetComponent<SZBuilding>();
+		Settle();
+		return manor.szUpDatas;
+	}
+
+	/// <summary>The building panel: upgrade area, levy area, the feature buttons' grid and template.</summary>
+	static void BuildingPanel()
+	{
+		SZBuildingManager panel = Prefab<SZBuildingManager>("GUI/SZBuilding/prefab/JianZhuItem");
+		GameObject root = panel.gameObject;
+		panel.zsItem = new[] { Child(root, "zs0"), Child(root, "zs1"), Child(root, "zs2"), Child(root, "zs3") };
+		panel.zsImage = Many<UISprite>(root, "zsImage", 4);
+		panel.zsUILabel = Many<UILabel>(root, "zsLabel", 6);
+		panel.sjItem = new[] { Child(root, "sj0"), Child(root, "sj1") };
+		panel.sjImage = Many<UISprite>(root, "sjImage", 2);
+		panel.sjLabel = Many<UILabel>(root, "sjLabel", 3);
+		panel.JZName = Add<UISprite>(root, "name");
+		panel.JZitem = Many<UILabel>(root, "item", 2);
+		panel.levelImg = Many<UISprite>(root, "level", 2);
+		panel.btnFunctionName = Many<UIButtonMessage>(root, "button", 2);
+		foreach (UIButtonMessage message in panel.btnFunctionName)
+		{
+			message.target = root;
+		}
+		panel.panel = new GameObject[5];
+		panel.panel[0] = Add<UIGrid>(Child(root, "ListView"), "Panel").gameObject;
+		for (int i = 1; i < 5; i++)
+		{
+			panel.panel[i] = Child(root, "panel" + i);
+		}
+		panel.explain = Child(root, "explain");
+		GameObject button = Child(root, "FunButton");
+		button.SetActive(false);
+		button.AddComponent<UIButtonMessage>();
+		button.AddComponent<BtnTypeManager>();
+		Child(button, "DisSprite");
+		foreach (string look in new[] { "nomoral", "selected" })
+		{
+			GameObject state = Child(button, look);
+			Add<UISprite>(state, "Image");
+			Add<UISprite>(state, "Text");
+		}
+		panel.FunButton = new[] { button };
+	}
+
+	/// <summary>The pay note asked before yuanbao are spent.</summary>
+	static void PayNote()
+	{
+		GamePayNoteUI note = Prefab<GamePayNoteUI>("GUI/PopPanel/prefab/popWinNotePay");
+		note.mShowString = Add<UILabel>(note.gameObject, "text");
+		note.mNeverNote = Add<UISprite>(note.gameObject, "never");
+	}
+
+	/// <summary>The pay note's "sure", once it is shown.</summary>
+	static void ConfirmPayNote()
+	{
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
+		Object.FindObjectOfType<GamePayNoteUI>().SendMessage("onSure", SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>The common message panel a refusal shows.</summary>
+	static void MessagePanel()
+	{
+		MsgPanelManager panel = Prefab<MsgPanelManager>("GUI/PopPanel/prefab/MsgPanel1");
+		GlobalPopWinManager text = Add<GlobalPopWinManager>(panel.gameObject, "text");
+		text.labText = Add<UILabel2>(text.gameObject, "label");
+		panel.managers = new[] { text.gameObject };
+	}
+
+	/// <summary>Scene shijie as it holds the world map: terrain, buildings, nine areas, the world screen.</summary>
+	static GameObject BuildWorld()
+	{
+		GameObject root = Resources.Load<GameObject>("shijie");
+		Child(root, "Terrain").AddComponent<Terrain>();
+		Add<Camera>(root, "camera").gameObject.tag = "MainCamera";
+
+		LoadBuildMange builds = Add<LoadBuildMange>(root, "builds");
+		builds.allBuild = Child(builds.gameObject, "allBuild");
+		staticGameObject effects = builds.allBuild.AddComponent<staticGameObject>();
+		GameObject store = Child(root, "effects");
+		store.SetActive(false);
+		effects.objs = new[] { Child(store, "arrow"), Child(store, "unlock"), Child(store, "select") };
+		foreach (string id in new[] { "1", "2", "3" })
+		{
+			Child(Add<CameraLook>(builds.allBuild, id).gameObject, "top");
+		}
+
+		WroldChangeScreen screens = Add<WroldChangeScreen>(root, "screens");
+		screens.xPo = new float[9];
+		screens.yPo = new float[9];
+		screens.zPo = new float[9];
+		screens.PingAll = new GameObject[9];
+		for (int i = 0; i < 9; i++)
+		{
+			screens.PingAll[i] = Child(screens.gameObject, "ping" + i);
+		}
+		screens.buildLoad = builds;
+
+		WorldShow show = Add<WorldShow>(root, "ui");
+		GameObject ui = show.gameObject;
+		show.seletc = Child(ui, "select");
+		show.leftAndRigth = Child(ui, "arrows");
+		show.main = Child(ui, "main");
+		show.hoeCount = Many<UILabel2>(ui, "hoe", 3);
+		show.hoeObj = Child(ui, "hoes");
+		show.diggerBtn = Child(ui, "digger");
+		Add<UISprite>(show.diggerBtn, "image");
+		show.diggerIcon = Child(ui, "diggerIcon");
+		WrolMainUI worldMain = ui.AddComponent<WrolMainUI>();
+		worldMain.NewBox = Child(ui, "NewBox");
+		Add<UISprite>(worldMain.NewBox, "newText");
+		return root;
+	}
+}
