@@ -165,7 +165,7 @@ namespace GameServer
 				chats.Add(new JsonObject
 				{
 					["send_id"] = Current.id, ["send_name"] = Current.name, ["to_id"] = "", ["to_name"] = "",
-					["content"] = content, ["send_time"] = Now(), ["chatType"] = 1, ["send_vip"] = Int(Current.info, "vip")
+					["content"] = content, ["send_time"] = SendTime(), ["chatType"] = 1, ["send_vip"] = Int(Current.info, "vip")
 				});
 				JsonObject reply = Reply(request, 1);
 				reply["delItem"] = new JsonArray(new JsonObject { ["id"] = Text(horn, "id"), ["baseId"] = HornBaseId, ["num"] = Int(horn, "num") });
@@ -259,7 +259,7 @@ namespace GameServer
 				["id"] = (nextMailId++).ToString(), ["mailType"] = mailType,
 				["sendRole"] = from == null ? "0" : from.id, ["sendRoleName"] = from == null ? "System" : from.name,
 				["receiveRole"] = target.id, ["receiveRoleName"] = target.name, ["title"] = title, ["content"] = content,
-				["state"] = 0, ["attachState"] = attachs == null ? 0 : 1, ["sendTime"] = Now(), ["attachs"] = attachs ?? new JsonArray()
+				["state"] = 0, ["attachState"] = attachs == null ? 0 : 1, ["sendTime"] = SendTime(), ["attachs"] = attachs ?? new JsonArray()
 			};
 			target.mails.Add(mail);
 			if (from != null)
@@ -267,7 +267,7 @@ namespace GameServer
 				chats.Add(new JsonObject
 				{
 					["send_id"] = from.id, ["send_name"] = from.name, ["to_id"] = target.id, ["to_name"] = target.name,
-					["content"] = title, ["send_time"] = Now(), ["chatType"] = 4, ["send_vip"] = 0, ["email"] = MailHeader(mail)
+					["content"] = title, ["send_time"] = SendTime(), ["chatType"] = 4, ["send_vip"] = 0, ["email"] = MailHeader(mail)
 				});
 			}
 		}
@@ -312,7 +312,8 @@ namespace GameServer
 			return null;
 		}
 
-		static string Now()
+		/// <summary>When a mail or chat line is sent, as the mail list shows it.</summary>
+		static string SendTime()
 		{
 			return DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 		}
@@ -334,7 +335,7 @@ namespace GameServer
 				chats.Add(new JsonObject
 				{
 					["send_id"] = "0", ["send_name"] = "", ["to_id"] = "", ["to_name"] = "",
-					["content"] = content, ["send_time"] = Now(), ["chatType"] = 0, ["send_vip"] = 0
+					["content"] = content, ["send_time"] = SendTime(), ["chatType"] = 0, ["send_vip"] = 0
 				});
 			}
 		}
