@@ -76,7 +76,9 @@ public class GameStart : IDisposable
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
 
+		// The scene's object wakes with its fields set.
 		GameObject go = new GameObject("MainUI");
+		go.SetActive(false);
 		MainUI main = go.AddComponent<MainUI>();
 		main.NewBox = Child(go, "NewBox");
 		Child(main.NewBox, "newText").AddComponent<UISprite>();
@@ -84,6 +86,7 @@ public class GameStart : IDisposable
 		main.emailNote = Child(go, "emailNote");
 		main.MainUIBtns = Child(go, "MainUIBtns");
 		main.mianUI = Child(go, "mianUI");
+		go.SetActive(true);
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
 		Settle();
 		return main;
