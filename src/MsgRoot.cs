@@ -507,9 +507,9 @@ public class MsgRoot : ManagerBase
             MainUI.updateData = true;
             waitingPanelLoad.CloseWaitingPanel();
             CancelInvoke("PayPolling");
-            if (LoadDataBase.currPanelBase != null)
+            if (LoadDataBase.profilerPanel != null)
             {
-                PayManager payManager = LoadDataBase.currPanelBase as PayManager;
+                PayManager payManager = LoadDataBase.profilerPanel as PayManager;
                 if (payManager != null)
                 {
                     payManager.OnEnable();

@@ -311,13 +311,13 @@ public class ShopManager : SwitchPage {
 
     public void buyMaxBoxs() {
         // The price is read from fixed store entries; a missing key throws KeyNotFoundException.
-        GameData.ShowMsgPanel(GameData.MsgData["100205"], string.Format("{0}|0", GameData.storeDicList[211024].exp_price_subpoint));
+        GameData.ShowMsgPanel(GameData.MsgData["100205"], string.Format("{0}|0", GameData.storeDicList[211025].exp_price_subpoint));
         // The handler takes itself off in onBuyMax, so each confirmation triggers one refresh
         // only.
         GameData.shoppingHandler += onBuyMax;
     }
     public void buyMaxHeros() {
-        GameData.ShowMsgPanel(GameData.MsgData["100206"], string.Format("{0}|0", GameData.storeDicList[211025].exp_price_subpoint));
+        GameData.ShowMsgPanel(GameData.MsgData["100206"], string.Format("{0}|0", GameData.storeDicList[211024].exp_price_subpoint));
         GameData.shoppingHandler += onBuyMax;
     }
     public void onBuyMax(object sender, EventArgs e) {
