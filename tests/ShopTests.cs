@@ -41,12 +41,132 @@ public class ShopTests : GameStart
 		Assert.Equal("1/5", TaskRow(40102).label[2].text);
 	}
 
+	[Fact]
+	public void AGiftIsBoughtATooDearOneRefusedWithTheRechargePopupAndLevelAndLimitedGiftsClaimed()
+	{
+		Manor("gift01", "Giver");
+		RegisterShopScreens();
+		GameObject bar = new GameObject("FunctionButtons");
+		FunctionButtonSystem buttons = bar.AddComponent<FunctionButtonSystem>();
+		GameObject template = Resources.Load<GameObject>("GUI/MainUI/prefab/FunctionButton");
+		template.AddComponent<FunctionButton>();
+		buttons.mBtObj = new[] { template, template, template, template };
+		int gold = GameData.role.gd, point = GameData.role.yb;
+
+		Assert.True(Run(() => bar.GetComponentsInChildren<FunctionButton>().Length == 2), "the gift buttons never showed");
+		Press(bar.GetComponentsInChildren<FunctionButton>().First(b => b.mData.type == 3).gameObject);
+		Assert.True(Run(() => Present("Healer's bundle") != null), "the purchase gifts never listed");
+		Press(Present("Healer's bundle").mButtnBuy);
+		Assert.True(Run(() => GameData.role.yb == point - 100), "the gift was never bought");
+		Assert.Equal(gold + 1000, GameData.role.gd);
+		Assert.Equal(5, GameData.BBGoods.Find(g => g.baseId == "2901001").num);
+		Assert.True(Run(() => Present("Healer's bundle") != null && Present("Healer's bundle").mButtonMask.gameObject.activeSelf));
+
+		Press(Present("Jade chest").mButtnBuy);
+		Assert.True(Run(() => GameData.MsgPanel != null && GameData.MsgPanel.GetComponent<FirsCongzhiManager>() != null), "no recharge popup");
+		Assert.Contains("5000", GameData.MsgPanel.GetComponent<FirsCongzhiManager>().labText.text);
+		Assert.Equal(point - 100, (int)server.Commands.RoleOf("gift01").info["yb"]);
+
+		ShopPageManager frame = Object.FindObjectOfType<ShopPageManager>();
+		Press(frame.mLeftButton[1].gameObject);
+		Assert.True(Run(() => Present("Level 10 gift") != null), "the level gifts never listed");
+		Assert.False(Present("Level 10 gift").mButtnBuy.activeSelf);
+		Press(Present("Level 1 gift").mButtnBuy);
+		Assert.True(Run(() => GameData.role.gd == gold + 1500), "the level gift was never claimed");
+
+		Press(frame.mLeftButton[2].gameObject);
+		Assert.True(Run(() => Present("Festival gift") != null), "the limited gifts never listed");
+		Press(Present("Festival gift").mButtnBuy);
+		Assert.True(Run(() => GameData.role.yb == point - 80), "the limited gift was never claimed");
+		Assert.Equal(new[] { "41201", "41101", "41301" }, server.Commands.RoleOf("gift01").info["sysRws"].AsArray().Select(n => n.ToString()));
+	}
+
 	/// <summary>Enters the manor; the scene's MainUI holds its buildings' SZUpData (none are pressed here).</summary>
 	MainUI Manor(string account, string name)
 	{
 		MainUI main = EnterManor(account, name);
 		main.szUpDatas = new SZUpData[0];
 		return main;
+	}
+
+	/// <summary>The shop frame (pay, gift and shop buttons open it on pages 2, 1 and 0), its three pages and the popups they raise.</summary>
+	static void RegisterShopScreens()
+	{
+		Resources.Prefabs["GUI/shop/prefab/shop"] = BuildShopFrame();
+		Resources.Prefabs["GUI/shop/prefab/shopPresent/uiRoot"] = BuildPresentPage();
+		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = BuildRechargePopup();
+	}
+
+	static GameObject BuildShopFrame()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/shop/prefab/shop");
+		ShopPageManager frame = root.AddComponent<ShopPageManager>();
+		frame.mTopButton = Tabs(root, "top", 3);
+		frame.mLeftButton = Tabs(root, "left", 5);
+		frame.mContentNode = Child(root, "content").transform;
+		return root;
+	}
+
+	static SwitchButton[] Tabs(GameObject root, string name, int count)
+	{
+		SwitchButton[] tabs = new SwitchButton[count];
+		for (int i = 0; i < count; i++)
+		{
+			GameObject go = Child(root, name + i);
+			tabs[i] = go.AddComponent<SwitchButton>();
+			tabs[i].mIndex = i;
+			tabs[i].mText = Child(go, "text").AddComponent<UISprite>();
+			tabs[i].mDisText = Child(go, "disText").AddComponent<UISprite>();
+		}
+		return tabs;
+	}
+
+	/// <summary>The gift page: a clipped list whose row template stays active under a hidden holder.</summary>
+	static GameObject BuildPresentPage()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/shop/prefab/shopPresent/uiRoot");
+		PresentManager page = root.AddComponent<PresentManager>();
+		GameObject view = Child(root, "view");
+		view.AddComponent<UIPanel>();
+		page.mGrid = Child(view, "grid").AddComponent<UIGrid>();
+		GameObject holder = Child(root, "holder");
+		holder.SetActive(false);
+		GameObject row = Child(holder, "row");
+		PresentItem item = row.AddComponent<PresentItem>();
+		item.mTitleImg = Child(row, "title").AddComponent<UISprite>();
+		item.mName = Child(row, "name").AddComponent<UILabel2>();
+		item.mLimitText = Child(row, "limit").AddComponent<UILabel2>();
+		item.mProcessText = Child(row, "process").AddComponent<UILabel2>();
+		item.mItemName = new[] { Child(row, "item0").AddComponent<UILabel2>(), Child(row, "item1").AddComponent<UILabel2>() };
+		item.mButtnBuy = Button(row, "buy", row, "onBuy");
+		item.mButtonH = Child(row, "locked");
+		item.mButtonMask = Child(row, "mask").AddComponent<UISprite>();
+		item.mButtonImg = Child(row, "buttonImg").AddComponent<UISprite>();
+		item.mbg = Child(row, "bg").AddComponent<UISprite>();
+		item.mMoneyObj = Child(row, "money");
+		item.mMoneyText = Child(item.mMoneyObj, "text").AddComponent<UILabel2>();
+		page.mItemObj = row;
+		return root;
+	}
+
+	/// <summary>The open gift page's row named name, or null.</summary>
+	static PresentItem Present(string name)
+	{
+		PresentManager page = Object.FindObjectOfType<PresentManager>();
+		if (page == null)
+			return null;
+		return page.mGrid.GetComponentsInChildren<PresentItem>().FirstOrDefault(row => row.mName.text == name);
+	}
+
+	/// <summary>The ChongZhiPoint popup of a short balance.</summary>
+	static GameObject BuildRechargePopup()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
+		FirsCongzhiManager popup = root.AddComponent<FirsCongzhiManager>();
+		popup.labText = Child(root, "text").AddComponent<UILabel2>();
+		popup.payPanel = new[] { Child(root, "pay") };
+		popup.manager = root;
+		return root;
 	}
 
 	static void Press(GameObject button)
