@@ -81,6 +81,55 @@ public class ShopTests : GameStart
 		Assert.Equal(new[] { "41201", "41101", "41301" }, server.Commands.RoleOf("gift01").info["sysRws"].AsArray().Select(n => n.ToString()));
 	}
 
+	[Fact]
+	public void ShopGoodsAreBoughtForGoldAndForYuanbaoAShortBalanceIsRefusedAndTheDJSCStoreBuys()
+	{
+		MainUI main = Manor("shop01", "Buyer");
+		RegisterShopScreens();
+		Resources.Prefabs["GUI/shop/prefab/shopItems/uiRoot"] = BuildItemsPage();
+		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayNote();
+		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("shop01");
+		int gold = GameData.role.gd, point = GameData.role.yb;
+
+		main.showVip();
+		Assert.True(Run(() => Goods("Healing salve") != null), "the shop never listed its goods");
+		ShopManager page = Object.FindObjectOfType<ShopManager>();
+		Press(Goods("Healing salve").gameObject);
+		page.onBuy();
+		Assert.True(Run(() => GameData.role.gd == gold - 200), "the gold goods were never bought");
+		page.onBuy();
+		Assert.True(Run(() => GameData.role.gd == gold - 400), "the gold goods were never bought again");
+		Assert.Equal(2, GameData.BBGoods.Find(g => g.baseId == "2901001").num);
+		Assert.True(Run(() => page.mGold.text == (gold - 400).ToString()));
+
+		Press(Goods("Ore pack").gameObject);
+		page.onBuy();
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null), "no pay note");
+		Assert.Contains("50", Object.FindObjectOfType<GamePayNoteUI>().mShowString.text);
+		Object.FindObjectOfType<GamePayNoteUI>().gameObject.SendMessage("onSure", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.yb == point - 50), "the yuanbao goods were never bought");
+
+		Press(Goods("Jade token").gameObject);
+		page.onBuy();
+		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null), "no pay note");
+		Object.FindObjectOfType<GamePayNoteUI>().gameObject.SendMessage("onSure", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.MsgPanel != null && GameData.MsgPanel.GetComponent<FirsCongzhiManager>() != null), "no recharge popup");
+		Assert.Contains("5000", GameData.MsgPanel.GetComponent<FirsCongzhiManager>().labText.text);
+		Assert.Equal(point - 50, GameData.role.yb);
+		Assert.Equal(point - 50, (int)role.info["yb"]);
+		Assert.Null(role.items.FirstOrDefault(i => (string)i["baseId"] == "2901003"));
+
+		StoreMang.toScen = "shanZhuang";
+		NavLoading.NavToScene("DJSC", false);
+		Assert.True(Run(() => Application.loadedLevelName == "DJSC"), "the store scene never loaded");
+		StoreMang store = BuildStore();
+		Assert.True(Run(() => store.grid.GetComponentsInChildren<StoreItem>().Any(i => i.isShow)), "the store never selected its first goods");
+		store.SendGet();
+		Assert.True(Run(() => GameData.role.gd == gold - 600), "the store never sold");
+		Assert.Equal((gold - 600).ToString(), store.moeny.text);
+		Assert.Equal(3, (int)role.items.First(i => (string)i["baseId"] == "2901001")["num"]);
+	}
+
 	/// <summary>Enters the manor; the scene's MainUI holds its buildings' SZUpData (none are pressed here).</summary>
 	MainUI Manor(string account, string name)
 	{
@@ -167,6 +216,96 @@ public class ShopTests : GameStart
 		popup.payPanel = new[] { Child(root, "pay") };
 		popup.manager = root;
 		return root;
+	}
+
+	/// <summary>The goods page: a dragged list whose row template stays active under a hidden holder.</summary>
+	static GameObject BuildItemsPage()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/shop/prefab/shopItems/uiRoot");
+		ShopManager page = root.AddComponent<ShopManager>();
+		page.mGold = Child(root, "gold").AddComponent<UILabel2>();
+		page.mPoint = Child(root, "point").AddComponent<UILabel2>();
+		page.mStone = Child(root, "stone").AddComponent<UILabel2>();
+		page.mBagNum = Child(root, "bag").AddComponent<UILabel2>();
+		page.mRoleBagNum = Child(root, "heroes").AddComponent<UILabel2>();
+		GameObject view = Child(root, "view");
+		view.AddComponent<UIDraggablePanel>();
+		page.mGrid = Child(view, "grid").AddComponent<UIGrid>();
+		GameObject holder = Child(root, "holder");
+		holder.SetActive(false);
+		GameObject row = Child(holder, "row");
+		ShopItem item = row.AddComponent<ShopItem>();
+		item.mIcon = Child(row, "icon").AddComponent<UITexture>();
+		item.mName = Child(row, "name").AddComponent<UILabel2>();
+		item.mItemNum = Child(row, "num").AddComponent<UILabel2>();
+		item.priceObj = new[] { Child(row, "price0"), Child(row, "price1") };
+		item.currency = new[] { Child(item.priceObj[0], "currency").AddComponent<UISprite>(), Child(item.priceObj[1], "currency").AddComponent<UISprite>() };
+		item.priceNum = new[] { Child(item.priceObj[0], "num").AddComponent<UILabel2>(), Child(item.priceObj[1], "num").AddComponent<UILabel2>() };
+		item.mVip = Child(row, "vip");
+		item.mSelectObj = Child(row, "selected");
+		item.mItemBg = Child(row, "bg").AddComponent<UISprite>();
+		page.mItemObj = row;
+		return root;
+	}
+
+	/// <summary>The open goods page's row named name, or null.</summary>
+	static ShopItem Goods(string name)
+	{
+		ShopManager page = Object.FindObjectOfType<ShopManager>();
+		if (page == null)
+			return null;
+		return page.mGrid.GetComponentsInChildren<ShopItem>().FirstOrDefault(row => row.mName.text == name);
+	}
+
+	/// <summary>The note that asks before yuanbao are spent.</summary>
+	static GameObject BuildPayNote()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
+		GamePayNoteUI note = root.AddComponent<GamePayNoteUI>();
+		note.mShowString = Child(root, "text").AddComponent<UILabel>();
+		note.mNeverNote = Child(root, "never").AddComponent<UISprite>();
+		return root;
+	}
+
+	/// <summary>The store scene DJSC's StoreMang: purses, page tabs and the goods list with its row.</summary>
+	static StoreMang BuildStore()
+	{
+		GameObject go = new GameObject("StoreMang");
+		go.SetActive(false);
+		StoreMang store = go.AddComponent<StoreMang>();
+		store.moeny = Child(go, "gold").AddComponent<UILabel>();
+		store.yb = Child(go, "point").AddComponent<UILabel>();
+		store.xk = Child(go, "heroes").AddComponent<UILabel>();
+		store.bb = Child(go, "bag").AddComponent<UILabel>();
+		store.befors = new GameObject[4];
+		store.seletes = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			store.befors[i] = Child(go, "tab" + i);
+			store.seletes[i] = Child(go, "tabOn" + i);
+		}
+		store.mainPanel = new[] { Child(go, "goods"), Child(go, "vip") };
+		GameObject grid = Child(store.mainPanel[0], "grid");
+		grid.AddComponent<UIPanel>();
+		store.grid = grid.AddComponent<UIGrid>();
+		store.tips = Child(go, "tips");
+		store.moveName = Child(store.tips, "name").AddComponent<UILabel>();
+		store.moveTips = Child(store.tips, "text").AddComponent<UILabel>();
+		store.mainCamera = Child(go, "camera").AddComponent<Camera>();
+		GameObject row = Resources.Load<GameObject>("GUI/DJSC/storeItem");
+		StoreItem item = row.AddComponent<StoreItem>();
+		item.isSelete = new[] { Child(row, "off"), Child(row, "on") };
+		item.icon = Child(row, "icon").AddComponent<UITexture>();
+		item.dz = Child(row, "discount");
+		item.rm = Child(row, "hot");
+		item.tips = Child(row, "name").AddComponent<UILabel>();
+		item.jq = Child(row, "gold");
+		item.yb = Child(row, "point");
+		item.sl = Child(row, "price").AddComponent<UILabel>();
+		item.VIPPanel = Child(row, "vip");
+		store.mode = row;
+		go.SetActive(true);
+		return store;
 	}
 
 	static void Press(GameObject button)
