@@ -130,6 +130,46 @@ public class ShopTests : GameStart
 		Assert.Equal(3, (int)role.items.First(i => (string)i["baseId"] == "2901001")["num"]);
 	}
 
+	[Fact]
+	public void ARechargeEndsUnpaidWithTheSdkStandInAndAPaidOneCreditsOnceRaisesVipAndItsRewardIsClaimed()
+	{
+		MainUI main = Manor("pay01", "Payer");
+		RegisterShopScreens();
+		Resources.Prefabs["GUI/shop/prefab/shopRecharge/uiRoot"] = BuildRechargePage();
+		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = BuildNotices();
+		PlatformService sdk = PlatformService.Install("pay01", "sid-pay01", 3, server.BaseUrl + GameServerHost.ServerListPath);
+		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("pay01");
+		int point = GameData.role.yb, gold = GameData.role.gd;
+
+		main.addPoint();
+		Assert.True(Run(() => PayButton(6) != null), "the recharge tiers never listed");
+		Press(PayButton(6));
+		Assert.True(Run(() => Notices().Count(n => n.Contains("返回失败")) == 1), "no unpaid notice");
+		Assert.Equal(point, GameData.role.yb);
+		Assert.Equal(point, (int)role.info["yb"]);
+		Assert.Equal(0, (int)role.info["pointAdd"]);
+
+		sdk.AnswerNextPaymentPaidForTest();
+		Press(PayButton(6));
+		Assert.True(Run(() => GameData.role.vip == 1), "the paid recharge never raised VIP");
+		Assert.Equal(point + 60, GameData.role.yb);
+		Assert.Equal(point + 60, (int)role.info["yb"]);
+		Assert.Equal(60, (int)role.info["vipPoint"]);
+		PayManager page = Object.FindObjectOfType<PayManager>();
+		Assert.Equal("41012", page.currRewardSystem.id);
+
+		SDKPayManager.getInstance().gameObject.SendMessage("onPayResult", "1|sdk-2", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Notices().Count(n => n.Contains("返回失败")) == 2), "a second report of the paid order was not refused");
+		Assert.Equal(point + 60, (int)role.info["yb"]);
+
+		page.UpPage();
+		Assert.Equal("41011", page.currRewardSystem.id);
+		Assert.True(page.panel[10].activeSelf);
+		Press(page.panel[10]);
+		Assert.True(Run(() => GameData.role.gd == gold + 2000), "the VIP reward was never claimed");
+		Assert.Contains("41011", role.info["sysRws"].AsArray().Select(n => n.ToString()));
+	}
+
 	/// <summary>Enters the manor; the scene's MainUI holds its buildings' SZUpData (none are pressed here).</summary>
 	MainUI Manor(string account, string name)
 	{
@@ -306,6 +346,69 @@ public class ShopTests : GameStart
 		store.mode = row;
 		go.SetActive(true);
 		return store;
+	}
+
+	/// <summary>The recharge page: the tiers' list and row, the first-recharge and VIP views with their reward list and claim buttons.</summary>
+	static GameObject BuildRechargePage()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/shop/prefab/shopRecharge/uiRoot");
+		PayManager page = root.AddComponent<PayManager>();
+		page.panel = new GameObject[17];
+		for (int i = 0; i < page.panel.Length; i++)
+		{
+			page.panel[i] = Child(root, "panel" + i);
+		}
+		page.panel[2].AddComponent<UIGrid>();
+		page.panel[4].AddComponent<UIGrid>();
+		page.panel[3].SetActive(false);
+		PayItem row = page.panel[3].AddComponent<PayItem>();
+		row.labTxt = new[] { Child(row.gameObject, "rmb").AddComponent<UILabel2>(), Child(row.gameObject, "point").AddComponent<UILabel2>(), Child(row.gameObject, "present").AddComponent<UILabel2>() };
+		Button(row.gameObject, "pay", row.gameObject, "Pay");
+		for (int i = 5; i <= 6; i++)
+		{
+			page.panel[i].SetActive(false);
+			page.panel[i].AddComponent<DuelRewardGoodsItem>().icon = Child(page.panel[i], "icon").AddComponent<UITexture>();
+		}
+		UIButtonMessage claim = page.panel[10].AddComponent<UIButtonMessage>();
+		claim.target = root;
+		claim.functionName = "GetReward";
+		page.labTxt = new[] { Child(root, "need").AddComponent<UILabel2>(), Child(root, "vip").AddComponent<UILabel2>(), Child(root, "notes").AddComponent<UILabel2>() };
+		page.vipSprite = new UISprite[4];
+		for (int i = 0; i < page.vipSprite.Length; i++)
+		{
+			page.vipSprite[i] = Child(root, "vip" + i).AddComponent<UISprite>();
+		}
+		page.slider = Child(root, "slider").AddComponent<UISlider>();
+		return root;
+	}
+
+	/// <summary>The pay button of the open recharge page's tier of rmb yuan, or null.</summary>
+	static GameObject PayButton(int rmb)
+	{
+		PayManager page = Object.FindObjectOfType<PayManager>();
+		if (page == null)
+			return null;
+		PayItem row = page.panel[2].GetComponentsInChildren<PayItem>().FirstOrDefault(item => item.info != null && item.info.rmb == rmb);
+		return row == null ? null : row.transform.FindChild("pay").gameObject;
+	}
+
+	/// <summary>The floating notices' strip and its notice row.</summary>
+	static GameObject BuildNotices()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
+		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWinItem");
+		notice.AddComponent<UIPanel>();
+		notice.AddComponent<MsgItemInfo>().labText = Child(notice, "text").AddComponent<UILabel2>();
+		root.AddComponent<GlobalSmallTopWinManager>().mMsgObject = notice;
+		return root;
+	}
+
+	/// <summary>The texts of the notices shown so far.</summary>
+	static string[] Notices()
+	{
+		if (GameData.GlobalSmallTopWinManagerPanel == null)
+			return new string[0];
+		return GameData.GlobalSmallTopWinManagerPanel.GetComponentsInChildren<MsgItemInfo>().Select(n => n.labText.text).ToArray();
 	}
 
 	static void Press(GameObject button)
