@@ -88,7 +88,7 @@ public class ShopTests : GameStart
 		RegisterShopScreens();
 		Resources.Prefabs["GUI/shop/prefab/shopItems/uiRoot"] = BuildItemsPage();
 		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayNote();
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("shop01");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("shop01");
 		int gold = GameData.role.gd, point = GameData.role.yb;
 
 		main.showVip();
@@ -138,7 +138,7 @@ public class ShopTests : GameStart
 		Resources.Prefabs["GUI/shop/prefab/shopRecharge/uiRoot"] = BuildRechargePage();
 		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = BuildNotices();
 		PlatformService sdk = PlatformService.Install("pay01", "sid-pay01", 3, server.BaseUrl + GameServerHost.ServerListPath);
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("pay01");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("pay01");
 		int point = GameData.role.yb, gold = GameData.role.gd;
 
 		main.addPoint();
@@ -155,6 +155,7 @@ public class ShopTests : GameStart
 		Assert.Equal(point + 60, GameData.role.yb);
 		Assert.Equal(point + 60, (int)role.info["yb"]);
 		Assert.Equal(60, (int)role.info["vipPoint"]);
+		// The page is drawn anew for the role's tier: it now offers the next one.
 		PayManager page = Object.FindObjectOfType<PayManager>();
 		Assert.Equal("41012", page.currRewardSystem.id);
 
