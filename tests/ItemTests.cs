@@ -51,9 +51,106 @@ public class ItemTests : GameStart
 		Assert.Equal(GameData.BBGoods.Count + "/" + (places + 4), bag.labText[15].text);
 	}
 
-	/// <summary>Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here.</summary>
+	[Fact]
+	public void ARingIsWornASwordSwappedAndTheArmourTakenOff()
+	{
+		Manor("armourer");
+		Resources.Prefabs["GUI/Equip/prefab/equip"] = BuildEquip();
+		JsonObject heroOnServer = server.Commands.RoleOf("armourer").heros[0].AsObject();
+		HeroEquiManager equip = Open<HeroEquiManager>(BtnType.equip);
+		HeroEquiItem row = FirstHeroRow(equip.proObj[0]);
+		HeroObject hero = row.hero;
+		int hp = hero.hp, att = hero.att, def = hero.def;
+
+		Press(row.goodsItem[2]);
+		Press(CellOf(equip.proObj[1], "1302101"));
+		equip.WearGoods();
+		Assert.True(Run(() => GameData.SSGoods.Exists(x => x.baseId == "1302101" && x.heroId == hero.id)));
+		Assert.Equal(hp + 200, Hero(hero.id).hp);
+
+		Press(row.goodsItem[0]);
+		Press(CellOf(equip.proObj[1], "1102101"));
+		equip.WearGoods();
+		Assert.True(Run(() => GameData.SSGoods.Exists(x => x.baseId == "1102101")));
+		Assert.Contains(GameData.BBGoods, x => x.baseId == "1101101" && x.itemLevel == 3);
+		Assert.Equal(att - 26 + 40, Hero(hero.id).att);
+		Assert.Same(GameData.SSGoods.Find(x => x.baseId == "1102101"), row.goodsItem[0].goods);
+
+		Press(row.goodsItem[1]);
+		equip.UnfixGoods();
+		Assert.True(Run(() => GameData.BBGoods.Exists(x => x.baseId == "1201101")));
+		Assert.Equal(def - 15, Hero(hero.id).def);
+		Assert.Null(row.goodsItem[1].goods);
+		Assert.Equal(new[] { att - 26 + 40, def - 15, hp + 200 }, new[] { Number(heroOnServer, "att"), Number(heroOnServer, "def"), Number(heroOnServer, "hp") });
+	}
+
+	[Fact]
+	public void GearStrengthensOneLevelAndInABatchAndABookFeedsABook()
+	{
+		Manor("smith");
+		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
+		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("smith");
+		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
+		HeroEquiItem row = FirstHeroRow(strengthen.proObj[0]);
+		int gold = GameData.role.gd;
+
+		Press(row.goodsItem[0]);
+		Assert.True(Run(() => strengthen.labGoodsText[7].text == "4"));
+		Assert.Equal("3", strengthen.labGoodsText[1].text);
+		strengthen.StrengthenGoods();
+		Assert.True(Run(() => GameData.SSGoods.Find(x => x.baseId == "1101101").itemLevel == 4));
+		Assert.Equal(gold - 400, GameData.role.gd);
+		Assert.Equal("4", strengthen.labGoodsText[1].text);
+
+		strengthen.OneKey1();
+		Assert.True(Run(() => GameData.SSGoods.Find(x => x.baseId == "1101101").itemLevel == 9));
+		Assert.Equal(gold - 400 - 100 * (5 + 6 + 7 + 8 + 9), GameData.role.gd);
+		Assert.Equal(20 + 9 * 2, GameData.SSGoods.Find(x => x.baseId == "1101101").att);
+
+		Press(row.goodsItem[3]);
+		strengthen.StrengthenGoods();
+		Assert.Contains("Choose a book", Message());
+		Press(CellOf(strengthen.proObj[1], "1401101"));
+		strengthen.StrengthenGoods();
+		Assert.True(Run(() => !GameData.BBGoods.Exists(x => x.baseId == "1401101")));
+		Assert.Equal(51, GameData.SSGoods.Find(x => x.baseId == "1401101").exp);
+		Assert.DoesNotContain(role.items, x => x["baseId"].ToString() == "1401101" && Number(x.AsObject(), "location") == 2);
+	}
+
+	[Fact]
+	public void AWeaponIsWashed()
+	{
+		Manor("washer");
+		Resources.Prefabs["GUI/Wash/prefab/wash"] = BuildWash();
+		WashManager wash = Open<WashManager>(BtnType.Wash);
+		HeroEquiItem row = FirstHeroRow(wash.panel[0]);
+		Assert.Equal("2", wash.textUI[8].text);
+
+		Press(row.goodsItem[3]);
+		Assert.Null(wash.SelectItem);
+		Press(row.goodsItem[0]);
+		Assert.Equal("26", wash.textUI[3].text);
+		wash.WashGoods();
+		Assert.True(Run(() => wash.textUI[6].text == "28"));
+		Assert.Equal("1", wash.textUI[8].text);
+		Assert.True(wash.sprite[5].gameObject.activeSelf);
+		Assert.Equal("NewUI_v001_rw_jtx", wash.sprite[5].spriteName);
+		Assert.Equal(2, GameData.SSGoods.Find(x => x.baseId == "1101101").growType);
+		Assert.Same(GameData.SSGoods.Find(x => x.baseId == "1101101"), wash.SelectItem.goods);
+	}
+
+	/// <summary>
+	/// Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here. The
+	/// UI systems are singletons of the process, and a manor entered by an earlier test left them open.
+	/// </summary>
 	void Manor(string account)
 	{
+		foreach (UIInterface system in new UIInterface[] { RoleItemSystem.getInstance(), MeltingSystem.getInstance(), WorkshopSystem.getInstance() })
+		{
+			if (system.getIsOpen())
+				system.close(true);
+		}
 		EnterManor(account, account).szUpDatas = new SZUpData[0];
 	}
 
@@ -130,6 +227,114 @@ public class ItemTests : GameStart
 		grid.AddComponent<UIGrid>();
 		grid.AddComponent<UIPanel>();
 		return grid;
+	}
+
+	/// <summary>The game's copy of the hero with id.</summary>
+	static HeroObject Hero(string id)
+	{
+		return GameData.heros.First(x => x.id == id);
+	}
+
+	/// <summary>The first hero row of grid, once it shows a hero.</summary>
+	static HeroEquiItem FirstHeroRow(GameObject grid)
+	{
+		HeroEquiItem row = null;
+		Assert.True(Run(() => (row = grid.GetComponentsInChildren<HeroEquiItem>().FirstOrDefault(x => x.hero != null)) != null), "no hero row");
+		Settle();
+		return row;
+	}
+
+	/// <summary>The text of the message pop-up shown, which is then closed as its button would.</summary>
+	static string Message()
+	{
+		MsgPanelManager panel = null;
+		Assert.True(Run(() => (panel = UnityEngine.Object.FindObjectOfType<MsgPanelManager>()) != null), "no message");
+		string text = panel.managers[0].GetComponent<GlobalPopWinManager>().labText.text;
+		panel.Close();
+		Settle();
+		return text;
+	}
+
+	/// <summary>A hero's row: his portrait and a slot for each gear subType 1-4 (goodsType = subType).</summary>
+	static GameObject HeroRow(GameObject parent, ManagerBase manager)
+	{
+		GameObject go = Child(parent, "heroRow");
+		HeroEquiItem row = go.AddComponent<HeroEquiItem>();
+		row.heroItem = Child(go, "hero").AddComponent<HeroItem>();
+		row.heroItem.icon = Child(row.heroItem.gameObject, "icon").AddComponent<UITexture>();
+		row.heroItem.sprite = Many<UISprite>(row.heroItem.gameObject, "mark", 3);
+		row.goodsItem = new GoodsItem[4];
+		for (int i = 0; i < 4; i++)
+		{
+			row.goodsItem[i] = Cell(go, "slot" + (i + 1), manager, i + 1);
+		}
+		go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>The equipment screen (BtnType 17): hero rows (proObj 0, from 12), the bag (proObj 1, from 11), wear (2) and take off (3).</summary>
+	static GameObject BuildEquip()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Equip/prefab/equip");
+		HeroEquiManager equip = root.AddComponent<HeroEquiManager>();
+		equip.proObj = Objects(root, "obj", 15);
+		equip.proObj[0] = Grid(root, "heroes");
+		equip.proObj[1] = Grid(root, "bag");
+		equip.proObj[8].AddComponent<UIGrid>();
+		equip.proObj[11] = Cell(root, "cell", equip, 0).gameObject;
+		equip.proObj[11].SetActive(false);
+		equip.proObj[12] = HeroRow(root, equip);
+		equip.proObj[14].AddComponent<UISprite>();
+		equip.labText = Many<UILabel>(root, "lab", 10);
+		equip.labText2 = Child(root, "bonus").AddComponent<UILabel2>();
+		equip.currSelectItem = Cell(root, "current", null, 0);
+		return root;
+	}
+
+	/// <summary>The strengthen screen (BtnType 18): hero rows (proObj 0, from 7), the bag's books (proObj 1, from 8), gear (panel 1) and book (panel 0) views.</summary>
+	static GameObject BuildStrengthen()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Strengthen/prefab/strengthen");
+		StrengthenManager strengthen = root.AddComponent<StrengthenManager>();
+		strengthen.labGoodsText = Many<UILabel>(root, "gearLab", 13);
+		strengthen.labBookText = Many<UILabel>(root, "bookLab", 12);
+		strengthen.labText2 = Many<UILabel2>(root, "caption", 2);
+		strengthen.goods = Cell(root, "preview", null, 0);
+		strengthen.panel = Objects(root, "panel", 2);
+		strengthen.proObj = Objects(root, "obj", 9);
+		strengthen.proObj[0] = Grid(root, "heroes");
+		strengthen.proObj[1] = Grid(root, "bag");
+		strengthen.proObj[7] = HeroRow(root, strengthen);
+		strengthen.proObj[8] = Cell(root, "cell", strengthen, 0).gameObject;
+		strengthen.proObj[8].SetActive(false);
+		strengthen.slider = Child(root, "exp").AddComponent<UISlider>();
+		return root;
+	}
+
+	/// <summary>The wash screen (BtnType 19): hero rows (panel 0, from panel 1), the item before (textUI 0-3) and after (4-6) with arrows (sprite 2-5), the stones held (textUI 8).</summary>
+	static GameObject BuildWash()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Wash/prefab/wash");
+		WashManager wash = root.AddComponent<WashManager>();
+		wash.obj = Child(root, "details");
+		wash.item = Cell(root, "item", null, 0);
+		wash.sprite = Many<UISprite>(root, "sprite", 6);
+		wash.textUI = Many<UILabel>(root, "text", 9);
+		wash.panel = new GameObject[] { Grid(root, "heroes"), null };
+		wash.panel[1] = HeroRow(root, wash);
+		return root;
+	}
+
+	/// <summary>The common message pop-up (MsgPanel1): its first manager shows the text.</summary>
+	static GameObject BuildMessage()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
+		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
+		panel.managers = new GameObject[] { Child(root, "common") };
+		GlobalPopWinManager common = panel.managers[0].AddComponent<GlobalPopWinManager>();
+		common.labText = Child(panel.managers[0], "text").AddComponent<UILabel2>();
+		common.panel = Child(panel.managers[0], "panel");
+		return root;
 	}
 
 	/// <summary>The backpack (BtnType 22): the bag grid (proObj 6) of cells made from proObj 9, and the item's details.</summary>
