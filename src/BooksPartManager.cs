@@ -209,7 +209,7 @@ public class BooksPartManager : ManagerBase
         // while the player already holds this fragment.
         if (GameData.CPGoods.FindAll(x => x.effect.Equals(goods.effect)).Count > 0)
         {
-            if (goods.num > 0)
+            if (ToolManager.GetGoodsCPCount(goods.baseId) > 0)
             {
                 GameData.ShowMsgPanel(GameData.MsgData["180205"], string.Empty);
             }

@@ -1158,9 +1158,9 @@ public class GameData {
 
     public static void initGoodsData(TextAsset text)
     {
-        // allGoodsList is not cleared with the other goods collections, so reloading appends
-        // duplicates to it. allGoods still throws on a repeated baseId.
+        // allGoods still throws on a repeated baseId.
         allGoods.Clear();
+        allGoodsList.Clear();
         allMiJiGoods.Clear();
         allMiJiGoodsPart.Clear();
         EEJson json = EEJsonCreator.parse(text.text);

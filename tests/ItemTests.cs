@@ -140,6 +140,131 @@ public class ItemTests : GameStart
 		Assert.Same(GameData.SSGoods.Find(x => x.baseId == "1101101"), wash.SelectItem.goods);
 	}
 
+	[Fact]
+	public void TheWornSwordEvolves()
+	{
+		Manor("evolver");
+		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
+		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("evolver");
+		ToolManager.OpenPrefabUI(BtnType.casting);
+		GameObject tab = Find<WorkshopUI>().transform.FindChild("evolve").gameObject;
+		tab.SetActive(true);
+		WorkShopShenJiangInfo evolve = tab.GetComponent<WorkShopShenJiangInfo>();
+		Assert.True(Run(() => evolve.panel[0].transform.childCount == 3 && evolve.CurrGoods != null));
+		Assert.Equal("1101101", evolve.CurrGoods.goods.baseId);
+		Assert.True(evolve.panel[3].activeSelf);
+
+		Press(CellOf(evolve.panel[0], "1201101"));
+		Assert.True(evolve.panel[4].activeSelf);
+		Assert.Equal("1/2", evolve.labText[0].text);
+		Press(evolve.panel[0].GetComponentsInChildren<GoodsItem>().First(x => x.goods.baseId == "1101101" && x.goods.location == 1));
+		Assert.Equal("9", evolve.needNum.text);
+		evolve.onJinHua();
+		Assert.True(Run(() => GameData.SSGoods.Exists(x => x.baseId == "1102101")));
+		Assert.Equal(GameData.heros[0].id, GameData.SSGoods.Find(x => x.baseId == "1102101").heroId);
+		Assert.DoesNotContain(GameData.SSGoods, x => x.baseId == "1101101");
+		Assert.DoesNotContain(GameData.BBGoods, x => x.sort == 4200);
+		Assert.Equal(41, GameData.role.qhs);
+		Assert.Contains(role.items, x => x["baseId"].ToString() == "1102101" && Number(x.AsObject(), "location") == 1);
+	}
+
+	[Fact]
+	public void ThreeGreenPiecesMelt()
+	{
+		Manor("melter");
+		Resources.Prefabs["GUI/MeltingPanel/prefab/MeltingPanel"] = BuildMelting();
+		MeltingShowUI melting = Open<MeltingShowUI>(BtnType.forging);
+		MeltingGoosItem[] cells = null;
+		Assert.True(Run(() => (cells = melting.panel.GetComponentsInChildren<MeltingGoosItem>().Where(x => x.goods != null).ToArray()).Length == 3));
+
+		Press(cells[0]);
+		Press(cells[1]);
+		Assert.False(melting.matingBut.activeSelf);
+		Press(cells[2]);
+		Assert.True(melting.matingBut.activeSelf);
+		melting.meltingBut();
+		Assert.True(Run(() => GameData.BBGoods.Find(x => x.baseId == "4201101").num == 2));
+		Assert.DoesNotContain(GameData.BBGoods, x => x.itemType == 1 && x.qual == 2);
+		Assert.True(melting.materialBox.activeSelf);
+		Assert.DoesNotContain(server.Commands.RoleOf("melter").items, x => Number(x.AsObject(), "qual") == 2 && Number(x.AsObject(), "itemType") == 1);
+	}
+
+	[Fact]
+	public void WorkshopPiecesAreExchangedAndASwordMade()
+	{
+		Manor("crafter");
+		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
+		ToolManager.OpenPrefabUI(BtnType.casting);
+		WorkshopUI workshop = Find<WorkshopUI>();
+		UIWorkshopItem product = null;
+		Assert.True(Run(() => (product = workshop.mEquipGrid.GetComponentInChildren<UIWorkshopItem>()) != null));
+		Assert.Equal("Dark Iron Sword", product.mName.text);
+		Click(product);
+		WorkshopRecastUI recast = workshop.GetComponentInChildren<WorkshopRecastUI>();
+		Assert.Equal(new[] { "3", "1", "0" }, recast.mEquipFragments.Select(x => x.mNumText.text));
+
+		Click(recast.mEquipFragments[2]);
+		Assert.True(recast.mDestFragments[0].isEmpty());
+		Click(recast.mEquipFragments[0]);
+		Click(recast.mEquipFragments[0]);
+		Assert.True(recast.mCreateBtn.activeSelf);
+		recast.exChange();
+		Assert.True(Run(() => GameData.CPGoods.Exists(x => x.baseId == "4501103")));
+		Assert.Equal(1, GameData.CPGoods.Find(x => x.baseId == "4501101").num);
+		Assert.Equal(new[] { "1", "1", "1" }, recast.mEquipFragments.Select(x => x.mNumText.text));
+
+		workshop.SendMessage("showCreatePanel", SendMessageOptions.RequireReceiver);
+		WorkshopCreateUI create = workshop.GetComponentInChildren<WorkshopCreateUI>();
+		Assert.True(create.mCreateBtn.activeSelf);
+		create.createEquip();
+		Assert.True(Run(() => GameData.BBGoods.Exists(x => x.baseId == "1103101")));
+		Assert.DoesNotContain(GameData.CPGoods, x => x.sort == 4500);
+		Assert.Contains(server.Commands.RoleOf("crafter").items, x => x["baseId"].ToString() == "1103101");
+	}
+
+	[Fact]
+	public void BooksAreCombinedAndCollectedAndAPageIsRobbed()
+	{
+		Manor("reader");
+		Resources.Prefabs["GUI/Books/prefab/books"] = BuildBooks();
+		Resources.Prefabs["GUI/Books/prefab/compoundBooks/robBooks"] = BuildRob();
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
+		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("reader");
+		BooksPartManager.CurrSelectBookId = null;
+		NavLoading.NavToScene("CJG", false);
+		Assert.True(Run(() => Application.loadedLevelName == "CJG"));
+		BooksPartManager books = Open<BooksPartManager>(BtnType.books);
+
+		Press(Book(books, "1401201"));
+		Assert.True(books.btns[1].activeSelf);
+		books.BHTime1();
+		Assert.True(Run(() => GameData.BBGoods.Exists(x => x.baseId == "1401201")));
+		Assert.DoesNotContain(GameData.CPGoods, x => x.effect == "1401201");
+
+		Press(Book(books, "1401301"));
+		Assert.True(books.btns[0].activeSelf);
+		books.GetBook();
+		Assert.True(Run(() => GameData.BBGoods.Exists(x => x.baseId == "1401301")));
+		Assert.False(GameData.role.bookHcTime.ContainsKey("1401301"));
+		Assert.Equal("0", books.bookPart4[0].labTxt.text);
+		Press(books.bookPart4[0]);
+		Assert.Contains("Hold a page", Message());
+
+		Press(Book(books, "1401101"));
+		Press(books.bookPart4[0]);
+		Assert.Contains("already hold", Message());
+		Press(books.bookPart4[1]);
+		RivalInfo rival = null;
+		Assert.True(Run(() => (rival = UnityEngine.Object.FindObjectsOfType(typeof(RivalInfo)).Cast<RivalInfo>().FirstOrDefault(x => x.roleItem != null)) != null));
+		Assert.Equal("Robot", rival.labTxt[0].text);
+		rival.Rob();
+		Assert.True(Run(() => Application.loadedLevelName == "zj"));
+		Assert.Equal(1, GameData.warJson.getInt("result"));
+		Assert.Contains(GameData.CPGoods, x => x.baseId == "4301102");
+		Assert.Contains(role.items, x => x["baseId"].ToString() == "4301102" && Number(x.AsObject(), "location") == 3);
+		Assert.Equal(GameData.role.jl, Number(role.info, "jl"));
+	}
+
 	/// <summary>
 	/// Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here. The
 	/// UI systems are singletons of the process, and a manor entered by an earlier test left them open.
@@ -334,6 +459,184 @@ public class ItemTests : GameStart
 		GlobalPopWinManager common = panel.managers[0].AddComponent<GlobalPopWinManager>();
 		common.labText = Child(panel.managers[0], "text").AddComponent<UILabel2>();
 		common.panel = Child(panel.managers[0], "panel");
+		return root;
+	}
+
+	static T Find<T>() where T : Component
+	{
+		T found = null;
+		Assert.True(Run(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null), typeof(T).Name + " never shown");
+		return found;
+	}
+
+	static void Click(Component button)
+	{
+		button.gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Settle();
+	}
+
+	/// <summary>The tile of a book on the books screen.</summary>
+	static BookInfo Book(BooksPartManager books, string baseId)
+	{
+		BookInfo book = null;
+		Assert.True(Run(() => (book = books.panel[0].GetComponentsInChildren<BookInfo>().FirstOrDefault(x => x.goods != null && x.goods.baseId == baseId)) != null), "no book " + baseId);
+		return book;
+	}
+
+	/// <summary>A fragment slot of the workshop: its icon and count.</summary>
+	static UIEquipFragmentItem Fragment(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		UIEquipFragmentItem fragment = go.AddComponent<UIEquipFragmentItem>();
+		fragment.mIcon = Child(go, "icon").AddComponent<UITexture>();
+		fragment.mNumText = Child(go, "num").AddComponent<UILabel2>();
+		return fragment;
+	}
+
+	/// <summary>
+	/// The workshop (BtnType 12): the products' grid (its item a prefab of its own), the create and
+	/// recast views it makes in its content node, and the evolve tab (WorkShopShenJiangInfo), hidden.
+	/// </summary>
+	static GameObject BuildWorkshop()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/WorkShop/prefab/uiRoot");
+		WorkshopUI workshop = root.AddComponent<WorkshopUI>();
+		workshop.mEquipGrid = Child(root, "products").AddComponent<UIGrid>();
+		workshop.mLeftArrow = Child(root, "left");
+		workshop.mRightArraw = Child(root, "right");
+		workshop.mContentNode = Child(root, "content").transform;
+		GameObject item = Resources.Load<GameObject>("GUI/WorkShop/prefab/product");
+		UIWorkshopItem product = item.AddComponent<UIWorkshopItem>();
+		product.mIcon = Child(item, "icon").AddComponent<UITexture>();
+		product.mName = Child(item, "name").AddComponent<UILabel2>();
+		product.mSelectObj = Child(item, "select");
+		product.mCanMakeObj = Child(item, "canMake");
+		workshop.itemObj = item;
+
+		workshop.creatObj = Child(root, "create");
+		WorkshopCreateUI create = workshop.creatObj.AddComponent<WorkshopCreateUI>();
+		create.mCreateBtn = Child(workshop.creatObj, "make");
+		create.mEquipFragments = Enumerable.Range(0, 6).Select(i => Fragment(workshop.creatObj, "piece" + i)).ToArray();
+		create.mRightObj = Child(workshop.creatObj, "details");
+		create.mRightText = Child(workshop.creatObj, "hint");
+		create.mEquipIcon = Many<UITexture>(workshop.creatObj, "icon", 2);
+		UILabel2[] labels = Many<UILabel2>(workshop.creatObj, "lab", 8);
+		create.mEquipName = labels[0];
+		create.mEquipType = labels[1];
+		create.mEquipLevel = labels[2];
+		create.mEquipAddHp = labels[3];
+		create.mEquipAddAttack = labels[4];
+		create.mEquipAddDef = labels[5];
+		create.mEquipReadme = labels[6];
+		create.mLines = Objects(workshop.creatObj, "line", 4);
+		workshop.creatObj.SetActive(false);
+
+		workshop.recastObj = Child(root, "recast");
+		WorkshopRecastUI recast = workshop.recastObj.AddComponent<WorkshopRecastUI>();
+		recast.mCreateBtn = Child(workshop.recastObj, "exchange");
+		recast.mCreateBtn.SetActive(false);
+		recast.mEquipName = Child(workshop.recastObj, "name").AddComponent<UILabel2>();
+		recast.mEquipFragments = Enumerable.Range(0, 3).Select(i => Fragment(workshop.recastObj, "piece" + i)).ToArray();
+		recast.mDestFragments = Enumerable.Range(0, 2).Select(i => Fragment(workshop.recastObj, "put" + i)).ToArray();
+		recast.mResultItem = Fragment(workshop.recastObj, "result");
+		workshop.recastObj.SetActive(false);
+
+		GameObject tab = Child(root, "evolve");
+		WorkShopShenJiangInfo evolve = tab.AddComponent<WorkShopShenJiangInfo>();
+		evolve.labText = Many<UILabel2>(tab, "need", 4);
+		evolve.goodsItem = Enumerable.Range(0, 3).Select(i => Cell(tab, "material" + i, null, 0).gameObject).ToArray();
+		GameObject current = Child(tab, "current");
+		evolve.currTexture = Child(current, "icon").AddComponent<UITexture>();
+		evolve.currBackground = Child(current, "qual").AddComponent<UISprite>();
+		evolve.hasNum = Child(tab, "has").AddComponent<UILabel2>();
+		evolve.needNum = Child(tab, "needStones").AddComponent<UILabel2>();
+		evolve.shuxing = Many<UILabel2>(tab, "stat", 10);
+		evolve.panel = Objects(tab, "panel", 5);
+		evolve.panel[0].AddComponent<UIGrid>();
+		evolve.panel[1] = Cell(tab, "cell", null, 0).gameObject;
+		evolve.panel[1].SetActive(false);
+		tab.SetActive(false);
+		return root;
+	}
+
+	/// <summary>The melting panel (BtnType 7): a grid of green gear (cells from wuPin), the three picked, the product shown, the melt button.</summary>
+	static GameObject BuildMelting()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/MeltingPanel/prefab/MeltingPanel");
+		MeltingShowUI melting = root.AddComponent<MeltingShowUI>();
+		melting.panel = Child(root, "grid");
+		melting.panel.AddComponent<UIGrid>();
+		GameObject cell = Child(root, "cell");
+		melting.wuPin = cell.AddComponent<MeltingGoosItem>();
+		melting.wuPin.icon = Child(cell, "icon").AddComponent<UITexture>();
+		melting.wuPin.selectKuan = Child(cell, "select");
+		melting.wuPin.lab = Child(cell, "level").AddComponent<UILabel>();
+		melting.wuPin.textBg = Child(cell, "levelBg").AddComponent<UISprite>();
+		melting.wuPin.bg = Child(cell, "qual").AddComponent<UISprite>();
+		cell.SetActive(false);
+		melting.icon = Many<UITexture>(root, "picked", 3);
+		melting.materialBox = Child(root, "product");
+		melting.materialIcon = Child(melting.materialBox, "icon").AddComponent<UITexture>();
+		melting.matingBut = Child(root, "melt");
+		return root;
+	}
+
+	/// <summary>
+	/// The books screen (BtnType 10): the book tiles (panel 0, from panel 1), the page rows of 4, 5
+	/// and 6 pages (panels 2-4), the combine pop-up's place (panel 5), collect/combine/rob buttons.
+	/// </summary>
+	static GameObject BuildBooks()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Books/prefab/books");
+		BooksPartManager books = root.AddComponent<BooksPartManager>();
+		books.panel = Objects(root, "panel", 6);
+		books.panel[0].AddComponent<UIGrid>();
+		BookInfo tile = books.panel[1].AddComponent<BookInfo>();
+		tile.panel = Objects(books.panel[1], "state", 3);
+		tile.labTxt = Child(books.panel[1], "name").AddComponent<UILabel2>();
+		tile.texture = Child(books.panel[1], "icon").AddComponent<UITexture>();
+		tile.goodsQual = Child(books.panel[1], "qual").AddComponent<UISprite>();
+		tile.manager = books;
+		books.panel[1].SetActive(false);
+		books.bookPart4 = Pages(books.panel[2], books, 4);
+		books.bookPart5 = Pages(books.panel[3], books, 5);
+		books.bookPart6 = Pages(books.panel[4], books, 6);
+		books.bookIcon = Child(root, "icon").AddComponent<UITexture>();
+		books.Stars = Many<UISprite>(root, "star", 5);
+		books.labTxt = Many<UILabel2>(root, "lab", 9);
+		books.btns = Objects(root, "button", 3);
+		return root;
+	}
+
+	static BookPartInfo[] Pages(GameObject parent, ManagerBase manager, int count)
+	{
+		BookPartInfo[] pages = Many<BookPartInfo>(parent, "page", count);
+		foreach (BookPartInfo page in pages)
+		{
+			page.labTxt = Child(page.gameObject, "num").AddComponent<UILabel2>();
+			page.texture = Child(page.gameObject, "icon").AddComponent<UITexture>();
+			page.goodsQual = Child(page.gameObject, "qual").AddComponent<UISprite>();
+			page.boxSelect = Child(page.gameObject, "held").AddComponent<UISprite>();
+			page.manager = manager;
+		}
+		return pages;
+	}
+
+	/// <summary>The rivals to rob a page from (robBooks): their rows (panel 0, from panel 1) and the role's own figures.</summary>
+	static GameObject BuildRob()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Books/prefab/compoundBooks/robBooks");
+		PartRivalManager rob = root.AddComponent<PartRivalManager>();
+		rob.panel = Objects(root, "panel", 2);
+		rob.panel[0].AddComponent<UIGrid>();
+		RivalInfo rival = rob.panel[1].AddComponent<RivalInfo>();
+		rival.texture = Child(rob.panel[1], "face").AddComponent<UITexture>();
+		rival.labTxt = Many<UILabel2>(rob.panel[1], "lab", 4);
+		rival.manager = rob;
+		rival.levelImg = Child(rob.panel[1], "level").AddComponent<LevelImgManager>();
+		rival.levelImg.LvImg = Many<UISprite>(rival.levelImg.gameObject, "digit", 3);
+		rival.sprite = Child(rob.panel[1], "chance").AddComponent<UISprite>();
+		rob.labTxt = Many<UILabel2>(root, "lab", 9);
 		return root;
 	}
 
