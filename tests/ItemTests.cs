@@ -138,6 +138,32 @@ public class ItemTests : GameStart
 		Assert.Equal("NewUI_v001_rw_jtx", wash.sprite[5].spriteName);
 		Assert.Equal(2, GameData.SSGoods.Find(x => x.baseId == "1101101").growType);
 		Assert.Same(GameData.SSGoods.Find(x => x.baseId == "1101101"), wash.SelectItem.goods);
+		JsonArray items = server.Commands.RoleOf("washer").items;
+		Assert.Equal("1.1", items.First(x => x["baseId"].ToString() == "1101101" && Number(x.AsObject(), "location") == 1)["growProp"].ToString());
+		Assert.Equal(1, Number(items.First(x => x["baseId"].ToString() == "4101301").AsObject(), "num"));
+	}
+
+	[Fact]
+	public void StrengtheningPastTwiceTheRoleLevelIsRefused()
+	{
+		Manor("greedy");
+		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
+		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
+		Press(FirstHeroRow(strengthen.proObj[0]).goodsItem[0]);
+		Goods sword = GameData.SSGoods.Find(x => x.baseId == "1101101");
+		foreach (int level in new[] { 8, 13, 18, 20 })
+		{
+			strengthen.OneKey1();
+			Assert.True(Run(() => sword.itemLevel == level));
+			Settle();
+		}
+		int gold = GameData.role.gd;
+		strengthen.StrengthenGoods();
+		Assert.Contains("cap", Message());
+		Assert.Equal(20, sword.itemLevel);
+		Assert.Equal(gold, GameData.role.gd);
+		Assert.Equal(gold, Number(server.Commands.RoleOf("greedy").info, "gd"));
 	}
 
 	[Fact]

@@ -30,6 +30,7 @@ namespace GameServer
 			On(400007, Sell);
 			On(400019, Settle);
 			On(400017, WearOrUnfix);
+			// 400015 {id}: the item's strengthen view.
 			On(400015, request =>
 			{
 				JsonObject item = Item(Current, Text(request, "id"));
@@ -43,20 +44,22 @@ namespace GameServer
 			On(400021, Wash);
 			On(404007, Evolve);
 			On(404005, MeltOrExchange);
+			// 404001: the workshop products the role holds pieces of.
 			On(404001, request =>
 			{
-				JsonArray products = new JsonArray();
+				List<string> products = new List<string>();
 				foreach (JsonNode node in Current.items)
 				{
 					JsonObject piece = node.AsObject();
-					if (Int(piece, "location") == 3 && Int(piece, "subType") == 5 && !products.ToJsonString().Contains("\"" + Text(piece, "effect") + "\""))
+					if (Int(piece, "location") == 3 && Int(piece, "subType") == 5 && !products.Contains(Text(piece, "effect")))
 						products.Add(Text(piece, "effect"));
 				}
 				JsonObject reply = Reply(request, 1);
-				reply["result"] = products;
+				reply["result"] = new JsonArray(products.ConvertAll(x => (JsonNode)x).ToArray());
 				return reply;
 			});
 			On(404003, MakeProduct);
+			// 402001: the role's timed book combines.
 			On(402001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
