@@ -28,6 +28,9 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// The UI systems are singletons of the process: the top bar of a manor entered by an earlier test is still open.
+		if (RoleItemSystem.getInstance().getIsOpen())
+			RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()

@@ -291,18 +291,21 @@ public class ItemTests : GameStart
 		Assert.Equal(GameData.role.jl, Number(role.info, "jl"));
 	}
 
-	/// <summary>
-	/// Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here. The
-	/// UI systems are singletons of the process, and a manor entered by an earlier test left them open.
-	/// </summary>
+	/// <summary>Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here.</summary>
 	void Manor(string account)
 	{
-		foreach (UIInterface system in new UIInterface[] { RoleItemSystem.getInstance(), MeltingSystem.getInstance(), WorkshopSystem.getInstance() })
+		EnterManor(account, account).szUpDatas = new SZUpData[0];
+	}
+
+	/// <summary>The melting and workshop systems are singletons of the process: a test that opened one closes it.</summary>
+	public override void Dispose()
+	{
+		foreach (UIInterface system in new UIInterface[] { MeltingSystem.getInstance(), WorkshopSystem.getInstance() })
 		{
 			if (system.getIsOpen())
 				system.close(true);
 		}
-		EnterManor(account, account).szUpDatas = new SZUpData[0];
+		base.Dispose();
 	}
 
 	static int Number(JsonObject o, string key)

@@ -122,15 +122,21 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The role's home building of type, or null.</summary>
-		static JsonObject Building(RoleInfo role, int type)
+		/// <summary>The first object of rows that match accepts, or null.</summary>
+		static JsonObject Find(JsonArray rows, Predicate<JsonObject> match)
 		{
-			foreach (JsonNode node in role.builds)
+			foreach (JsonNode node in rows)
 			{
-				if (Int(node.AsObject(), "type") == type)
+				if (match(node.AsObject()))
 					return node.AsObject();
 			}
 			return null;
+		}
+
+		/// <summary>The role's home building of type, or null.</summary>
+		static JsonObject Building(RoleInfo role, int type)
+		{
+			return Find(role.builds, build => Int(build, "type") == type);
 		}
 
 		/// <summary>Puts num of a fragment (book page, workshop piece) on its stack in the fragments (location 3).</summary>
@@ -150,12 +156,7 @@ namespace GameServer
 		/// <summary>The role's fragment stack of baseId, or null.</summary>
 		static JsonObject Piece(RoleInfo role, string baseId)
 		{
-			foreach (JsonNode node in role.items)
-			{
-				if (Text(node.AsObject(), "baseId") == baseId && Int(node.AsObject(), "location") == 3)
-					return node.AsObject();
-			}
-			return null;
+			return Find(role.items, item => Text(item, "baseId") == baseId && Int(item, "location") == 3);
 		}
 
 		/// <summary>How many of baseId the bag holds, over all its stacks.</summary>
@@ -194,14 +195,7 @@ namespace GameServer
 		/// <summary>The hero who wears item, or null for an item off the heroes.</summary>
 		static JsonObject Wearer(RoleInfo role, JsonObject item)
 		{
-			if (Int(item, "location") != 1)
-				return null;
-			foreach (JsonNode node in role.heros)
-			{
-				if (Text(node.AsObject(), "id") == Text(item, "heroId"))
-					return node.AsObject();
-			}
-			return null;
+			return Int(item, "location") != 1 ? null : Find(role.heros, hero => Text(hero, "id") == Text(item, "heroId"));
 		}
 
 		/// <summary>Adds sign times the item's attack, defence and life to the hero (null: nothing).</summary>
@@ -219,12 +213,7 @@ namespace GameServer
 		JsonObject StrengthRow(JsonObject item)
 		{
 			string type = Int(item, "subType") < 4 ? Text(item, "subType") : Text(item, "baseId");
-			foreach (JsonNode node in Table("ItemStrengthTemplate"))
-			{
-				if (Text(node.AsObject(), "type") == type && Int(node.AsObject(), "qual") == Int(item, "qual"))
-					return node.AsObject();
-			}
-			return new JsonObject();
+			return Find(Table("ItemStrengthTemplate"), row => Text(row, "type") == type && Int(row, "qual") == Int(item, "qual")) ?? new JsonObject();
 		}
 
 		/// <summary>
@@ -237,7 +226,9 @@ namespace GameServer
 			JsonObject template = Row("ItemTemplate", "baseId", Text(item, "baseId"));
 			JsonObject strength = StrengthRow(item);
 			int level = Int(item, "itemLevel");
-			double grow = Int(item, "subType") < 4 ? double.Parse(Text(item, "growProp"), CultureInfo.InvariantCulture) : 1;
+			double grow;
+			if (Int(item, "subType") >= 4 || !double.TryParse(Text(item, "growProp"), NumberStyles.Float, CultureInfo.InvariantCulture, out grow))
+				grow = 1;
 			foreach (string key in new[] { "att", "def", "hp" })
 			{
 				item[key] = (int)Math.Floor(Int(template, key) * grow) + level * Int(strength, key) / 100;
@@ -339,12 +330,7 @@ namespace GameServer
 		{
 			RoleInfo role = Current;
 			JsonObject item = Item(role, Text(request, "itemId"));
-			JsonObject hero = null;
-			foreach (JsonNode node in role.heros)
-			{
-				if (Text(node.AsObject(), "id") == Text(request, "heroId"))
-					hero = node.AsObject();
-			}
+			JsonObject hero = Find(role.heros, x => Text(x, "id") == Text(request, "heroId"));
 			bool wear = Int(request, "type") == 1;
 			if (item == null || hero == null || Int(item, "itemType") != 1
 				|| (wear ? Int(item, "location") != 2 || Int(item, "num") != 1 : Wearer(role, item) != hero))
@@ -464,12 +450,7 @@ namespace GameServer
 		/// <summary>The Exp row of type at level, or null.</summary>
 		JsonObject ExpRow(int type, int level)
 		{
-			foreach (JsonNode node in Table("Exp"))
-			{
-				if (Int(node.AsObject(), "type") == type && Int(node.AsObject(), "level") == level)
-					return node.AsObject();
-			}
-			return null;
+			return Find(Table("Exp"), row => Int(row, "type") == type && Int(row, "level") == level);
 		}
 
 		/// <summary>
@@ -550,7 +531,7 @@ namespace GameServer
 			reply["stone"] = Add(role.info, "qhs", -stones);
 			foreach (string key in new[] { "roleId", "heroId", "location", "grid", "itemLevel", "growType", "growProp" })
 			{
-				next[key] = item[key].DeepClone();
+				next[key] = item[key]?.DeepClone();
 			}
 			next["id"] = role.NextId();
 			next["num"] = 1;
@@ -722,12 +703,7 @@ namespace GameServer
 
 		static JsonObject CombineOf(RoleInfo role, string bookId)
 		{
-			foreach (JsonNode node in role.bookCombines)
-			{
-				if (Text(node.AsObject(), "bookId") == bookId)
-					return node.AsObject();
-			}
-			return null;
+			return Find(role.bookCombines, combine => Text(combine, "bookId") == bookId);
 		}
 
 		/// <summary>
