@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
@@ -18,7 +17,7 @@ public class ItemTests : GameStart
 		Manor("bagman");
 		Resources.Prefabs["GUI/Backpack/prefab/backpack"] = BuildBackpack();
 		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = BuildPayPopup();
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("bagman");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("bagman");
 		int gold = GameData.role.gd;
 		BackpackManager bag = Open<BackpackManager>(BtnType.Backpack);
 		Assert.True(Run(() => bag.labText[15].text == GameData.BBGoods.Count + "/" + GameData.role.bbsx), bag.labText[15].text);
@@ -39,6 +38,7 @@ public class ItemTests : GameStart
 		bag.SettleGoods();
 		Assert.True(Run(() => GameData.BBGoods.Count > 0 && GameData.BBGoods.All(x => x.grid == GameData.BBGoods.IndexOf(x))));
 		Assert.Equal(GameData.BBGoods.Select(x => x.sort).OrderBy(x => x), GameData.BBGoods.Select(x => x.sort));
+		Assert.Equal(GameData.BBGoods.Select(x => x.id), role.items.Where(x => Number(x.AsObject(), "location") == 2).OrderBy(x => Number(x.AsObject(), "grid")).Select(x => x["id"].ToString()));
 
 		int places = GameData.role.bbsx;
 		bag.AddBackpackCount();
@@ -90,7 +90,7 @@ public class ItemTests : GameStart
 		Manor("smith");
 		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
 		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("smith");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("smith");
 		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
 		HeroEquiItem row = FirstHeroRow(strengthen.proObj[0]);
 		int gold = GameData.role.gd;
@@ -171,7 +171,7 @@ public class ItemTests : GameStart
 	{
 		Manor("evolver");
 		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("evolver");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("evolver");
 		ToolManager.OpenPrefabUI(BtnType.casting);
 		GameObject tab = Find<WorkshopUI>().transform.FindChild("evolve").gameObject;
 		tab.SetActive(true);
@@ -255,7 +255,7 @@ public class ItemTests : GameStart
 		Resources.Prefabs["GUI/Books/prefab/books"] = BuildBooks();
 		Resources.Prefabs["GUI/Books/prefab/compoundBooks/robBooks"] = BuildRob();
 		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
-		GameServer.GameCommands.RoleInfo role = server.Commands.RoleOf("reader");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("reader");
 		BooksPartManager.CurrSelectBookId = null;
 		NavLoading.NavToScene("CJG", false);
 		Assert.True(Run(() => Application.loadedLevelName == "CJG"));
