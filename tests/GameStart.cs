@@ -28,9 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
-		// The UI systems are singletons of the process: the top bar of a manor entered by an earlier test is still open.
-		if (RoleItemSystem.getInstance().getIsOpen())
-			RoleItemSystem.getInstance().close(true);
+		// A singleton of the game: left open by an earlier start, it would build no top bar in the manor.
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()
@@ -77,7 +76,9 @@ public class GameStart : IDisposable
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
 
+		// The scene's object wakes with its fields set.
 		GameObject go = new GameObject("MainUI");
+		go.SetActive(false);
 		MainUI main = go.AddComponent<MainUI>();
 		main.NewBox = Child(go, "NewBox");
 		Child(main.NewBox, "newText").AddComponent<UISprite>();
@@ -85,6 +86,7 @@ public class GameStart : IDisposable
 		main.emailNote = Child(go, "emailNote");
 		main.MainUIBtns = Child(go, "MainUIBtns");
 		main.mianUI = Child(go, "mianUI");
+		go.SetActive(true);
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
 		Settle();
 		return main;

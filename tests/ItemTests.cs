@@ -58,7 +58,7 @@ public class ItemTests : GameStart
 		Resources.Prefabs["GUI/Equip/prefab/equip"] = BuildEquip();
 		JsonObject heroOnServer = server.Commands.RoleOf("armourer").heros[0].AsObject();
 		HeroEquiManager equip = Open<HeroEquiManager>(BtnType.equip);
-		HeroEquiItem row = FirstHeroRow(equip.proObj[0]);
+		HeroEquiItem row = GearedHeroRow(equip.proObj[0], "armourer");
 		HeroObject hero = row.hero;
 		int hp = hero.hp, att = hero.att, def = hero.def;
 
@@ -92,7 +92,7 @@ public class ItemTests : GameStart
 		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("smith");
 		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
-		HeroEquiItem row = FirstHeroRow(strengthen.proObj[0]);
+		HeroEquiItem row = GearedHeroRow(strengthen.proObj[0], "smith");
 		int gold = GameData.role.gd;
 
 		Press(row.goodsItem[0]);
@@ -124,7 +124,7 @@ public class ItemTests : GameStart
 		Manor("washer");
 		Resources.Prefabs["GUI/Wash/prefab/wash"] = BuildWash();
 		WashManager wash = Open<WashManager>(BtnType.Wash);
-		HeroEquiItem row = FirstHeroRow(wash.panel[0]);
+		HeroEquiItem row = GearedHeroRow(wash.panel[0], "washer");
 		Assert.Equal("2", wash.textUI[8].text);
 
 		Press(row.goodsItem[3]);
@@ -150,7 +150,7 @@ public class ItemTests : GameStart
 		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
 		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
 		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
-		Press(FirstHeroRow(strengthen.proObj[0]).goodsItem[0]);
+		Press(GearedHeroRow(strengthen.proObj[0], "greedy").goodsItem[0]);
 		Goods sword = GameData.SSGoods.Find(x => x.baseId == "1101101");
 		foreach (int level in new[] { 8, 13, 18, 20 })
 		{
@@ -187,7 +187,7 @@ public class ItemTests : GameStart
 		Assert.Equal("9", evolve.needNum.text);
 		evolve.onJinHua();
 		Assert.True(Run(() => GameData.SSGoods.Exists(x => x.baseId == "1102101")));
-		Assert.Equal(GameData.heros[0].id, GameData.SSGoods.Find(x => x.baseId == "1102101").heroId);
+		Assert.Equal(role.heros[0]["id"].ToString(), GameData.SSGoods.Find(x => x.baseId == "1102101").heroId);
 		Assert.DoesNotContain(GameData.SSGoods, x => x.baseId == "1101101");
 		Assert.DoesNotContain(GameData.BBGoods, x => x.sort == 4200);
 		Assert.Equal(41, GameData.role.qhs);
@@ -389,11 +389,12 @@ public class ItemTests : GameStart
 		return GameData.heros.First(x => x.id == id);
 	}
 
-	/// <summary>The first hero row of grid, once it shows a hero.</summary>
-	static HeroEquiItem FirstHeroRow(GameObject grid)
+	/// <summary>The row of grid that shows the role's first hero (the one NewRoleItems dresses).</summary>
+	HeroEquiItem GearedHeroRow(GameObject grid, string account)
 	{
+		string id = server.Commands.RoleOf(account).heros[0]["id"].ToString();
 		HeroEquiItem row = null;
-		Assert.True(Run(() => (row = grid.GetComponentsInChildren<HeroEquiItem>().FirstOrDefault(x => x.hero != null)) != null), "no hero row");
+		Assert.True(Run(() => (row = grid.GetComponentsInChildren<HeroEquiItem>().FirstOrDefault(x => x.hero != null && x.hero.id == id)) != null), "no row of hero " + id);
 		Settle();
 		return row;
 	}
