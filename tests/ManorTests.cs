@@ -96,7 +96,7 @@ public class ManorTests : GameStart
 
 		Object.FindObjectOfType<RoleItemUI>().GoScene();
 		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"));
-		Assert.Equal(4, GameData.MyBuilds.Count);
+		Assert.Equal(RoleOf("walker").builds.Count, GameData.MyBuilds.Count);
 		Assert.Empty(errors);
 	}
 

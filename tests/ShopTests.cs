@@ -38,7 +38,7 @@ public class ShopTests : GameStart
 		Press(BuildingButton("30"));
 		Assert.True(Run(() => TaskRow(40101) != null), "the achievements never listed");
 		Assert.Equal("0/1", TaskRow(40101).label[2].text);
-		Assert.Equal("1/5", TaskRow(40102).label[2].text);
+		Assert.Equal("10/20", TaskRow(40102).label[2].text);
 	}
 
 	[Fact]
@@ -69,8 +69,8 @@ public class ShopTests : GameStart
 
 		ShopPageManager frame = Object.FindObjectOfType<ShopPageManager>();
 		Press(frame.mLeftButton[1].gameObject);
-		Assert.True(Run(() => Present("Level 10 gift") != null), "the level gifts never listed");
-		Assert.False(Present("Level 10 gift").mButtnBuy.activeSelf);
+		Assert.True(Run(() => Present("Level 20 gift") != null), "the level gifts never listed");
+		Assert.False(Present("Level 20 gift").mButtnBuy.activeSelf);
 		Press(Present("Level 1 gift").mButtnBuy);
 		Assert.True(Run(() => GameData.role.gd == gold + 1500), "the level gift was never claimed");
 

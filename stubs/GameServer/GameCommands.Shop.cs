@@ -23,7 +23,7 @@ namespace GameServer
 			new ShopTask { id = 40001, type = 1, target = 1, gold = 500, progress = role => 1 },
 			new ShopTask { id = 40002, type = 1, target = 1, gold = 1000, progress = role => Int(role.info, "pointAdd") > 0 ? 1 : 0 },
 			new ShopTask { id = 40101, type = 2, target = 1, gold = 2000, progress = role => Int(role.info, "vip") },
-			new ShopTask { id = 40102, type = 2, target = 5, gold = 300, progress = role => Int(role.info, "lv") }
+			new ShopTask { id = 40102, type = 2, target = 20, gold = 300, progress = role => Int(role.info, "lv") }
 		};
 
 		/// <summary>The ButtonOn function ids a new role has open (the level and the purchase gift buttons).</summary>
