@@ -111,6 +111,7 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
         xp = obj.xp;
         speed = obj.speed;
         level = obj.level;
+        specialLv = obj.specialLv;
         levelExp = obj.levelExp;
         kgold = obj.kgold;
         position = obj.position;
@@ -456,6 +457,7 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
 		json.getValue("xp", out xp);
 		json.getValue("speed", out speed);
 		json.getValue("level", out level);
+        json.getValue("specialLv", out specialLv);
         json.getValue("levelExp", out levelExp);
         json.getValue("kgold", out kgold);
 		json.getValue("position", out position);
@@ -475,6 +477,7 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
         json.getValue("canImpart", out canImpart);
         json.getValue("canFight", out canFight);
         json.getValue("groupid", out groupid);
+        json.getValue("breakthroughNeedItem", out breakthroughNeedItem);
 
         json.getValue("skillId", out skillId);
         json.getValue("specialSkillId", out specialSkillId);

@@ -105,7 +105,7 @@ public class HeroWantedUI : MonoBehaviour {
 		
 				mMoneyShowObj[data.id - 1].SetActive(true);
 			}
-			
+			onShowCDTime(data.id - 1);
 			mShowPoint.text = data.data.point.ToString();
 			if(data.data.box.type == 2){
 				HeroWantedSystem.getInstance().showHeroResult(data.data.box.heros[0]);

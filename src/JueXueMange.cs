@@ -406,13 +406,13 @@ public class JueXueMange : ManagerBase
 
         switch (data.C)
         {
-            case 401003:
+            case 401004:
                 this.UpdateRs(data.Json);
                 break;
-            case 300001:
+            case 300002:
                 InitHero(data.Json);
                 break;
-            case 401005:
+            case 401006:
                 Rs7(data.Json);
                 break;
             default:

@@ -1,0 +1,199 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 12-19, the heroes, each from the manor against the server stand-in: formation, feeding,
+/// lottery, hero wanted, souls, skill upgrade, talents, rebirth.
+/// </summary>
+public class HeroTests : GameStart
+{
+	GameCommands.RoleInfo Server
+	{
+		get { return server.Commands.RoleOf("hero"); }
+	}
+
+	static HeroObject Placed
+	{
+		get { return GameData.heros.First(x => x.position == 1); }
+	}
+
+	[Fact]
+	public void AHeroIsPlacedInSlotTwoAndBenchingTheLastPlacedIsRefused()
+	{
+		Enter();
+		Resources.Prefabs["GUI/JoinFight/prefab/UIPanel016"] = BuildRoster();
+		GameObject notices = RegisterPopUps();
+		ToolManager.OpenPrefabUI(BtnType.JoinFight);
+		ShowHeroData roster = null;
+		Assert.True(Run(() => (roster = Object.FindObjectOfType<ShowHeroData>()) != null && roster.szsx.text.Length > 0));
+		HeroIconItem[] bench = roster.HerosPanle.GetComponentsInChildren<HeroIconItem>().Where(x => x.heroObj != null).ToArray();
+		Assert.Equal(2, bench.Length);
+
+		Msg(bench[0], "OnDrop", roster.heroItem[0].gameObject);
+		Settle();
+		Assert.Equal("At least one hero must stay in the formation", NoticeText(notices));
+		Assert.Equal(1, Server.heros.Count(x => (int)x["position"] > 0));
+
+		Msg(bench[1], "OnPress", true);
+		Assert.Equal(bench[1].heroObj.name, roster.heroLab[7].text);
+		Msg(bench[1], "OnDrag", new Vector2(0, 30));
+		Msg(roster.heroItem[1], "OnDrop", bench[1].gameObject);
+		Msg(bench[1], "OnPress", false);
+		string placedId = bench[1].heroObj.id;
+		Assert.True(Run(() => roster.szsx.text == "2/3"));
+		Assert.Equal(placedId, roster.heroItem[1].heroObj.id);
+		Assert.Equal(2, GameData.heros.First(x => x.id == placedId).position);
+		Assert.Equal(2, (int)Server.heros.First(x => (string)x["id"] == placedId)["position"]);
+
+		roster.AddHeroMaxCount();
+		FirsCongzhiManager offer = null;
+		Assert.True(Run(() => (offer = Object.FindObjectOfType<FirsCongzhiManager>()) != null));
+		offer.Shopping();
+		Assert.True(Run(() => GameData.role.wjsx == 110));
+		Assert.Equal(110, (int)Server.info["wjsx"]);
+		Assert.Equal(10, GameData.role.yb);
+	}
+
+	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
+	void Enter()
+	{
+		EnterManor("hero", "Lin");
+		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
+		Settle();
+	}
+
+	/// <summary>Sends the player's input (OnPress, OnDrag, OnDrop) to the object of c, as NGUI does.</summary>
+	static void Msg(Component c, string method, object value)
+	{
+		c.gameObject.SendMessage(method, value, SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>The roster screen (UIPanel016): six slots, the bench grid, the hero details.</summary>
+	static GameObject BuildRoster()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/JoinFight/prefab/UIPanel016");
+		ShowHeroData ui = root.AddComponent<ShowHeroData>();
+		ui.HerosPanle = Child(root, "HerosPanle");
+		ui.HerosPanle.AddComponent<UIPanel>();
+		ui.HerosPanle.AddComponent<UIGrid>();
+		ui.HerosPanle.AddComponent<UIDraggablePanel>();
+		ui.Right = new[] { Child(root, "Right0"), Child(root, "Right1"), HeroIcon(root, "HeroTemp", ui, false) };
+		ui.Right[2].SetActive(false);
+		ui.HeroItem = HeroIcon(root, "HeroItem", ui, false);
+		ui.HeroItem.SetActive(false);
+		ui.heroItem = new HeroIconItem[6];
+		for (int i = 0; i < 6; i++)
+		{
+			ui.heroItem[i] = HeroIcon(root, "Slot" + i, ui, true).GetComponent<HeroIconItem>();
+			ui.heroItem[i].wz = i + 1;
+		}
+		ui.heroSkillItemInfo = SkillInfo(root);
+		ui.xing = Many<UISprite>(root, "xing", 6);
+		ui.zdl = Many<UISprite>(root, "zdl", 4);
+		ui.pros = Many<UILabel>(root, "pro", 4);
+		ui.heroLab = Many<UILabel>(root, "heroLab", 9);
+		ui.heroParticular = Many<UILabel>(root, "particular", 6);
+		ui.heroIcon = Many<UISprite>(root, "heroIcon", 3);
+		ui.slider = Child(root, "slider").AddComponent<UISlider>();
+		ui.szsx = Child(root, "szsx").AddComponent<UILabel>();
+		ui.ExpLab = Child(root, "exp").AddComponent<UILabel>();
+		ui.heroAttType = Child(root, "attType").AddComponent<UILabel2>();
+		ui.levelImg = LevelImg(root);
+		ui.xingXiang = Child(root, "xingXiang").AddComponent<UITexture>();
+		return root;
+	}
+
+	/// <summary>A hero cell of the roster: a slot (with its lock) or a bench cell.</summary>
+	static GameObject HeroIcon(GameObject parent, string name, ShowHeroData data, bool slot)
+	{
+		GameObject go = Child(parent, name);
+		HeroIconItem icon = go.AddComponent<HeroIconItem>();
+		icon.heroData = data;
+		icon.inBattlefield = slot;
+		icon.levelImg = LevelImg(go);
+		icon.seleteGame = Child(go, "selete");
+		if (slot)
+		{
+			icon.labLock = Child(go, "labLock").AddComponent<UILabel>();
+			icon.lockImg = Child(go, "lock");
+			icon.addImg = Child(go, "add");
+			icon.photoFrame = Child(go, "frame");
+		}
+		return go;
+	}
+
+	/// <summary>The hero details: stats, the two skills, the traits list.</summary>
+	static HeroSkillItemInfo SkillInfo(GameObject parent)
+	{
+		HeroSkillItemInfo info = Child(parent, "skills").AddComponent<HeroSkillItemInfo>();
+		info.heroText = Many<UILabel>(info.gameObject, "text", 5);
+		info.skillIcon1 = Child(info.gameObject, "icon1").AddComponent<UITexture>();
+		info.skillIcon2 = Child(info.gameObject, "icon2").AddComponent<UITexture>();
+		info.skillLevel1 = Child(info.gameObject, "level1").AddComponent<UILabel2>();
+		info.skillLevel2 = Child(info.gameObject, "level2").AddComponent<UILabel2>();
+		info.skillName1 = Child(info.gameObject, "name1").AddComponent<UILabel2>();
+		info.skillName2 = Child(info.gameObject, "name2").AddComponent<UILabel2>();
+		info.skillText1 = Child(info.gameObject, "text1").AddComponent<UILabel>();
+		info.skillText2 = Child(info.gameObject, "text2").AddComponent<UILabel>();
+		info.panel = new GameObject[0];
+		info.downBtn = new GameObject[0];
+		info.txPanel = new[] { Child(info.gameObject, "traits") };
+		return info;
+	}
+
+	static LevelImgManager LevelImg(GameObject parent)
+	{
+		LevelImgManager level = Child(parent, "level").AddComponent<LevelImgManager>();
+		level.LvImg = Many<UISprite>(level.gameObject, "lv", 3);
+		return level;
+	}
+
+	static T[] Many<T>(GameObject parent, string name, int n) where T : Component
+	{
+		T[] all = new T[n];
+		for (int i = 0; i < n; i++)
+		{
+			all[i] = Child(parent, name + i).AddComponent<T>();
+		}
+		return all;
+	}
+
+	/// <summary>
+	/// The pop-ups of PopPanel the jobs show: the floating notice (message type 7), the yuanbao offer
+	/// (type 4) and the pay note. Returns the notice root.
+	/// </summary>
+	static GameObject RegisterPopUps()
+	{
+		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
+		GlobalSmallTopWinManager notices = notice.AddComponent<GlobalSmallTopWinManager>();
+		notices.mMsgObject = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgItem");
+		notices.mMsgObject.AddComponent<UIPanel>();
+		MsgItemInfo item = notices.mMsgObject.AddComponent<MsgItemInfo>();
+		item.labText = Child(notices.mMsgObject, "text").AddComponent<UILabel2>();
+		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = notice;
+
+		GameObject offer = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
+		FirsCongzhiManager manager = offer.AddComponent<FirsCongzhiManager>();
+		manager.labText = Child(offer, "text").AddComponent<UILabel2>();
+		manager.payPanel = new[] { Child(offer, "pay") };
+		manager.manager = offer;
+		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = offer;
+
+		GameObject note = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
+		GamePayNoteUI pay = note.AddComponent<GamePayNoteUI>();
+		pay.mShowString = Child(note, "text").AddComponent<UILabel>();
+		pay.mNeverNote = Child(note, "never").AddComponent<UISprite>();
+		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = note;
+		return notice;
+	}
+
+	/// <summary>The text of the last floating notice shown.</summary>
+	static string NoticeText(GameObject notice)
+	{
+		GlobalSmallTopWinManager shown = Object.FindObjectOfType<GlobalSmallTopWinManager>();
+		MsgItemInfo[] items = shown == null ? new MsgItemInfo[0] : shown.GetComponentsInChildren<MsgItemInfo>();
+		return items.Length == 0 ? null : items[items.Length - 1].labText.text;
+	}
+}
