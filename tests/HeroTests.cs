@@ -47,13 +47,93 @@ public class HeroTests : GameStart
 		Assert.Equal(2, GameData.heros.First(x => x.id == placedId).position);
 		Assert.Equal(2, (int)Server.heros.First(x => (string)x["id"] == placedId)["position"]);
 
+		int yuanbao = GameData.role.yb;
 		roster.AddHeroMaxCount();
 		FirsCongzhiManager offer = null;
 		Assert.True(Run(() => (offer = Object.FindObjectOfType<FirsCongzhiManager>()) != null));
 		offer.Shopping();
 		Assert.True(Run(() => GameData.role.wjsx == 110));
 		Assert.Equal(110, (int)Server.info["wjsx"]);
-		Assert.Equal(10, GameData.role.yb);
+		Assert.Equal(yuanbao - 10, GameData.role.yb);
+	}
+
+	[Fact]
+	public void TwoBenchHeroesAreFedToThePlacedOne()
+	{
+		Enter();
+		Resources.Prefabs["GUI/CG/prefab/UIPanel020"] = BuildFeeding();
+		RegisterPopUps();
+		ToolManager.OpenPrefabUI(BtnType.CG);
+		CGManager cg = null;
+		Assert.True(Run(() => (cg = Object.FindObjectOfType<CGManager>()) != null));
+		CGHeroItem target = Cells(cg).First(x => x.heroObj.position == 1);
+		target.OnPress(true);
+		target.OnPress(false);
+		Assert.Same(Placed, cg.SelectHero);
+		Assert.Equal("EXP:0/100", cg.labText[15].text);
+
+		cg.SendMsg();
+		Settle();
+		Assert.Equal(3, Server.heros.Count);
+
+		cg.SelectQuick();
+		Assert.Equal(2, GameData.heros.Count(x => x.isSelect));
+		Assert.Equal("2", cg.labText[0].text);
+		int gold = GameData.role.gd - int.Parse(cg.labText[16].text);
+		cg.SendMsg();
+		Assert.True(Run(() => GameData.heros.Length == 1 && cg.labText[16].text == "0"));
+		Assert.Equal(2, Placed.level);
+		Assert.Equal(gold, GameData.role.gd);
+		Assert.Single(Server.heros);
+		Assert.Equal(2, (int)Server.heros[0]["level"]);
+		Assert.Equal(GameData.role.gd, (int)Server.info["gd"]);
+	}
+
+	static CGHeroItem[] Cells(CGManager cg)
+	{
+		return cg.gameObj[0].GetComponentsInChildren<CGHeroItem>().Where(x => x.heroObj != null).ToArray();
+	}
+
+	/// <summary>The feeding screen (UIPanel020): the hero grid, its cell, the target's details and the cost.</summary>
+	static GameObject BuildFeeding()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/CG/prefab/UIPanel020");
+		CGManager ui = root.AddComponent<CGManager>();
+		ui.gameObj = new GameObject[10];
+		for (int i = 0; i < ui.gameObj.Length; i++)
+		{
+			ui.gameObj[i] = Child(root, "obj" + i);
+		}
+		ui.gameObj[0].AddComponent<UIPanel>();
+		ui.gameObj[0].AddComponent<UIGrid>();
+		ui.gameObj[0].AddComponent<UIDraggablePanel>();
+		FeedCell(ui.gameObj[2], ui);
+		FeedCell(ui.gameObj[7], ui);
+		ui.gameObj[7].SetActive(false);
+		ui.labText = Many<UILabel>(root, "lab", 18);
+		ui.labText2 = Child(root, "lab2").AddComponent<UILabel2>();
+		ui.sprite = Many<UISprite>(root, "sprite", 4);
+		ui.xin = Many<UISprite>(root, "xin", 6);
+		ui.zdl = Many<UISprite>(root, "zdl", 4);
+		ui.xingXiang = Child(root, "xingXiang").AddComponent<UITexture>();
+		ui.heroSkillItemInfo = SkillInfo(root);
+		ui.levelImg = LevelImg(root);
+		ui.slider = Child(root, "slider").AddComponent<UISlider>();
+		ui.slider1 = Child(root, "slider1").AddComponent<UISlider>();
+		ui.quickSprite = Many<UISprite>(root, "quick", 4);
+		return root;
+	}
+
+	static void FeedCell(GameObject go, CGManager manager)
+	{
+		CGHeroItem cell = go.AddComponent<CGHeroItem>();
+		cell.manager = manager;
+		cell.sprite = Many<UISprite>(go, "sprite", 8);
+		cell.icon = Child(go, "icon").AddComponent<UITexture>();
+		cell.labText = Many<UILabel>(go, "lab", 2);
+		cell.xin = Many<UISprite>(go, "xin", 6);
+		cell.gameObj = new[] { Child(go, "selected") };
+		cell.levelImg = LevelImg(go);
 	}
 
 	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
