@@ -136,6 +136,87 @@ public class HeroTests : GameStart
 		cell.levelImg = LevelImg(go);
 	}
 
+	[Fact]
+	public void TheLotterysPaidBookAndThreePicksAddHeroes()
+	{
+		Enter();
+		RegisterPopUps();
+		Resources.Prefabs["GUI/HeroLotteryEffect/prefab/main/HeroLotteryPanel"] = BuildLottery();
+		int yuanbao = GameData.role.yb;
+		HeroLotterySystem.getInstance().open(111001, 0);
+		HeroLottery lottery = null;
+		Assert.True(Run(() => (lottery = Object.FindObjectOfType<HeroLottery>()) != null));
+		Assert.Equal("10", lottery.mBooks[2].mUIMoney.text);
+		lottery.selectBook_1();
+		lottery.endAnimate(0);
+		lottery.selectBook_3();
+		GamePayNoteUI note = null;
+		Assert.True(Run(() => (note = Object.FindObjectOfType<GamePayNoteUI>()) != null));
+		note.SendMessage("onSure", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.yb == yuanbao - 10));
+		lottery.endAnimate(1);
+		Assert.True(Run(() => lottery.mContinueObj.activeSelf));
+		lottery.SendMessage("onButtonContinue", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => lottery.mSelectNumUIObject[2].activeSelf));
+		lottery.selectHero_1();
+		lottery.selectHero_2();
+		lottery.selectHero_3();
+		Assert.True(Run(() => GameData.heros.Length == 6));
+		Assert.Equal(new[] { 90003, 90004, 90005 }, GameData.heros.Skip(3).Select(x => x.baseId).OrderBy(x => x));
+		Assert.Equal(6, Server.heros.Count);
+		Assert.Equal(GameData.role.yb, (int)Server.info["yb"]);
+	}
+
+	/// <summary>The lottery panel: three books, six hero slots, the continue button, the pick counters.</summary>
+	static GameObject BuildLottery()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/HeroLotteryEffect/prefab/main/HeroLotteryPanel");
+		root.AddComponent<Animation>();
+		HeroLottery ui = root.AddComponent<HeroLottery>();
+		ui.mSender = root;
+		ui.mSelectNumUIObject = Objects(root, "pick", 3);
+		ui.mSelectNumUI = Objects(root, "left", 3);
+		ui.mSelectNumUI_Dis = Objects(root, "used", 3);
+		ui.mBooks = new HeroBook[3];
+		for (int i = 0; i < 3; i++)
+		{
+			ui.mBooks[i] = Child(root, "book" + i).AddComponent<HeroBook>();
+			ui.mBooks[i].gameObject.AddComponent<Animation>();
+			ui.mBooks[i].mUISelectNum = Child(ui.mBooks[i].gameObject, "num").AddComponent<UISprite>();
+			ui.mBooks[i].mUIMoney = Child(ui.mBooks[i].gameObject, "money").AddComponent<UILabel>();
+		}
+		ui.mHeroObj = Child(root, "heros");
+		ui.mHeros = new HeroSlot[6];
+		for (int i = 0; i < 6; i++)
+		{
+			HeroSlot slot = ui.mHeros[i] = Child(ui.mHeroObj, "slot" + i).AddComponent<HeroSlot>();
+			slot.gameObject.AddComponent<Animation>();
+			slot.mName = Child(slot.gameObject, "name").AddComponent<UILabel>();
+			slot.mLevel = Child(slot.gameObject, "level").AddComponent<UILabel>();
+			slot.mHeadIcon = Child(slot.gameObject, "head").AddComponent<UITexture>();
+			slot.mAddStar = Child(slot.gameObject, "addStar").AddComponent<UISprite>();
+			slot.mStars = Many<UISprite>(slot.gameObject, "star", 5);
+		}
+		ui.mCloseObj = Child(root, "close");
+		ui.mBlackBGObj = Child(root, "black");
+		ui.mContinueObj = Child(root, "continue");
+		ui.mEffectAnimation = Child(root, "effect");
+		ui.mEffectAnimation.AddComponent<Animation>();
+		ui.mSlotsEffect = Objects(root, "slotsEffect", 2);
+		ui.meshRender = Child(root, "book").AddComponent<Renderer>();
+		return root;
+	}
+
+	static GameObject[] Objects(GameObject parent, string name, int n)
+	{
+		GameObject[] all = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			all[i] = Child(parent, name + i);
+		}
+		return all;
+	}
+
 	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
 	void Enter()
 	{
