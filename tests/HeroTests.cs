@@ -217,6 +217,66 @@ public class HeroTests : GameStart
 		return all;
 	}
 
+	[Fact]
+	public void HeroWantedDrawsFreeThenPaidThenConvertsAndTheSlotShowsItsCount()
+	{
+		Enter();
+		RegisterPopUps();
+		Resources.Prefabs["GUI/HeroWanted/prefab/uiRoot"] = BuildWanted();
+		GameObject result = Resources.Load<GameObject>("GUI/PopPanel/prefab/HuoDeXK");
+		ShowXiaKeInfo shown = result.AddComponent<ShowXiaKeInfo>();
+		shown.icon = Child(result, "icon").AddComponent<UITexture>();
+		shown.itemLabel = Many<UILabel2>(result, "lab", 7);
+		shown.xing = Many<UISprite>(result, "xing", 6);
+		shown.heroType = Many<UISprite>(result, "type", 2);
+		shown.iconBG = Child(result, "iconBG").AddComponent<UISprite>();
+		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = result;
+		int yuanbao = GameData.role.yb;
+		ToolManager.OpenPrefabUI(BtnType.activity);
+		HeroWantedUI ui = null;
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<HeroWantedUI>()) != null && ui.mShowCardTimes[0].text.Length > 0));
+		Assert.Equal("今日2/2次免费", ui.mShowCardTimes[0].text);
+
+		ui.SendMessage("onSelected_1", SendMessageOptions.RequireReceiver);
+		ui.SendMessage("onSelected_1", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.heros.Length == 4 && !ui.isCdToWanted));
+		Assert.Equal("今日1/2次免费", ui.mShowCardTimes[0].text);
+		Assert.Equal("hero90001", Object.FindObjectOfType<ShowXiaKeInfo>().itemLabel[1].text);
+
+		ui.SendMessage("onSelected_3", SendMessageOptions.RequireReceiver);
+		GamePayNoteUI note = null;
+		Assert.True(Run(() => (note = Object.FindObjectOfType<GamePayNoteUI>()) != null));
+		note.SendMessage("onSure", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.heros.Length == 5 && !ui.isCdToWanted));
+		Assert.Equal(yuanbao - 10, GameData.role.yb);
+		Assert.Equal((yuanbao - 10).ToString(), ui.mShowPoint.text);
+
+		ui.SendMessage("onConvertHero_1", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.heros.Length == 6));
+		Assert.Equal(new[] { 90001, 90003, 90004 }, GameData.heros.Skip(3).Select(x => x.baseId));
+		Assert.Equal(6, Server.heros.Count);
+		Assert.Equal(10, Server.wantedScore);
+		Assert.Equal(new[] { 1, 1, 0 }, Server.wantedNum);
+	}
+
+	/// <summary>The hero-wanted panel: three slots with their free counts and prices, the score bars.</summary>
+	static GameObject BuildWanted()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/HeroWanted/prefab/uiRoot");
+		HeroWantedUI ui = root.AddComponent<HeroWantedUI>();
+		ui.mShowCardTimes = Many<UILabel2>(root, "times", 3);
+		ui.mShowPoint = Child(root, "point").AddComponent<UILabel2>();
+		ui.mShowHeroBagNum = Child(root, "bag").AddComponent<UILabel2>();
+		ui.mSwitchBtn = Many<SwitchButton>(root, "switch", 4);
+		ui.mMoneyShowObj = Objects(root, "money", 3);
+		ui.mMoneyShowIcon = Many<UISprite>(root, "moneyIcon", 3);
+		ui.mMoneyShowText = Many<UILabel2>(root, "moneyText", 3);
+		ui.mCreditSlider = Many<UISlider>(root, "credit", 4);
+		ui.mFirstRefrushObj = Objects(root, "first", 2);
+		ui.mShowObject = Child(root, "show");
+		return root;
+	}
+
 	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
 	void Enter()
 	{
