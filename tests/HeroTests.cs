@@ -223,14 +223,7 @@ public class HeroTests : GameStart
 		Enter();
 		RegisterPopUps();
 		Resources.Prefabs["GUI/HeroWanted/prefab/uiRoot"] = BuildWanted();
-		GameObject result = Resources.Load<GameObject>("GUI/PopPanel/prefab/HuoDeXK");
-		ShowXiaKeInfo shown = result.AddComponent<ShowXiaKeInfo>();
-		shown.icon = Child(result, "icon").AddComponent<UITexture>();
-		shown.itemLabel = Many<UILabel2>(result, "lab", 7);
-		shown.xing = Many<UISprite>(result, "xing", 6);
-		shown.heroType = Many<UISprite>(result, "type", 2);
-		shown.iconBG = Child(result, "iconBG").AddComponent<UISprite>();
-		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = result;
+		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = BuildHeroShown();
 		int yuanbao = GameData.role.yb;
 		ToolManager.OpenPrefabUI(BtnType.activity);
 		HeroWantedUI ui = null;
@@ -274,6 +267,90 @@ public class HeroTests : GameStart
 		ui.mCreditSlider = Many<UISlider>(root, "credit", 4);
 		ui.mFirstRefrushObj = Objects(root, "first", 2);
 		ui.mShowObject = Child(root, "show");
+		return root;
+	}
+
+	[Fact]
+	public void ASoulGroupRecruitsAHeroAndABreakthroughRaisesSpecialLv()
+	{
+		Enter();
+		Resources.Prefabs["GUI/Soul/prefab/UIPanel021"] = BuildSouls();
+		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = BuildHeroShown();
+		Resources.Prefabs["GUI/MainUI/panel(突破)"] = BuildBreakthrough();
+		ToolManager.OpenPrefabUI(BtnType.Soul);
+		Assert.True(Run(() => SoulCell(90004) != null));
+		Assert.Equal("魂魄达到10可招募", SoulCell(90004).heroItem[5].text);
+		Assert.Equal("魂魄达到10可突破", SoulCell(503).heroItem[5].text);
+
+		SoulCell(90004).getZhaoMu();
+		Assert.True(Run(() => GameData.heros.Length == 4 && SoulCell(90004) == null));
+		Assert.Equal(90004, GameData.heros[3].baseId);
+		Assert.Equal("hero90004", Object.FindObjectOfType<ShowXiaKeInfo>().itemLabel[1].text);
+
+		SoulCell(503).getTuPo();
+		TuPoItemInfo preview = null;
+		Assert.True(Run(() => (preview = Object.FindObjectOfType<TuPoItemInfo>()) != null && preview.heroItem[4].text.Length > 0));
+		Assert.Equal("1 + 0", preview.heroItem[3].text);
+		Assert.Equal("1 + 1", preview.heroItem[4].text);
+		Assert.True(int.Parse(preview.heroItem[9].text) > int.Parse(preview.heroItem[5].text));
+		int att = Placed.att;
+		preview.getTuPo();
+		Assert.True(Run(() => Placed.specialLv == 1 && SoulCell(503) == null));
+		Assert.True(Placed.att > att);
+		Assert.Equal(1, (int)Server.heros.First(x => (int)x["position"] == 1)["specialLv"]);
+		Assert.Equal(2, GameData.role.heroSoulList.Count);
+	}
+
+	/// <summary>The shown soul card of hero group, or null.</summary>
+	static HunPoItem SoulCell(int group)
+	{
+		HeroSoulManager souls = Object.FindObjectOfType<HeroSoulManager>();
+		return souls == null ? null : souls.panel[0].GetComponentsInChildren<HunPoItem>().FirstOrDefault(x => x.heroSoulItem != null && x.heroSoulItem.id == group);
+	}
+
+	/// <summary>The souls screen (UIPanel021): pages of soul cards.</summary>
+	static GameObject BuildSouls()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Soul/prefab/UIPanel021");
+		HeroSoulManager ui = root.AddComponent<HeroSoulManager>();
+		ui.labTxt = Child(root, "page").AddComponent<UILabel>();
+		ui.panel = new[] { Child(root, "grid"), Child(root, "card") };
+		ui.panel[0].AddComponent<UIGrid>();
+		ui.panel[0].AddComponent<UIDraggablePanel>();
+		ui.btn = Objects(root, "btn", 4);
+		HunPoItem card = ui.panel[1].AddComponent<HunPoItem>();
+		card.cardState = Objects(ui.panel[1], "state", 5);
+		card.heroItem = Many<UILabel>(ui.panel[1], "lab", 6);
+		card.xinxin = Many<UISprite>(ui.panel[1], "star", 7);
+		card.HeroIcon = Child(ui.panel[1], "hero").AddComponent<DuelRewardGoodsItem>();
+		card.HeroIcon.icon = Child(card.HeroIcon.gameObject, "icon").AddComponent<UITexture>();
+		card.HeroIcon.labText = Many<UILabel>(card.HeroIcon.gameObject, "lab", 2);
+		ui.panel[1].SetActive(false);
+		return root;
+	}
+
+	/// <summary>The breakthrough pop-up: the hero now and after one more breakthrough.</summary>
+	static GameObject BuildBreakthrough()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/MainUI/panel(突破)");
+		TuPoItemInfo ui = root.AddComponent<TuPoItemInfo>();
+		ui.heroIcon = Child(root, "icon").AddComponent<UITexture>();
+		ui.heroItem = Many<UILabel>(root, "lab", 13);
+		ui.xinxin = Many<UISprite>(root, "star", 6);
+		ui.heroType = Many<UISprite>(root, "type", 2);
+		return root;
+	}
+
+	/// <summary>The pop-up of a hero gained (HuoDeXK).</summary>
+	static GameObject BuildHeroShown()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/HuoDeXK");
+		ShowXiaKeInfo shown = root.AddComponent<ShowXiaKeInfo>();
+		shown.icon = Child(root, "icon").AddComponent<UITexture>();
+		shown.itemLabel = Many<UILabel2>(root, "lab", 7);
+		shown.xing = Many<UISprite>(root, "xing", 6);
+		shown.heroType = Many<UISprite>(root, "type", 2);
+		shown.iconBG = Child(root, "iconBG").AddComponent<UISprite>();
 		return root;
 	}
 
