@@ -111,7 +111,6 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
         xp = obj.xp;
         speed = obj.speed;
         level = obj.level;
-        specialLv = obj.specialLv;
         levelExp = obj.levelExp;
         kgold = obj.kgold;
         position = obj.position;
