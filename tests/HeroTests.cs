@@ -354,6 +354,86 @@ public class HeroTests : GameStart
 		return root;
 	}
 
+	[Fact]
+	public void ASkillGoesToLevelTwoWithItsBooks()
+	{
+		Enter();
+		Resources.Prefabs["GUI/upSkill/prefab/UIPanel036"] = BuildSkillUpgrade();
+		ToolManager.OpenPrefabUI(BtnType.upSkill);
+		SkillUpgradManager ui = null;
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<SkillUpgradManager>()) != null && Book(ui, "46105") != null));
+		Settle();
+		Assert.Equal("Lv.1", ui.skillBtnInfo[0].labTxt[0].text);
+		int prestige = GameData.role.xw;
+
+		Book(ui, "46106").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Assert.Null(ui.ownSkillUpgradBookInfo.goods);
+		Book(ui, "46105").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Book(ui, "46001").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Assert.Equal("成功率：100%", ui.labText[0].text);
+		ui.UpSkill();
+		Assert.True(Run(() => ui.skillBtnInfo[0].labTxt[0].text == "Lv.2"));
+		Assert.Equal("1105", Placed.normalSkill);
+		Assert.Equal(prestige - 100, GameData.role.xw);
+		Assert.Null(GameData.BBGoods.Find(x => x.baseId == "46105"));
+		Assert.Equal(1, GameData.BBGoods.Find(x => x.baseId == "46001").num);
+		Assert.Equal("1105", (string)Server.heros[0]["normalSkill"]);
+		Assert.Equal(GameData.role.xw, (int)Server.info["xw"]);
+		Assert.DoesNotContain(Server.items, x => (string)x["baseId"] == "46105");
+	}
+
+	/// <summary>The bag book of baseId on the skill screen, or null.</summary>
+	static GameObject Book(SkillUpgradManager ui, string baseId)
+	{
+		SkillUpgradBookInfo book = ui.bookPanel[0].GetComponentsInChildren<SkillUpgradBookInfo>().FirstOrDefault(x => x.goods != null && x.goods.baseId == baseId);
+		return book == null ? null : book.gameObject;
+	}
+
+	/// <summary>The skill screen (UIPanel036): heroes, their two skills, the book slots and the bag books.</summary>
+	static GameObject BuildSkillUpgrade()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/upSkill/prefab/UIPanel036");
+		SkillUpgradManager ui = root.AddComponent<SkillUpgradManager>();
+		ui.currSkillIcon = Child(root, "icon").AddComponent<UITexture>();
+		ui.labText = Many<UILabel2>(root, "lab", 3);
+		ui.skillBtnInfo = Many<SkillBtnInfo>(root, "skill", 2);
+		foreach (SkillBtnInfo skill in ui.skillBtnInfo)
+		{
+			skill.labTxt = Many<UILabel2>(skill.gameObject, "lab", 3);
+			skill.texture = Child(skill.gameObject, "icon").AddComponent<UITexture>();
+			skill.SelectBox = Child(skill.gameObject, "select");
+		}
+		ui.ownSkillUpgradBookInfo = BookSlot(root, "own");
+		ui.otherSkillUpgradBookInfo = new[] { BookSlot(root, "other0"), BookSlot(root, "other1") };
+		ui.bookPanel = new[] { Child(root, "books"), Child(root, "book") };
+		ui.bookPanel[0].AddComponent<UIGrid>();
+		ui.bookPanel[1].AddComponent<SkillUpgradBookInfo>();
+		GoodsItem goods = ui.bookPanel[1].AddComponent<GoodsItem>();
+		goods.mIcon = Child(ui.bookPanel[1], "icon").AddComponent<UITexture>();
+		goods.GoodsObj = new GameObject[5];
+		goods.labText = Many<UILabel>(ui.bookPanel[1], "num", 1);
+		goods.sprite = new UISprite[0];
+		ui.bookPanel[1].SetActive(false);
+		ui.heroPanel = new[] { Child(root, "heros"), Child(root, "hero") };
+		ui.heroPanel[0].AddComponent<UIGrid>();
+		ui.heroPanel[1].AddComponent<SkillUpgradHeroInfo>();
+		HeroItem hero = ui.heroPanel[1].AddComponent<HeroItem>();
+		hero.icon = Child(ui.heroPanel[1], "icon").AddComponent<UITexture>();
+		hero.sprite = Many<UISprite>(ui.heroPanel[1], "sprite", 7);
+		ui.heroPanel[1].SetActive(false);
+		ui.cwBut = Objects(root, "cw", 2);
+		return root;
+	}
+
+	static SkillUpgradBookInfo BookSlot(GameObject parent, string name)
+	{
+		SkillUpgradBookInfo slot = Child(parent, name).AddComponent<SkillUpgradBookInfo>();
+		slot.texture = Child(slot.gameObject, "icon").AddComponent<UITexture>();
+		slot.labText = Child(slot.gameObject, "rate").AddComponent<UILabel2>();
+		slot.sele = Child(slot.gameObject, "sele").AddComponent<UISprite>();
+		return slot;
+	}
+
 	/// <summary>
 	/// Into the manor, with the scene's buildings (none of them pressed here). The top bar's system
 	/// lives for the process and would stay open from an earlier test: a new process starts closed.
