@@ -434,6 +434,78 @@ public class HeroTests : GameStart
 		return slot;
 	}
 
+	[Fact]
+	public void ATalentUpgradesAndResets()
+	{
+		Enter();
+		RegisterPopUps();
+		Resources.Prefabs["Tools/Panel(绝学)"] = BuildTalents();
+		new GameObject("DownPanel").AddComponent<SZBuildingManager>().Practice();
+		JueXueMange ui = null;
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<JueXueMange>()) != null && ui.seleteJueXue != null));
+		int prestige = GameData.role.xw;
+		ui.jueXues[1].SeleteJueXue();
+		Assert.Equal("100", ui.XhXw.text);
+		ui.SendUpdate();
+		Assert.True(Run(() => ui.lv.text == "2"));
+		Assert.Equal(1012, GameData.role.jyInt[1]);
+		Assert.Equal((prestige - 100).ToString(), ui.roleXw.text);
+
+		ui.SeleteHero();
+		ui.SendUpdate();
+		Assert.True(Run(() => GameData.role.xkInt[0] == 2002 && GameData.role.xw == prestige - 200));
+		Settle();
+		Assert.Equal("1012", ((string)Server.info["jytf"]).Split(',')[1]);
+
+		ui.Reset();
+		ui.Reset7();
+		Assert.True(Run(() => GameData.role.jyInt[1] == 1011));
+		Assert.Equal(2001, GameData.role.xkInt[0]);
+		Assert.Equal(prestige - 200 + 140, GameData.role.xw);
+		Assert.False(ui.toast.activeSelf);
+
+		while (GameData.role.yb >= 5)
+		{
+			int yuanbao = GameData.role.yb;
+			ui.Reset();
+			ui.Reset10();
+			Assert.True(Run(() => GameData.role.yb == yuanbao - 5));
+		}
+		ui.Reset10();
+		FirsCongzhiManager offer = null;
+		Assert.True(Run(() => (offer = Object.FindObjectOfType<FirsCongzhiManager>()) != null));
+		Assert.Equal("    Not enough yuanbao", offer.labText.text);
+		Assert.Equal(GameData.role.yb, (int)Server.info["yb"]);
+		Assert.Equal("1001,1011", (string)Server.info["jytf"]);
+	}
+
+	/// <summary>The talents panel: the three tabs and the talent slots of one tab.</summary>
+	static GameObject BuildTalents()
+	{
+		GameObject root = Resources.Load<GameObject>("Tools/Panel(绝学)");
+		JueXueMange ui = root.AddComponent<JueXueMange>();
+		ui.toast = Child(root, "toast");
+		ui.roleXw = Child(root, "xw").AddComponent<UILabel>();
+		ui.lv = Child(root, "lv").AddComponent<UILabel>();
+		ui.XhXw = Child(root, "cost").AddComponent<UILabel>();
+		ui.readme = Child(root, "readme").AddComponent<UILabel>();
+		ui.seleteName = Child(root, "name").AddComponent<UILabel>();
+		ui.icon = Child(root, "icon").AddComponent<UITexture>();
+		ui.Flash = Child(root, "flash");
+		ui.befors = Objects(root, "tab", 3);
+		ui.seletes = Objects(root, "tabOn", 3);
+		ui.jueXues = Many<JueXueItem>(root, "talent", 2);
+		foreach (JueXueItem item in ui.jueXues)
+		{
+			item.lv = Child(item.gameObject, "lv").AddComponent<UILabel>();
+			item.icon = Child(item.gameObject, "icon").AddComponent<UITexture>();
+			item.seleteIcon = Child(item.gameObject, "selete");
+			item.bg = Child(item.gameObject, "bg");
+			item.lvBG = Child(item.gameObject, "lvBG");
+		}
+		return root;
+	}
+
 	/// <summary>
 	/// Into the manor, with the scene's buildings (none of them pressed here). The top bar's system
 	/// lives for the process and would stay open from an earlier test: a new process starts closed.
