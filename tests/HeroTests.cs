@@ -506,6 +506,96 @@ public class HeroTests : GameStart
 		return root;
 	}
 
+	[Fact]
+	public void AHeroIsRebornAsItsNextHero()
+	{
+		Enter();
+		Resources.Prefabs["Tools/Panel(转生)"] = BuildRebirth();
+		new GameObject("DownPanel").AddComponent<SZBuildingManager>().Rebirth();
+		ZhangSheng ui = null;
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<ZhangSheng>()) != null && ui.selectHero != null));
+		ZSItem[] cells = ui.objwk.GetComponentsInChildren<ZSItem>().Where(x => x.hero != null).ToArray();
+		Msg(cells[1], "OnPress", false);
+		Assert.True(ui.rightTS.activeSelf);
+		Msg(cells[0], "OnPress", false);
+		Assert.False(ui.rightTS.activeSelf);
+		Assert.Equal("hero50305", ui.ZSMZ.text);
+		Assert.Equal("500", ui.howMeny.text);
+		int gold = GameData.role.gd;
+		string id = ui.selectHero.id;
+
+		ui.Send();
+		Assert.True(Run(() => Placed.baseId == 50305));
+		Assert.Equal(id, Placed.id);
+		Assert.Equal("hero50305", Placed.name);
+		Assert.Equal(1, Placed.level);
+		Assert.Equal(gold - 500, GameData.role.gd);
+		Assert.Equal(50305, (int)Server.heros[0]["baseId"]);
+		Assert.Equal(1, (int)Server.heros[0]["position"]);
+		Assert.Equal(GameData.role.gd, (int)Server.info["gd"]);
+	}
+
+	/// <summary>The rebirth panel: the heroes, the chosen one at level 1 beside the hero it becomes, the cost.</summary>
+	static GameObject BuildRebirth()
+	{
+		GameObject root = Resources.Load<GameObject>("Tools/Panel(转生)");
+		ZhangSheng ui = root.AddComponent<ZhangSheng>();
+		ui.objwk = Child(root, "heros");
+		ui.objwk.AddComponent<UIGrid>();
+		ui.heroTemp = Child(root, "hero");
+		ZSItem cell = ui.heroTemp.AddComponent<ZSItem>();
+		cell.heroIcon = Child(ui.heroTemp, "icon").AddComponent<UITexture>();
+		cell.po = Child(ui.heroTemp, "po");
+		cell.poLable = Child(ui.heroTemp, "poLable").AddComponent<UISprite>();
+		cell.lv = Child(ui.heroTemp, "lv").AddComponent<UILabel>();
+		cell.gd = Child(ui.heroTemp, "gd");
+		cell.isSelset = Child(ui.heroTemp, "select");
+		cell.type = Child(ui.heroTemp, "type");
+		cell.levelImg = LevelImg(ui.heroTemp);
+		ui.heroTemp.SetActive(false);
+		ui.zsGoods = Many<ZSGoods>(root, "goods", 5);
+		foreach (ZSGoods goods in ui.zsGoods)
+		{
+			goods.goodsIcon = Child(goods.gameObject, "icon").AddComponent<UITexture>();
+			goods.countLable = Child(goods.gameObject, "count").AddComponent<UILabel>();
+			goods.heiKuang = Child(goods.gameObject, "frame");
+			goods.goodsName = Child(goods.gameObject, "name").AddComponent<UILabel>();
+		}
+		ui.labGold = Child(root, "gold").AddComponent<UILabel>();
+		ui.howMeny = Child(root, "cost").AddComponent<UILabel>();
+		ui.zsLv = Child(root, "zsLv").AddComponent<UILabel2>();
+		ui.zsLv1 = Child(root, "zsLv1").AddComponent<UILabel2>();
+		ui.zsCurrLv = Child(root, "currLv").AddComponent<UILabel2>();
+		ui.zsNextLv = Child(root, "nextLv").AddComponent<UILabel2>();
+		ui.right = Child(root, "right");
+		ui.rightTS = Child(root, "rightTS");
+		ui.leftType = Child(root, "leftType");
+		ui.rightType = Child(root, "rightType");
+		ui.leftPoBoomt = Child(root, "leftPoBoomt");
+		ui.rigthPoBoomt = Child(root, "rigthPoBoomt");
+		ui.leftPo = Child(root, "leftPo").AddComponent<UISprite>();
+		ui.rigthPo = Child(root, "rigthPo").AddComponent<UISprite>();
+		ui.leftStars = Many<UISprite>(root, "leftStar", 6);
+		ui.rigthStars = Many<UISprite>(root, "rightStar", 6);
+		ui.heroQuel = Many<UISprite>(root, "qual", 2);
+		ui.heroIcon = Child(root, "heroIcon").AddComponent<UITexture>();
+		ui.rightIcon = Child(root, "rightIcon").AddComponent<UITexture>();
+		UILabel[] labels = Many<UILabel>(root, "lab", 11);
+		ui.gongLable = labels[0];
+		ui.fangLable = labels[1];
+		ui.shuLable = labels[2];
+		ui.hpLable = labels[3];
+		ui.nameLable = labels[4];
+		ui.lvLable = labels[5];
+		ui.ZSG = labels[6];
+		ui.ZSF = labels[7];
+		ui.ZSS = labels[8];
+		ui.ZSX = labels[9];
+		ui.ZSMZ = labels[10];
+		ui.rigthLable = Child(root, "rightLv").AddComponent<UILabel>();
+		return root;
+	}
+
 	/// <summary>
 	/// Into the manor, with the scene's buildings (none of them pressed here). The top bar's system
 	/// lives for the process and would stay open from an earlier test: a new process starts closed.
