@@ -28,6 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// The top bar's system lives for the process and stays open after a test in the manor.
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()

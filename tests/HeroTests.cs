@@ -596,13 +596,9 @@ public class HeroTests : GameStart
 		return root;
 	}
 
-	/// <summary>
-	/// Into the manor, with the scene's buildings (none of them pressed here). The top bar's system
-	/// lives for the process and would stay open from an earlier test: a new process starts closed.
-	/// </summary>
+	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
 	void Enter()
 	{
-		RoleItemSystem.getInstance().close(true);
 		EnterManor("hero", "Lin");
 		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
 		Settle();
