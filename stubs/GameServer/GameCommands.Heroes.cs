@@ -92,12 +92,7 @@ namespace GameServer
 		/// <summary>The hero of the role with id, or null.</summary>
 		static JsonObject Hero(RoleInfo role, string id)
 		{
-			foreach (JsonNode node in role.heros)
-			{
-				if (Text(node.AsObject(), "id") == id)
-					return node.AsObject();
-			}
-			return null;
+			return role.heros.Select(node => node.AsObject()).FirstOrDefault(hero => Text(hero, "id") == id);
 		}
 
 		JsonObject HeroRow(JsonObject hero)
@@ -143,13 +138,7 @@ namespace GameServer
 			JsonArray changed = new JsonArray();
 			if (position == 0)
 			{
-				int placed = 0;
-				foreach (JsonNode node in role.heros)
-				{
-					if (Int(node.AsObject(), "position") > 0)
-						placed++;
-				}
-				if (placed <= 1 && Int(hero, "position") > 0)
+				if (Int(hero, "position") > 0 && role.heros.Count(node => Int(node.AsObject(), "position") > 0) <= 1)
 					return Refuse(request, 120105);
 			}
 			else
@@ -174,13 +163,7 @@ namespace GameServer
 		/// <summary>The Exp row of type and level, or null.</summary>
 		JsonObject ExpRow(int type, int level)
 		{
-			foreach (JsonNode node in Table("Exp"))
-			{
-				JsonObject row = node.AsObject();
-				if (Int(row, "type") == type && Int(row, "level") == level)
-					return row;
-			}
-			return null;
+			return Table("Exp").Select(node => node.AsObject()).FirstOrDefault(row => Int(row, "type") == type && Int(row, "level") == level);
 		}
 
 		/// <summary>
@@ -243,12 +226,8 @@ namespace GameServer
 			if (type != 0)
 			{
 				int rewardId = Math.Max(1, Int(Row("GateTemplate", "id", Text(request, "gateId")), "rollRewardId"));
-				JsonObject book = null;
-				foreach (JsonNode node in Table("GateRollTemplate"))
-				{
-					if (Int(node.AsObject(), "rewardId") == rewardId && Int(node.AsObject(), "type") == type)
-						book = node.AsObject();
-				}
+				JsonObject book = Table("GateRollTemplate").Select(node => node.AsObject())
+					.FirstOrDefault(row => Int(row, "rewardId") == rewardId && Int(row, "type") == type);
 				if (book == null || Int(role.info, "gd") < Int(book, "exp_price_subgold") || Int(role.info, "yb") < Int(book, "exp_price_subpoint"))
 					return Reply(request, 0);
 				Add(role.info, "gd", -Int(book, "exp_price_subgold"));
@@ -343,23 +322,13 @@ namespace GameServer
 		/// <summary>The role's bag stack of baseId, or an empty one.</summary>
 		static JsonObject Stack(RoleInfo role, string baseId)
 		{
-			foreach (JsonNode node in role.items)
-			{
-				if (Text(node.AsObject(), "baseId") == baseId)
-					return node.AsObject();
-			}
-			return new JsonObject();
+			return role.items.Select(node => node.AsObject()).FirstOrDefault(item => Text(item, "baseId") == baseId) ?? new JsonObject();
 		}
 
 		/// <summary>The role's soul stack of hero group id, or null.</summary>
 		static JsonObject Soul(RoleInfo role, int group)
 		{
-			foreach (JsonNode node in role.info["heroSoul"].AsArray())
-			{
-				if (Int(node.AsObject(), "id") == group)
-					return node.AsObject();
-			}
-			return null;
+			return role.info["heroSoul"].AsArray().Select(node => node.AsObject()).FirstOrDefault(soul => Int(soul, "id") == group);
 		}
 
 		/// <summary>Takes need souls off the stack (dropped when empty) and returns the stack as the reply sends it.</summary>
@@ -416,19 +385,12 @@ namespace GameServer
 			RoleInfo role = Current;
 			int group = Int(request, "heroGroupId");
 			JsonObject soul = Soul(role, group);
-			int index = -1;
-			for (int i = 0; i < role.heros.Count && index < 0; i++)
-			{
-				if (Int(HeroRow(role.heros[i].AsObject()), "groupid") == group)
-					index = i;
-			}
-			if (soul == null || index < 0)
+			JsonObject owned = role.heros.Select(node => node.AsObject()).FirstOrDefault(hero => Int(HeroRow(hero), "groupid") == group);
+			int need = owned == null ? 0 : Int(HeroRow(owned), "breakthroughNeedItem");
+			if (soul == null || owned == null || Int(soul, "num") < need)
 				return Reply(request, 0);
-			int need = Int(HeroRow(role.heros[index].AsObject()), "breakthroughNeedItem");
-			if (Int(soul, "num") < need)
-				return Reply(request, 0);
-			JsonObject hero = BrokenThrough(role.heros[index].AsObject());
-			role.heros[index] = hero;
+			JsonObject hero = BrokenThrough(owned);
+			role.heros[role.heros.IndexOf(owned)] = hero;
 			JsonObject reply = Reply(request, 1);
 			reply["heroInfo"] = hero.DeepClone();
 			reply["soul"] = SpendSouls(role, soul, need);
@@ -447,19 +409,11 @@ namespace GameServer
 			JsonObject hero = Hero(role, Text(request, "heroId"));
 			string skillId = Text(request, "skillId");
 			string slot = hero == null ? null : Text(hero, "normalSkill") == skillId ? "normalSkill" : Text(hero, "rageSkill") == skillId ? "rageSkill" : null;
-			JsonObject skill = Row("SkillTemplate", "id", skillId);
-			JsonObject next = null;
-			JsonObject rates = null;
-			foreach (JsonNode node in Table("SkillTemplate"))
-			{
-				if (skill != null && Text(node.AsObject(), "name") == Text(skill, "name") && Int(node.AsObject(), "level") == Int(skill, "level") + 1)
-					next = node.AsObject();
-			}
-			foreach (JsonNode node in Table("SkillUpgradeTemplate"))
-			{
-				if (skill != null && Int(node.AsObject(), "qual") == Int(skill, "qual") && Int(node.AsObject(), "level") == Int(skill, "level"))
-					rates = node.AsObject();
-			}
+			JsonObject skill = Row("SkillTemplate", "id", skillId) ?? new JsonObject();
+			JsonObject next = Table("SkillTemplate").Select(node => node.AsObject())
+				.FirstOrDefault(row => Text(row, "name") == Text(skill, "name") && Int(row, "level") == Int(skill, "level") + 1);
+			JsonObject rates = Table("SkillUpgradeTemplate").Select(node => node.AsObject())
+				.FirstOrDefault(row => Int(row, "qual") == Int(skill, "qual") && Int(row, "level") == Int(skill, "level"));
 			if (slot == null || next == null || rates == null || Int(role.info, "xw") < Int(skill, "needPrestige"))
 				return Reply(request, 0);
 			List<JsonObject> books = new List<JsonObject>();
@@ -589,10 +543,11 @@ namespace GameServer
 			for (int i = 1; i <= 5; i++)
 			{
 				JsonObject stack = Stack(role, Text(row, "item" + i));
-				if (Int(row, "num" + i) > 0 && Add(stack, "num", -Int(row, "num" + i)) == 0)
+				if (Int(row, "num" + i) == 0)
+					continue;
+				if (Add(stack, "num", -Int(row, "num" + i)) == 0)
 					role.items.Remove(stack);
-				if (Int(row, "num" + i) > 0)
-					used.Add(stack.DeepClone());
+				used.Add(stack.DeepClone());
 			}
 			JsonObject next = TemplateHero(role, Int(row, "nextHero"));
 			Grow(next, Row("HeroTemplate", "baseId", Text(row, "nextHero")), Int(hero, "specialLv"));
