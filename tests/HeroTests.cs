@@ -14,6 +14,9 @@ public class HeroTests : GameStart
 		get { return server.Commands.RoleOf("hero"); }
 	}
 
+	/// <summary>The role's heroes on entering the manor.</summary>
+	int heroes;
+
 	static HeroObject Placed
 	{
 		get { return GameData.heros.First(x => x.position == 1); }
@@ -24,7 +27,7 @@ public class HeroTests : GameStart
 	{
 		Enter();
 		Resources.Prefabs["GUI/JoinFight/prefab/UIPanel016"] = BuildRoster();
-		GameObject notices = RegisterPopUps();
+		RegisterPopUps();
 		ToolManager.OpenPrefabUI(BtnType.JoinFight);
 		ShowHeroData roster = null;
 		Assert.True(Run(() => (roster = Object.FindObjectOfType<ShowHeroData>()) != null && roster.szsx.text.Length > 0));
@@ -33,7 +36,7 @@ public class HeroTests : GameStart
 
 		Msg(bench[0], "OnDrop", roster.heroItem[0].gameObject);
 		Settle();
-		Assert.Equal("At least one hero must stay in the formation", NoticeText(notices));
+		Assert.Equal("At least one hero must stay in the formation", NoticeText());
 		Assert.Equal(1, Server.heros.Count(x => (int)x["position"] > 0));
 
 		Msg(bench[1], "OnPress", true);
@@ -48,12 +51,13 @@ public class HeroTests : GameStart
 		Assert.Equal(2, (int)Server.heros.First(x => (string)x["id"] == placedId)["position"]);
 
 		int yuanbao = GameData.role.yb;
+		int places = GameData.role.wjsx;
 		roster.AddHeroMaxCount();
 		FirsCongzhiManager offer = null;
 		Assert.True(Run(() => (offer = Object.FindObjectOfType<FirsCongzhiManager>()) != null));
 		offer.Shopping();
-		Assert.True(Run(() => GameData.role.wjsx == 110));
-		Assert.Equal(110, (int)Server.info["wjsx"]);
+		Assert.True(Run(() => GameData.role.wjsx == places + 10));
+		Assert.Equal(places + 10, (int)Server.info["wjsx"]);
 		Assert.Equal(yuanbao - 10, GameData.role.yb);
 	}
 
@@ -74,17 +78,17 @@ public class HeroTests : GameStart
 
 		cg.SendMsg();
 		Settle();
-		Assert.Equal(3, Server.heros.Count);
+		Assert.Equal(heroes, Server.heros.Count);
 
 		cg.SelectQuick();
 		Assert.Equal(2, GameData.heros.Count(x => x.isSelect));
 		Assert.Equal("2", cg.labText[0].text);
 		int gold = GameData.role.gd - int.Parse(cg.labText[16].text);
 		cg.SendMsg();
-		Assert.True(Run(() => GameData.heros.Length == 1 && cg.labText[16].text == "0"));
+		Assert.True(Run(() => GameData.heros.Length == heroes - 2 && cg.labText[16].text == "0"));
 		Assert.Equal(2, Placed.level);
 		Assert.Equal(gold, GameData.role.gd);
-		Assert.Single(Server.heros);
+		Assert.Equal(heroes - 2, Server.heros.Count);
 		Assert.Equal(2, (int)Server.heros[0]["level"]);
 		Assert.Equal(GameData.role.gd, (int)Server.info["gd"]);
 	}
@@ -161,9 +165,9 @@ public class HeroTests : GameStart
 		lottery.selectHero_1();
 		lottery.selectHero_2();
 		lottery.selectHero_3();
-		Assert.True(Run(() => GameData.heros.Length == 6));
-		Assert.Equal(new[] { 90003, 90004, 90005 }, GameData.heros.Skip(3).Select(x => x.baseId).OrderBy(x => x));
-		Assert.Equal(6, Server.heros.Count);
+		Assert.True(Run(() => GameData.heros.Length == heroes + 3));
+		Assert.Equal(new[] { 90003, 90004, 90005 }, GameData.heros.Skip(heroes).Select(x => x.baseId).OrderBy(x => x));
+		Assert.Equal(heroes + 3, Server.heros.Count);
 		Assert.Equal(GameData.role.yb, (int)Server.info["yb"]);
 	}
 
@@ -232,7 +236,7 @@ public class HeroTests : GameStart
 
 		ui.SendMessage("onSelected_1", SendMessageOptions.RequireReceiver);
 		ui.SendMessage("onSelected_1", SendMessageOptions.RequireReceiver);
-		Assert.True(Run(() => GameData.heros.Length == 4 && !ui.isCdToWanted));
+		Assert.True(Run(() => GameData.heros.Length == heroes + 1 && !ui.isCdToWanted));
 		Assert.Equal("今日1/2次免费", ui.mShowCardTimes[0].text);
 		Assert.Equal("hero90001", Object.FindObjectOfType<ShowXiaKeInfo>().itemLabel[1].text);
 
@@ -240,14 +244,14 @@ public class HeroTests : GameStart
 		GamePayNoteUI note = null;
 		Assert.True(Run(() => (note = Object.FindObjectOfType<GamePayNoteUI>()) != null));
 		note.SendMessage("onSure", SendMessageOptions.RequireReceiver);
-		Assert.True(Run(() => GameData.heros.Length == 5 && !ui.isCdToWanted));
+		Assert.True(Run(() => GameData.heros.Length == heroes + 2 && !ui.isCdToWanted));
 		Assert.Equal(yuanbao - 10, GameData.role.yb);
 		Assert.Equal((yuanbao - 10).ToString(), ui.mShowPoint.text);
 
 		ui.SendMessage("onConvertHero_1", SendMessageOptions.RequireReceiver);
-		Assert.True(Run(() => GameData.heros.Length == 6));
-		Assert.Equal(new[] { 90001, 90003, 90004 }, GameData.heros.Skip(3).Select(x => x.baseId));
-		Assert.Equal(6, Server.heros.Count);
+		Assert.True(Run(() => GameData.heros.Length == heroes + 3));
+		Assert.Equal(new[] { 90001, 90003, 90004 }, GameData.heros.Skip(heroes).Select(x => x.baseId));
+		Assert.Equal(heroes + 3, Server.heros.Count);
 		Assert.Equal(10, Server.wantedScore);
 		Assert.Equal(new[] { 1, 1, 0 }, Server.wantedNum);
 	}
@@ -283,8 +287,8 @@ public class HeroTests : GameStart
 		Assert.Equal("魂魄达到10可突破", SoulCell(503).heroItem[5].text);
 
 		SoulCell(90004).getZhaoMu();
-		Assert.True(Run(() => GameData.heros.Length == 4 && SoulCell(90004) == null));
-		Assert.Equal(90004, GameData.heros[3].baseId);
+		Assert.True(Run(() => GameData.heros.Length == heroes + 1 && SoulCell(90004) == null));
+		Assert.Equal(90004, GameData.heros[heroes].baseId);
 		Assert.Equal("hero90004", Object.FindObjectOfType<ShowXiaKeInfo>().itemLabel[1].text);
 
 		SoulCell(503).getTuPo();
@@ -602,6 +606,7 @@ public class HeroTests : GameStart
 		EnterManor("hero", "Lin");
 		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
 		Settle();
+		heroes = GameData.heros.Length;
 	}
 
 	/// <summary>Sends the player's input (OnPress, OnDrag, OnDrop) to the object of c, as NGUI does.</summary>
@@ -702,9 +707,9 @@ public class HeroTests : GameStart
 
 	/// <summary>
 	/// The pop-ups of PopPanel the jobs show: the floating notice (message type 7), the yuanbao offer
-	/// (type 4) and the pay note. Returns the notice root.
+	/// (type 4) and the pay note.
 	/// </summary>
-	static GameObject RegisterPopUps()
+	static void RegisterPopUps()
 	{
 		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
 		GlobalSmallTopWinManager notices = notice.AddComponent<GlobalSmallTopWinManager>();
@@ -726,11 +731,10 @@ public class HeroTests : GameStart
 		pay.mShowString = Child(note, "text").AddComponent<UILabel>();
 		pay.mNeverNote = Child(note, "never").AddComponent<UISprite>();
 		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = note;
-		return notice;
 	}
 
 	/// <summary>The text of the last floating notice shown.</summary>
-	static string NoticeText(GameObject notice)
+	static string NoticeText()
 	{
 		GlobalSmallTopWinManager shown = Object.FindObjectOfType<GlobalSmallTopWinManager>();
 		MsgItemInfo[] items = shown == null ? new MsgItemInfo[0] : shown.GetComponentsInChildren<MsgItemInfo>();
