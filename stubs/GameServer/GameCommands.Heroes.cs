@@ -160,6 +160,12 @@ namespace GameServer
 			return reply;
 		}
 
+		/// <summary>The number at key of a table row, 0 when there is no row.</summary>
+		static int Value(JsonObject row, string key)
+		{
+			return row == null ? 0 : Int(row, key);
+		}
+
 		/// <summary>The Exp row of type and level, or null.</summary>
 		JsonObject ExpRow(int type, int level)
 		{
@@ -186,7 +192,7 @@ namespace GameServer
 			int addExp = 0;
 			foreach (JsonObject food in fed)
 			{
-				addExp += Int(ExpRow(200 + Int(food, "qual"), Int(food, "level")), "addExp");
+				addExp += Value(ExpRow(200 + Int(food, "qual"), Int(food, "level")), "addExp");
 			}
 			int qual = Int(hero, "qual");
 			int gold = (int)Math.Floor(addExp * (float)(2.10f * Math.Pow(2.72f, 0.72f * qual)));
@@ -203,7 +209,7 @@ namespace GameServer
 				Grow(hero, row, 1);
 			}
 			hero["exp"] = exp;
-			hero["levelExp"] = Int(ExpRow(200 + qual, Int(hero, "level")), "exp");
+			hero["levelExp"] = Value(ExpRow(200 + qual, Int(hero, "level")), "exp");
 			foreach (JsonObject food in fed)
 			{
 				role.heros.Remove(food);
@@ -225,7 +231,7 @@ namespace GameServer
 			JsonArray boxes = new JsonArray();
 			if (type != 0)
 			{
-				int rewardId = Math.Max(1, Int(Row("GateTemplate", "id", Text(request, "gateId")), "rollRewardId"));
+				int rewardId = Math.Max(1, Value(Row("GateTemplate", "id", Text(request, "gateId")), "rollRewardId"));
 				JsonObject book = Table("GateRollTemplate").Select(node => node.AsObject())
 					.FirstOrDefault(row => Int(row, "rewardId") == rewardId && Int(row, "type") == type);
 				if (book == null || Int(role.info, "gd") < Int(book, "exp_price_subgold") || Int(role.info, "yb") < Int(book, "exp_price_subpoint"))
