@@ -45,7 +45,12 @@ public class SocialTests : GameStart
 		Assert.True(Run(() => TGShowHero.tgShowHero != null), "the friend's heroes never showed");
 		TGShowHero view = TGShowHero.tgShowHero.GetComponent<TGShowHero>();
 		Assert.Equal("Bo", view.RoleNameAndLevel.text);
-		Assert.Equal("1/1", view.szsx.text);
+		int open = 0;
+		foreach (JsonNode slot in bo.info["owz"].AsArray())
+		{
+			open += (int)slot > 0 ? 1 : 0;
+		}
+		Assert.Equal("1/" + open, view.szsx.text);
 		Assert.False(ToolManager.prefabPanel.activeSelf);
 		view.CloseChaKan();
 
