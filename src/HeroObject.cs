@@ -456,6 +456,7 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
 		json.getValue("xp", out xp);
 		json.getValue("speed", out speed);
 		json.getValue("level", out level);
+        json.getValue("specialLv", out specialLv);
         json.getValue("levelExp", out levelExp);
         json.getValue("kgold", out kgold);
 		json.getValue("position", out position);
@@ -475,6 +476,7 @@ public class HeroObject : EEJsonObjectInterface, IComparable {
         json.getValue("canImpart", out canImpart);
         json.getValue("canFight", out canFight);
         json.getValue("groupid", out groupid);
+        json.getValue("breakthroughNeedItem", out breakthroughNeedItem);
 
         json.getValue("skillId", out skillId);
         json.getValue("specialSkillId", out specialSkillId);
