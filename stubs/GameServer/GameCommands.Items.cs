@@ -447,12 +447,6 @@ namespace GameServer
 			return true;
 		}
 
-		/// <summary>The Exp row of type at level, or null.</summary>
-		JsonObject ExpRow(int type, int level)
-		{
-			return Find(Table("Exp"), row => Int(row, "type") == type && Int(row, "level") == level);
-		}
-
 		/// <summary>
 		/// 400021 {id}: washes a piece of gear for its baptizeStone count of wash stones: its growth moves
 		/// to the next growType (after 5 comes 1) and its stats follow.
