@@ -1,0 +1,191 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 4, 6, 44 and 45 from the start: creating a role in xuanren, staying connected, the game
+/// settings, and a new role's first guide and story.
+/// </summary>
+public class EntryTests : GameStart
+{
+	readonly List<string> exceptions = new List<string>();
+	readonly List<string> logged = new List<string>();
+
+	public override void Dispose()
+	{
+		Application.RegisterLogCallback(null);
+		base.Dispose();
+	}
+
+	/// <summary>From here on every exception the game logs is kept.</summary>
+	void WatchExceptions()
+	{
+		Application.RegisterLogCallback((text, trace, type) =>
+		{
+			lock (logged)
+			{
+				logged.Add(text);
+			}
+			if (type == LogType.Exception)
+			{
+				exceptions.Add(text + " " + trace);
+			}
+		});
+	}
+
+	[Fact]
+	public void ANewAccountCreatesARoleInXuanrenAndReachesTheFirstGate()
+	{
+		Send("{\"c\":100001,\"accountId\":\"elder\"}");
+		Send("{\"c\":100005,\"select\":\"2,0\",\"name\":\"Taken\",\"resName\":\"10010\"}");
+		LoginAndReach("fresh", "xuanren");
+		WatchExceptions();
+		Resources.Prefabs["GUI/WarData/prefab/uiRoot"] = BuildWarUI();
+		Resources.Prefabs["GUI/PopPanel/prefab/MessageBox"] = BuildMessageBox();
+		CreatePlayer player = BuildXuanren();
+		CreateRole role = player.mObjects[3].GetComponent<CreateRole>();
+
+		// The intro fight: its data comes from the table demoBattle.
+		Assert.True(Run(() => BattleManager.sResultData != null));
+		Assert.Equal(1, ((BattleResultNormalData)BattleManager.sResultData).rs);
+		Assert.Equal(3, ((BattleResultNormalData)BattleManager.sResultData).score);
+		for (int i = 0; i < 3; i++)
+		{
+			player.SendMessage("nextStep", SendMessageOptions.RequireReceiver);
+		}
+		Assert.True(player.mObjects[1].activeSelf);
+		player.mObjects[1].SetActive(false);
+		// The fight ends as BattleManager.GameOver ends a scripted fight (battle type 3).
+		player.startSelectHero();
+		Assert.True(Run(() => player.mObjects[1].activeSelf));
+
+		GameObject[] stage = { player.mMeshs.transform.GetChild(0).gameObject, player.mMeshs.transform.GetChild(1).gameObject };
+		stage[0].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => player.mObjects[2].activeSelf));
+		player.SendMessage("returnChooseHero", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => player.mObjects[1].activeSelf));
+		stage[1].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => player.mObjects[2].activeSelf));
+		Assert.Equal("mz1", player.mHeroName.spriteName);
+		player.SendMessage("enterGame", SendMessageOptions.RequireReceiver);
+		Settle();
+		Assert.NotEqual("", role.mInput.text);
+		logged.Clear();
+		role.mInput.text = " ";
+		role.CreatName();
+		Settle();
+		Assert.DoesNotContain(logged, line => line.Contains("100005"));
+
+		role.mInput.text = "Taken";
+		role.CreatName();
+		Assert.True(Run(() => Object.FindObjectOfType<sysMessageBox>() != null));
+		Assert.Equal("对不起,您输入的名字已存在,请重新输入一个名字哟!", Object.FindObjectOfType<sysMessageBox>().mShowLabel.text);
+		Assert.Null(server.Commands.RoleOf("fresh"));
+
+		role.mInput.text = "Newcomer";
+		role.CreatName();
+		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
+		Assert.Equal("Newcomer", server.Commands.RoleOf("fresh").name);
+		Assert.Equal(1, server.Commands.RoleOf("fresh").heroIndex);
+		Assert.True(Run(() => GameData.role != null && GameData.role.name == "Newcomer"));
+		Assert.Empty(exceptions);
+	}
+
+	/// <summary>
+	/// The scene xuanren: the camera rig, the question, hero, detail and name panels, the three
+	/// stage heroes and the intro fight loaded by a PrefabLoad.
+	/// </summary>
+	static CreatePlayer BuildXuanren()
+	{
+		GameObject rig = new GameObject("CameraRig");
+		GameObject camera = Child(Child(rig, "Holder"), "MainCamera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+
+		GameObject go = new GameObject("CreatePlayer");
+		go.SetActive(false);
+		CreatePlayer player = go.AddComponent<CreatePlayer>();
+		player.mObjects = new GameObject[4];
+		for (int i = 0; i < player.mObjects.Length; i++)
+		{
+			player.mObjects[i] = Child(go, "Panel" + i);
+			player.mObjects[i].SetActive(i == 0);
+		}
+		GameObject questions = player.mObjects[0];
+		player.mLeftTexture = Tweened(questions, "Left");
+		player.mRightTexture = Tweened(questions, "Right");
+		player.mLeftText = Child(questions, "LeftText").AddComponent<UISprite>();
+		player.mRightText = Child(questions, "RightText").AddComponent<UISprite>();
+		player.mTitleTexture = Child(questions, "Title").AddComponent<UISprite>();
+		player.mPrevBtn = Child(questions, "Prev");
+		player.mNextBtn = Child(questions, "Next");
+
+		GameObject detail = player.mObjects[2];
+		player.mHeroName = Child(detail, "Name").AddComponent<UISprite>();
+		player.mHeroAttackType = Child(detail, "AttackType").AddComponent<UISprite>();
+		player.mHeroInfo = Child(detail, "Info").AddComponent<UILabel2>();
+		player.mSkill_normal_Name = Child(detail, "NormalName").AddComponent<UILabel2>();
+		player.mSkill_normal_Info = Child(detail, "NormalInfo").AddComponent<UILabel2>();
+		player.mSkill_normal_Icon = Child(detail, "NormalIcon").AddComponent<UITexture>();
+		player.mSkill_Anger_Name = Child(detail, "AngerName").AddComponent<UILabel2>();
+		player.mSkill_Anger_Info = Child(detail, "AngerInfo").AddComponent<UILabel2>();
+		player.mSkill_Anger_Icon = Child(detail, "AngerIcon").AddComponent<UITexture>();
+		player.mMaskObj = Child(go, "Mask");
+		player.mHeroCameraPos = new Transform[3];
+		player.mMeshs = Child(go, "Meshs");
+		for (int i = 0; i < 3; i++)
+		{
+			player.mHeroCameraPos[i] = Child(go, "CameraPos" + i).transform;
+			GameObject hero = Child(player.mMeshs, "Hero" + i);
+			hero.AddComponent<CreatePlayerClick>().index = i;
+			Child(hero, "Model").AddComponent<Animation>();
+		}
+
+		GameObject naming = player.mObjects[3];
+		CreateRole role = naming.AddComponent<CreateRole>();
+		role.mInput = Child(naming, "Name").AddComponent<UIInput>();
+		role.mRoleImg = Child(naming, "Portrait").AddComponent<UITexture>();
+		role.mRoleImg.gameObject.AddComponent<Animation>();
+		for (int i = 0; i < 8; i++)
+		{
+			Child(naming, "Head" + i).AddComponent<HeadResBox>().mHeadImg = Child(naming, "HeadImg" + i).AddComponent<UITexture>();
+		}
+
+		PrefabLoad war = Child(go, "WarUI").AddComponent<PrefabLoad>();
+		war.prefabResPath = "WXQY/assets/ui/WarData.ui";
+		war.prefabName = "uiRoot";
+		war.isTest = true;
+		war.testPrefabName = "GUI/WarData/prefab/uiRoot";
+		war.reciver = go;
+		war.functionName = "onWarUILoadOK";
+		player.warUI = war.gameObject;
+		go.SetActive(true);
+		return player;
+	}
+
+	static UITexture Tweened(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		go.AddComponent<TweenAlphaAll>();
+		go.AddComponent<TweenScale>();
+		return go.AddComponent<UITexture>();
+	}
+
+	/// <summary>The intro fight's screen: its camera under the fight's rig.</summary>
+	static GameObject BuildWarUI()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/WarData/prefab/uiRoot");
+		Child(Child(root, "WarCamera"), "Camera").AddComponent<Camera>();
+		return root;
+	}
+
+	static GameObject BuildMessageBox()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MessageBox");
+		sysMessageBox box = root.AddComponent<sysMessageBox>();
+		box.mBtnOK = Child(root, "OK");
+		box.mBtnCannel = Child(root, "Cancel");
+		box.mShowLabel = Child(root, "Label").AddComponent<UILabel2>();
+		return root;
+	}
+}
