@@ -86,6 +86,7 @@ public class Launcher : MonoBehaviour
 
         mVersionCheck = new VersionCheck(mUrl);
         mVersionCheck.init();
+        GamePatchLoadSystem.sVersion = mVersionCheck.getVersionShow();
 
         mLoader = new PatchWebClient();
         mLoader.init();

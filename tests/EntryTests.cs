@@ -14,6 +14,8 @@ public class EntryTests : GameStart
 	public override void Dispose()
 	{
 		Application.RegisterLogCallback(null);
+		Input.HoldKey(KeyCode.Escape, false);
+		LoadDataBase.profilerPanel = null;
 		base.Dispose();
 	}
 
@@ -89,6 +91,66 @@ public class EntryTests : GameStart
 		Assert.Equal(1, server.Commands.RoleOf("fresh").heroIndex);
 		Assert.True(Run(() => GameData.role != null && GameData.role.name == "Newcomer"));
 		Assert.Empty(exceptions);
+	}
+
+	[Fact]
+	public void EscapeQuitsThroughTheSdkAndALostSessionLogsInAgainUntilAnUpdateNoticeLeadsBackToLogin1()
+	{
+		EnterManor("keeper", "Kee");
+		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
+		WatchExceptions();
+		Resources.Prefabs["GUI/PopPanel/prefab/GlobalBigPopWin"] = BuildBigPopWin("GUI/PopPanel/prefab/GlobalBigPopWin");
+		Resources.Prefabs["GUI/tools/UpdatePopWin"] = BuildBigPopWin("GUI/tools/UpdatePopWin");
+		List<string> sdkCalls = new List<string>();
+		AndroidJavaObject.RegisterNative(PlatformSDK.PlatformService.ClassName, (method, args) => { sdkCalls.Add(method); return null; });
+
+		Input.HoldKey(KeyCode.Escape, true);
+		EngineLoop.Frame();
+		Input.HoldKey(KeyCode.Escape, false);
+		Assert.Equal("Quit the game?", GlobalBigPopWinManager.manager.labText.text);
+		GlobalBigPopWinManager.manager.Click_YES();
+		Assert.Equal(new[] { "exit" }, sdkCalls);
+
+		// The stand-in loses its sessions: the next request is answered rs -99, the client logs in
+		// again and sends it once more.
+		server.Commands.DropSessions();
+		server.Commands.AnnounceVersion("1.1");
+		ReplyProbe probe = new GameObject("probe").AddComponent<ReplyProbe>();
+		LoadDataBase.profilerPanel = probe;
+		EEJson request = EEJsonCreator.createJson();
+		request.setValue("c", 200001);
+		LoadDataBase.loadDataBase.SendData(new EmptyInfo(request));
+		Assert.True(Run(() => probe.replies.Contains(200002)));
+		Settle();
+		Assert.Equal(new[] { 100002, 200002 }, probe.replies.FindAll(c => c == 100002 || c == 200002));
+		Assert.True(HTTPNano.loginJson.getBool("reconnect"));
+
+		// The chat poll likewise logs in to the chat (600005) and polls again; its update notice opens.
+		MsgRoot.root.Polling();
+		Assert.True(Run(() => GlobalBigPopWinManager.manager != null));
+		Assert.Equal("A new version is out, please log in again", GlobalBigPopWinManager.manager.labText.text);
+		GlobalBigPopWinManager.manager.Click_YES();
+		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
+		Assert.Equal("1.1", server.Commands.RoleOf("keeper").noticedVersion);
+		Assert.Empty(exceptions);
+	}
+
+	/// <summary>A screen that counts the replies the game hands it, by reply code.</summary>
+	class ReplyProbe : ManagerBase
+	{
+		public readonly List<int> replies = new List<int>();
+
+		public override void UpDataPanel(DataBase data)
+		{
+			replies.Add(data.C);
+		}
+	}
+
+	static GameObject BuildBigPopWin(string path)
+	{
+		GameObject root = Resources.Load<GameObject>(path);
+		root.AddComponent<GlobalBigPopWinManager>().labText = Child(root, "Label").AddComponent<UILabel>();
+		return root;
 	}
 
 	/// <summary>

@@ -28,6 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// The top bar's system outlives the objects of a test: it starts closed, as in a new process.
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	public virtual void Dispose()

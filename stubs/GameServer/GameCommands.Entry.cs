@@ -7,6 +7,17 @@ namespace GameServer
 {
 	public partial class GameCommands
 	{
+		public partial class RoleInfo
+		{
+			/// <summary>The last new client version the chat poll has told this role of.</summary>
+			public string noticedVersion;
+		}
+
+		/// <summary>Role ids logged in to the chat channel (600005).</summary>
+		readonly HashSet<string> chatSessions = new HashSet<string>();
+		/// <summary>The client version the chat poll announces as new, or null.</summary>
+		string newVersion;
+
 		void AddEntry()
 		{
 
@@ -17,5 +28,59 @@ namespace GameServer
 		{
 		}
 
+		/// <summary>
+		/// What a restart of the real server does to the sessions: the game and chat sessions are lost,
+		/// accounts and roles stay.
+		/// </summary>
+		public void DropSessions()
+		{
+			lock (lockObj)
+			{
+				current = null;
+				chatSessions.Clear();
+			}
+		}
+
+		/// <summary>From now on each role's next chat poll carries an update notice (chatType 6) naming version.</summary>
+		public void AnnounceVersion(string version)
+		{
+			lock (lockObj)
+			{
+				newVersion = version;
+			}
+		}
+
+		/// <summary>
+		/// The chat channel's session: 600005 {user_id} logs the role in; any other chat request whose
+		/// role (id) has not logged in answers rs -99. Null when the request goes on.
+		/// </summary>
+		JsonObject ChatSession(JsonObject request)
+		{
+			if (Code(request) == 600005)
+			{
+				chatSessions.Add(Text(request, "user_id"));
+				return Reply(request, 1);
+			}
+			return chatSessions.Contains(Text(request, "id")) ? null : Reply(request, -99);
+		}
+
+		/// <summary>Adds the update notice to a poll's chats once per role and announced version.</summary>
+		void AddUpdateNotice(JsonObject request, JsonArray chats)
+		{
+			RoleInfo role = null;
+			foreach (Account account in accounts.Values)
+			{
+				if (account.role != null && account.role.id == Text(request, "id"))
+					role = account.role;
+			}
+			if (role == null || newVersion == null || role.noticedVersion == newVersion)
+				return;
+			role.noticedVersion = newVersion;
+			chats.Add(new JsonObject
+			{
+				["send_id"] = "", ["send_name"] = "", ["to_id"] = role.id, ["to_name"] = role.name, ["content"] = newVersion,
+				["send_time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString(), ["chatType"] = 6, ["send_vip"] = 0
+			});
+		}
 	}
 }

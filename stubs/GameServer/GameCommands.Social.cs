@@ -42,8 +42,12 @@ namespace GameServer
 		{
 			lock (lockObj)
 			{
-				JsonObject reply = Reply(request, 1);
+				JsonObject reply = ChatSession(request);
+				if (reply != null)
+					return reply;
+				reply = Reply(request, 1);
 				reply["chats"] = new JsonArray();
+				AddUpdateNotice(request, reply["chats"].AsArray());
 				return reply;
 			}
 		}

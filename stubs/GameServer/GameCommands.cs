@@ -10,6 +10,8 @@ namespace GameServer
 	/// <summary>
 	/// Answers each command with reply code request + 1 and rs. Accounts are kept by accountId; the
 	/// commands after login carry no account, so they answer for the account that logged in last.
+	/// That login is the session: with none (the stand-in restarted, or its sessions dropped) every
+	/// other command answers rs -99, which makes the client log in again and resend it.
 	/// </summary>
 	public partial class GameCommands
 	{
@@ -135,6 +137,8 @@ namespace GameServer
 				int c = Code(request);
 				JsonObject reply;
 				Func<JsonObject, JsonObject> handler;
+				if (c != 100001 && current == null)
+					return Reply(request, -99);
 				switch (c)
 				{
 					case 100001: return Login(request);

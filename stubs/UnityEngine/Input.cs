@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: input. There is no device, so no key, button or touch is ever down and every axis is 0.
+// Stand-in for the Unity engine: input. There is no device: a key is down only while the host holds it; no button or touch is ever down and every axis is 0.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum KeyCode
@@ -30,6 +32,24 @@ namespace UnityEngine
 	{
 		public static bool multiTouchEnabled = true;
 
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+
+		/// <summary>Stand-in only: the host (the player, a test) holds key down (true) until it lets it go (false).</summary>
+		public static void HoldKey(KeyCode key, bool down)
+		{
+			lock (held)
+			{
+				if (down)
+				{
+					held.Add(key);
+				}
+				else
+				{
+					held.Remove(key);
+				}
+			}
+		}
+
 		public static Vector3 mousePosition
 		{
 			get { return Vector3.zero; }
@@ -47,7 +67,10 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key)
 		{
-			return false;
+			lock (held)
+			{
+				return held.Contains(key);
+			}
 		}
 
 		public static bool GetKeyDown(KeyCode key)
