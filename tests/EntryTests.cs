@@ -135,6 +135,53 @@ public class EntryTests : GameStart
 		Assert.Empty(exceptions);
 	}
 
+	[Fact]
+	public void SettingsTurnThePayNoteOffAndSetTheQuality()
+	{
+		MainUI main = EnterManor("tuner", "Tun");
+		WatchExceptions();
+		Resources.Prefabs["GUI/PopPanel/prefab/panelSettings"] = BuildSettings();
+		int quality = QualitySettings.GetQualityLevel();
+
+		main.SendMessage("openSettingPanel", SendMessageOptions.RequireReceiver);
+		GameSettingUI ui = Object.FindObjectOfType<GameSettingUI>();
+		Assert.True(ui.mCheckBoxSprite[2].enabled);
+		ui.SendMessage("setPayNote", SendMessageOptions.RequireReceiver);
+		ui.SendMessage("setQualatyLow", SendMessageOptions.RequireReceiver);
+		Assert.False(ui.mCheckBoxSprite[2].enabled);
+		Assert.Equal(0, PlayerPrefs.GetInt("isNeedPayNote", 1));
+		Assert.Equal((int)QualityLevel.Fastest, QualitySettings.GetQualityLevel());
+		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(ui.mCheckQualityLevelSprite, sprite => sprite.enabled));
+		bool confirmed = false;
+		GamePayNoteSystem.getInstance().open((sender, e) => confirmed = true, "gift", "10");
+		Assert.True(confirmed);
+
+		ui.SendMessage("setPayNote", SendMessageOptions.RequireReceiver);
+		ui.SendMessage("onClose", SendMessageOptions.RequireReceiver);
+		GameSettingSystem.getInstance().setGameQuality(quality);
+		Settle();
+		Assert.Null(Object.FindObjectOfType<GameSettingUI>());
+		Assert.Equal(1, PlayerPrefs.GetInt("isNeedPayNote", 0));
+		Assert.Empty(exceptions);
+	}
+
+	static GameObject BuildSettings()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/panelSettings");
+		GameSettingUI ui = root.AddComponent<GameSettingUI>();
+		ui.mCheckBoxSprite = new UISprite[4];
+		for (int i = 0; i < ui.mCheckBoxSprite.Length; i++)
+		{
+			ui.mCheckBoxSprite[i] = Child(root, "Check" + i).AddComponent<UISprite>();
+		}
+		ui.mCheckQualityLevelSprite = new UISprite[3];
+		for (int i = 0; i < ui.mCheckQualityLevelSprite.Length; i++)
+		{
+			ui.mCheckQualityLevelSprite[i] = Child(root, "Quality" + i).AddComponent<UISprite>();
+		}
+		return root;
+	}
+
 	/// <summary>A screen that counts the replies the game hands it, by reply code.</summary>
 	class ReplyProbe : ManagerBase
 	{
