@@ -543,6 +543,22 @@ public class GameData {
                 UnityEngine.Object.Destroy(PlotPanel);
                 Debug.LogError("上一次的剧情动画资源未消毁");
             }
+            ResManager.createRes("WXQY/assets/ui/GuanKaGuoChang.ui", "uiRoot", "GUI/GuanKaGuoChang/prefab/uiRoot", createPlotPanel);
+        }
+        else if(handler!=null){
+            handler.Invoke(null, null);
+        }
+
+    }
+
+    /// <summary>
+    /// The story panel of ShowPlotPanel, loaded as BattleManager loads it for the stage-end story.
+    /// </summary>
+    static void createPlotPanel(UnityEngine.Object resObj, params object[] parm)
+    {
+        if (resObj != null)
+        {
+            PlotPanel = UnityEngine.Object.Instantiate(resObj) as GameObject;
             PlotPanel.transform.parent = IdtParent.transform;
             PlotPanel.transform.localScale = Vector3.one;
             PlotPanel.transform.localPosition = Vector3.zero;
@@ -564,10 +580,6 @@ public class GameData {
                 }
             }
         }
-        else if(handler!=null){
-            handler.Invoke(null, null);
-        }
-
     }
 
 	/// <summary>

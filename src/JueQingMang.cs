@@ -302,7 +302,6 @@ public class JueQingMang : FlyState {
 		}
 		else
 		{
-			Censorship gZY = GetCens( GameData.nowGateVO[0].id );
 			GameData.currPlotItem = null;
 		}
 	}

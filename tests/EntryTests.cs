@@ -182,6 +182,101 @@ public class EntryTests : GameStart
 		return root;
 	}
 
+	[Fact]
+	public void ANewRoleSeesItsFirstStoryAndGuideStepInTheWorldAndBothAdvanceAndClose()
+	{
+		MainUI main = EnterManor("novice", "Nov");
+		WatchExceptions();
+		Assert.Equal("5,1", GameData.currIdtItem.id + "," + GameData.currIdtItem.stepId);
+		Assert.Equal(4501, GameData.currPlotItem.id);
+		Resources.Prefabs["GUI/GuanKaGuoChang/prefab/uiRoot"] = BuildStoryPanel();
+		Resources.Prefabs["GUI/PopPanel/prefab/IdtPanel"] = BuildGuidePanel();
+
+		main.SendMessage("ToWrold", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => Application.loadedLevelName == "shijie"));
+		GameObject world = new GameObject("WrolMainUI");
+		world.SetActive(false);
+		WrolMainUI worldUI = world.AddComponent<WrolMainUI>();
+		worldUI.NewBox = Child(world, "NewBox");
+		Child(worldUI.NewBox, "newText").AddComponent<UISprite>();
+		world.SetActive(true);
+		Assert.True(Run(() => GameData.PlotPanel != null && GameData.IdtPanel != null));
+
+		JueQingMang story = GameData.PlotPanel.GetComponent<JueQingMang>();
+		Assert.Equal("Nov, the roads are no longer safe. The world needs a new master.", story.leftLabel.text);
+		story.Onclick1();
+		Assert.Equal("Then I ride out and make a name for myself.", story.rightLabel.text);
+		story.Onclick1();
+		Assert.Null(GameData.currPlotItem);
+		Assert.Null(GameData.PlotPanel);
+
+		IdtManager guide = GameData.IdtPanel.GetComponent<IdtManager>();
+		Assert.Equal("This is the world. Your manor waits for you: head back to it.", guide.labText[0].text);
+		guide.NextStep();
+		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"));
+		GameObject manor = new GameObject("MainUI");
+		manor.SetActive(false);
+		main = manor.AddComponent<MainUI>();
+		main.NewBox = Child(manor, "NewBox");
+		Child(main.NewBox, "newText").AddComponent<UISprite>();
+		main.giftNewBox = Child(manor, "giftNewBox");
+		main.emailNote = Child(manor, "emailNote");
+		main.MainUIBtns = Child(manor, "MainUIBtns");
+		manor.SetActive(true);
+		Assert.True(Run(() => GameData.IdtPanel != null));
+		guide = GameData.IdtPanel.GetComponent<IdtManager>();
+		Assert.Equal("Build up your manor, then ride out into the world.", guide.labText[0].text);
+		Assert.Null(GameData.currIdtItem);
+		guide.NextStep();
+		Settle();
+		Assert.Null(GameData.IdtPanel);
+		Assert.Null(Object.FindObjectOfType<IdtManager>());
+		Assert.True(server.Commands.RoleOf("novice").entered);
+		Assert.Empty(exceptions);
+	}
+
+	/// <summary>The story panel: the two speakers with their fly-in clips, names, lines and portraits.</summary>
+	static GameObject BuildStoryPanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/GuanKaGuoChang/prefab/uiRoot");
+		JueQingMang story = root.AddComponent<JueQingMang>();
+		story.left = Speaker(root, "Left");
+		story.right = Speaker(root, "Right");
+		story.leftLabel = Child(root, "LeftLabel").AddComponent<UILabel>();
+		story.rightLabel = Child(root, "RightLabel").AddComponent<UILabel>();
+		story.leftNpcName = Child(root, "LeftName").AddComponent<UILabel>();
+		story.rightNpcName = Child(root, "RightName").AddComponent<UILabel>();
+		story.leftTexture = Child(root, "LeftTexture").AddComponent<UITexture>();
+		story.rightTextrue = Child(root, "RightTexture").AddComponent<UITexture>();
+		return root;
+	}
+
+	static FlyUI Speaker(GameObject root, string name)
+	{
+		GameObject go = Child(root, name);
+		go.AddComponent<Animation>();
+		go.SetActive(false);
+		return go.AddComponent<FlyUI>();
+	}
+
+	/// <summary>The guide overlay: its text, the hint box, the arrow and the dimming panels.</summary>
+	static GameObject BuildGuidePanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/IdtPanel");
+		IdtManager guide = root.AddComponent<IdtManager>();
+		guide.labText = new[] { Child(root, "Text").AddComponent<UILabel>() };
+		guide.obj = new[] { Child(root, "Orbit"), Child(root, "Arrows"), Child(root, "Box") };
+		guide.backPanel = new UISprite[4];
+		for (int i = 0; i < guide.backPanel.Length; i++)
+		{
+			guide.backPanel[i] = Child(root, "Back" + i).AddComponent<UISprite>();
+		}
+		guide.arrowsPic = guide.obj[1].AddComponent<ArrowsItem>();
+		guide.arrowsPic.obj = Child(guide.obj[1], "Arrow");
+		guide.arrowsPic.sprite = guide.arrowsPic.obj.AddComponent<UISprite>();
+		return root;
+	}
+
 	/// <summary>A screen that counts the replies the game hands it, by reply code.</summary>
 	class ReplyProbe : ManagerBase
 	{

@@ -11,7 +11,12 @@ namespace GameServer
 		{
 			/// <summary>The last new client version the chat poll has told this role of.</summary>
 			public string noticedVersion;
+			/// <summary>Whether the role has entered the game once (its first 200001).</summary>
+			public bool entered;
 		}
+
+		/// <summary>The guide (IdtTemplate id) and story (StoryTemplate id) a new role starts with.</summary>
+		const int FirstGuide = 5, FirstStory = 4501;
 
 		/// <summary>Role ids logged in to the chat channel (600005).</summary>
 		readonly HashSet<string> chatSessions = new HashSet<string>();
@@ -26,6 +31,16 @@ namespace GameServer
 		/// <summary>What a new role starts with for these jobs.</summary>
 		void NewRoleEntry(RoleInfo role)
 		{
+		}
+
+		/// <summary>200001 of a role's first entry starts its first guide (yd) and story (jq).</summary>
+		void FirstEntry(JsonObject reply)
+		{
+			if (Current.entered)
+				return;
+			Current.entered = true;
+			reply["yd"] = FirstGuide;
+			reply["jq"] = FirstStory;
 		}
 
 		/// <summary>

@@ -161,6 +161,7 @@ namespace GameServer
 							return Reply(request, 0);
 						reply = Reply(request, 1);
 						reply["role"] = Current.info.DeepClone();
+						FirstEntry(reply);
 						return reply;
 					case 400001:
 						reply = Reply(request, 1);
