@@ -56,10 +56,12 @@ public class EntryTests : GameStart
 			player.SendMessage("nextStep", SendMessageOptions.RequireReceiver);
 		}
 		Assert.True(player.mObjects[1].activeSelf);
-		player.mObjects[1].SetActive(false);
-		// The fight ends as BattleManager.GameOver ends a scripted fight (battle type 3).
+		// The fight ends as BattleManager.GameOver ends a scripted fight (battle type 3): the stage
+		// heroes come back.
+		Assert.False(player.mMeshs.activeSelf);
 		player.startSelectHero();
-		Assert.True(Run(() => player.mObjects[1].activeSelf));
+		Assert.True(Run(() => player.mMeshs.activeSelf));
+		Assert.True(player.warUI == null);
 
 		GameObject[] stage = { player.mMeshs.transform.GetChild(0).gameObject, player.mMeshs.transform.GetChild(1).gameObject };
 		stage[0].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
