@@ -30,6 +30,8 @@ public class GameStart : IDisposable
 		LaucherUI.mUpdateLogin = false;
 		// A singleton of the game: left open by an earlier start, it would build no top bar in the manor.
 		RoleItemSystem.getInstance().close(true);
+		// A panel an earlier start asked to open once back in the manor.
+		ToolManager.CallBackOpenPanel = null;
 	}
 
 	public virtual void Dispose()
@@ -53,6 +55,9 @@ public class GameStart : IDisposable
 	{
 		PlayerSettings settings = new PlayerSettings { serverUrl = server.BaseUrl, resourcesFolder = TablesFolder(), account = account, sid = "sid-" + account, channel = 3 };
 		LaucherUI laucherUI = Login1.Build(settings);
+		// A new role's guide and story may start on any reply.
+		Resources.Prefabs["GUI/GuanKaGuoChang/prefab/uiRoot"] = BuildStoryPanel();
+		Resources.Prefabs["GUI/PopPanel/prefab/IdtPanel"] = BuildGuidePanel();
 		Assert.True(Run(() => laucherUI.mLoginMessage.enabled), "login button never enabled");
 		laucherUI.mLoginMessage.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Assert.True(Run(() => Application.loadedLevelName == scene), "scene is " + Application.loadedLevelName);
@@ -86,6 +91,8 @@ public class GameStart : IDisposable
 		main.emailNote = Child(go, "emailNote");
 		main.MainUIBtns = Child(go, "MainUIBtns");
 		main.mianUI = Child(go, "mianUI");
+		// The manor's buildings are scene art, not built here.
+		main.szUpDatas = new SZUpData[0];
 		go.SetActive(true);
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
 		Settle();
@@ -114,6 +121,48 @@ public class GameStart : IDisposable
 		ui.levelImg = Child(root, "level").AddComponent<LevelImgManager>();
 		ui.levelImg.LvImg = new UISprite[] { Child(root, "lv0").AddComponent<UISprite>(), Child(root, "lv1").AddComponent<UISprite>(), Child(root, "lv2").AddComponent<UISprite>() };
 		ui.mPPBtn = Child(root, "pp");
+		return root;
+	}
+
+	/// <summary>The story panel (a new role's first story shows in the world): the two speakers with their fly-in clips, names, lines and portraits.</summary>
+	static GameObject BuildStoryPanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/GuanKaGuoChang/prefab/uiRoot");
+		JueQingMang story = root.AddComponent<JueQingMang>();
+		story.left = Speaker(root, "Left");
+		story.right = Speaker(root, "Right");
+		story.leftLabel = Child(root, "LeftLabel").AddComponent<UILabel>();
+		story.rightLabel = Child(root, "RightLabel").AddComponent<UILabel>();
+		story.leftNpcName = Child(root, "LeftName").AddComponent<UILabel>();
+		story.rightNpcName = Child(root, "RightName").AddComponent<UILabel>();
+		story.leftTexture = Child(root, "LeftTexture").AddComponent<UITexture>();
+		story.rightTextrue = Child(root, "RightTexture").AddComponent<UITexture>();
+		return root;
+	}
+
+	static FlyUI Speaker(GameObject root, string name)
+	{
+		GameObject go = Child(root, name);
+		go.AddComponent<Animation>();
+		go.SetActive(false);
+		return go.AddComponent<FlyUI>();
+	}
+
+	/// <summary>The guide overlay: its text, the hint box, the arrow and the dimming panels.</summary>
+	static GameObject BuildGuidePanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/IdtPanel");
+		IdtManager guide = root.AddComponent<IdtManager>();
+		guide.labText = new[] { Child(root, "Text").AddComponent<UILabel>() };
+		guide.obj = new[] { Child(root, "Orbit"), Child(root, "Arrows"), Child(root, "Box") };
+		guide.backPanel = new UISprite[4];
+		for (int i = 0; i < guide.backPanel.Length; i++)
+		{
+			guide.backPanel[i] = Child(root, "Back" + i).AddComponent<UISprite>();
+		}
+		guide.arrowsPic = guide.obj[1].AddComponent<ArrowsItem>();
+		guide.arrowsPic.obj = Child(guide.obj[1], "Arrow");
+		guide.arrowsPic.sprite = guide.arrowsPic.obj.AddComponent<UISprite>();
 		return root;
 	}
 

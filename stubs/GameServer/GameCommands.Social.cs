@@ -348,8 +348,9 @@ namespace GameServer
 		{
 			lock (lockObj)
 			{
-				if (Code(request) == 600005)
-					return Reply(request, 1);
+				JsonObject reply = ChatSession(request);
+				if (reply != null)
+					return reply;
 				RoleInfo role = RoleById(Text(request, "id"));
 				if (Code(request) != 600003 || role == null)
 					return Reply(request, 0);
@@ -361,8 +362,9 @@ namespace GameServer
 						lines.Add(line.DeepClone());
 				}
 				role.chatSeen = chats.Count;
-				JsonObject reply = Reply(request, 1);
+				reply = Reply(request, 1);
 				reply["chats"] = lines;
+				AddUpdateNotice(request, lines);
 				return reply;
 			}
 		}
