@@ -28,6 +28,9 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// The loading chain adds the treasure table to these once per process and throws on a repeat.
+		DiggerTempInfo.dicList.Clear();
+		DiggerTempInfo.list.Clear();
 	}
 
 	public virtual void Dispose()
