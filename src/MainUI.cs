@@ -64,13 +64,14 @@ public class MainUI : ManagerBase
 	public override void UpDataPanel (DataBase data)
 	{
 		base.UpDataPanel (data);
-		// Reply 700002 carries the stage list. Reply 700004 is passed on to CensorshipMange.
+		// Reply 700002 carries the stage list. Reply 700004 loads the gate's scene; the stage screen is
+		// not open here, so the gate does not wait for it.
 		switch (data.C) {
 		case 700002:
 			InitActVO(data.Json);
 			break;
         case 700004:
-            CensorshipMange.GetGateVO(data.Json, false, false);
+            CensorshipMange.GetGateVO(data.Json, false, true);
                 break;
 		default:
 			break;

@@ -1,0 +1,510 @@
+using System.Collections.Generic;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 28-35 from the manor: the stage screen and its gates, the battle replay, the elite passes,
+/// the tower, digging, the halls, the retainers and the duel. Screens are built as their prefabs hold
+/// them (only the fields the code uses); the battle's blank clips get their events from the test.
+/// </summary>
+public class CombatTests : GameStart
+{
+	public CombatTests()
+	{
+		// The screens below are singletons of the process; each test starts with them closed.
+		StageChooseSystem.getInstance().shutdownResource();
+		BattleResultSystem.getInstance().close(true);
+	}
+
+	/// <summary>The role of account as the server stand-in keeps it.</summary>
+	GameCommands.RoleInfo Role(string account)
+	{
+		return server.Commands.RoleOf(account);
+	}
+
+	static T Ui<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	/// <summary>A prefab or template outside the scene.</summary>
+	static GameObject Template(string name)
+	{
+		return Resources.Load<GameObject>("Templates/" + name);
+	}
+
+	static T[] Uis<T>(GameObject parent, string name, int count) where T : Component
+	{
+		T[] all = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			all[i] = Ui<T>(parent, name + i);
+		}
+		return all;
+	}
+
+	static GameObject[] Children(GameObject parent, string name, int count)
+	{
+		GameObject[] all = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			all[i] = Child(parent, name + i);
+		}
+		return all;
+	}
+
+	#region Job 28: stages
+
+	/// <summary>The stage screen (StageChooseSystem's uiRoot) with its act cell template.</summary>
+	static GameObject BuildStageChoose()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/StageChoose/prefab/uiRoot");
+		CensorshipMange ui = root.AddComponent<CensorshipMange>();
+		GameObject panel = Child(root, "Panel");
+		panel.AddComponent<UIPanel>();
+		ui.itemGrid = Ui<UIScaleGrid>(panel, "Grid");
+		ui.perant = ui.itemGrid.transform;
+		ui.nameLable = Ui<UITexture>(root, "Name");
+		ui.waitingNode = Child(root, "Waiting").transform;
+		ui.enterGate = Child(root, "EnterGate");
+		ui.mEffectObject = Child(root, "Effect");
+		ui.challengeSp = Ui<UILabel>(root, "ChallengeSp");
+		ui.challengeText = Ui<UILabel>(root, "ChallengeText");
+		ui.challengeNum = Ui<UILabel>(root, "ChallengeNum");
+		ui.challengeButton = Child(root, "Challenge");
+		ui.canGetBox = Child(root, "CanGetBox");
+		ui.getedBox = Child(root, "GetedBox");
+		ui.cannotBox = Child(root, "CannotBox");
+		ui.getBoxConfirm = Child(root, "BoxConfirm");
+		ui.getBoxConfirmButton = Child(ui.getBoxConfirm, "Claim");
+		ui.getBoxFalseButton = Child(ui.getBoxConfirm, "Close");
+		ui.tgStoneIcon = Ui<UITexture>(ui.getBoxConfirm, "StoneIcon");
+		ui.tgStoneNum = Ui<UILabel2>(ui.getBoxConfirm, "StoneNum");
+		ui.tgStoneName = Ui<UILabel2>(ui.getBoxConfirm, "StoneName");
+		ui.tgStoneQual = Ui<UISprite>(ui.getBoxConfirm, "StoneQual");
+		ui.tgItemIcon = Ui<UITexture>(ui.getBoxConfirm, "ItemIcon");
+		ui.tgItemNum = Ui<UILabel2>(ui.getBoxConfirm, "ItemNum");
+		ui.tgItemName = Ui<UILabel2>(ui.getBoxConfirm, "ItemName");
+		ui.tgItemQual = Ui<UISprite>(ui.getBoxConfirm, "ItemQual");
+		ui.arrowItem = Ui<ArrowsItem>(root, "Arrow");
+		ui.arrowItem.obj = Child(ui.arrowItem.gameObject, "Obj");
+		ui.arrowItem.sprite = Ui<UISprite>(ui.arrowItem.obj, "Sprite");
+
+		GameObject cell = Template("GuanKaCell");
+		GuanKaCllrenderInfo info = cell.AddComponent<GuanKaCllrenderInfo>();
+		info.panel = Children(cell, "Panel", 4);
+		info.label = Uis<UILabel>(cell, "Label", 4);
+		info.xinxin = Uis<UISprite>(cell, "Star", 5);
+		info.sprite = Uis<UISprite>(cell, "Sprite", 3);
+		info.scheduleText = Ui<UILabel>(cell, "Schedule");
+		info.mSelectEffect = Child(cell, "Select");
+		ui.mode2 = cell;
+		return root;
+	}
+
+	/// <summary>The open stage screen, once its act cells are built.</summary>
+	CensorshipMange OpenStageScreen(int buildId)
+	{
+		GameData.gateBuildId = buildId;
+		StageChooseSystem.getInstance().open(true);
+		CensorshipMange screen = null;
+		Assert.True(Run(() => (screen = Object.FindObjectOfType<CensorshipMange>()) != null && screen.acts != null && screen.itemGrid.transform.childCount == screen.acts.Length + 2), "the acts were never listed");
+		Settle();
+		return screen;
+	}
+
+	[Fact]
+	public void StageScreenListsTheActsRefusesALockedOneGivesAClearedActsChestOnceAndEntersAnAct()
+	{
+		EnterManor("stager", "Stager");
+		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
+		CensorshipMange screen = OpenStageScreen(28);
+
+		// Header, the three acts of building 28, footer: cleared, open, locked.
+		GuanKaCllrenderInfo[] cells = screen.itemGrid.GetComponentsInChildren<GuanKaCllrenderInfo>();
+		Assert.Equal(new[] { 2801, 2802, 2803 }, System.Array.ConvertAll(screen.acts, a => a.actId));
+		Assert.Equal("10/10", cells[1].scheduleText.text);
+		Assert.Equal("0/10", cells[2].scheduleText.text);
+		Assert.False(cells[3].isOpen);
+
+		// The cleared act's chest: claimed once; the second claim is refused and changes nothing.
+		screen.onSelect(1);
+		Assert.True(screen.canGetBox.activeSelf);
+		int stone = GameData.role.qhs;
+		screen.doOpenTgBox();
+		Assert.True(Run(() => GameData.nowAceVO.getBox == 1));
+		Settle();
+		Assert.Equal(stone + 50, GameData.role.qhs);
+		Assert.True(screen.getedBox.activeSelf);
+		Assert.Contains(GameData.BBGoods, g => g.baseId == "2800002");
+		screen.doOpenTgBox();
+		Settle();
+		Assert.Equal(stone + 50, Role("stager").info["qhs"].GetValue<int>());
+
+		// The locked act is not entered: nothing is sent and the open act stays the current one.
+		screen.onSelect(2);
+		screen.onSelect(3);
+		screen.SendAct();
+		Settle();
+		Assert.Equal(2802, GameData.nowAceVO.actId);
+		Assert.Equal("shanZhuang", Application.loadedLevelName);
+
+		// The open act is entered: its gates from the first, in the scene of their path.
+		screen.onSelect(2);
+		screen.SendAct();
+		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
+		Assert.Equal(280201, GameData.nowGateVO[0].id);
+		Assert.Equal(10, GameData.nowGateVO.Length);
+	}
+
+
+	/// <summary>What the scene gate1 holds: the camera, the gate's UI and CensorshipSet with the hero, bubble and story templates.</summary>
+	static GameObject BuildGateScene()
+	{
+		GameObject scene = Template("gate1");
+		GameObject cameraGo = Child(scene, "Main Camera");
+		cameraGo.tag = "MainCamera";
+		Camera camera = cameraGo.AddComponent<Camera>();
+		cameraGo.AddComponent<SmoothFollow>();
+
+		GameObject uiGo = Child(scene, "GuanKaUI");
+		GuanKaUIInfo ui = uiGo.AddComponent<GuanKaUIInfo>();
+		ui.guanQiaName = Ui<UILabel2>(uiGo, "Name");
+		ui.GKJingdu = Ui<UISprite>(uiGo, "Progress");
+		ui.labJingdu = Ui<UILabel2>(uiGo, "ProgressText");
+		ui.mainUI = Child(uiGo, "MainUI");
+		ui.tongGuanItem = Child(uiGo, "TongGuan");
+		ui.tongGuanItem.AddComponent<StageComplateView>();
+		ui.tgItem = Ui<GuanKaItem>(uiGo, "GateItem");
+		ui.tgItem.icon = Ui<UITexture>(ui.tgItem.gameObject, "Icon");
+		ui.tgItem.textList = Uis<UILabel2>(ui.tgItem.gameObject, "Text", 12);
+		ui.button = Children(uiGo, "Button", 4);
+		foreach (GameObject button in ui.button)
+		{
+			Child(button, "icon");
+		}
+		ui.qianjingButton = Child(uiGo, "Forward");
+		ui.jixuButton = Child(uiGo, "Continue");
+		ui.returnButton_Enable = Child(uiGo, "ReturnOn");
+		ui.returnButton_Disable = Child(uiGo, "ReturnOff");
+
+		CensorshipSet gate = Child(scene, "CensorshipSet").AddComponent<CensorshipSet>();
+		gate.ui = ui;
+		ui.mange = gate;
+		gate.myCamera = Ui<Camera>(scene, "UICamera");
+		gate.Parent = Child(scene, "NameParent").transform;
+		gate.copyObj = Child(scene, "CopyObj").transform;
+		gate.menPath = gate.wemenPath = "HeroObject/GateHero";
+		gate.sayMode = Template("SayHill");
+		SayHill say = gate.sayMode.AddComponent<SayHill>();
+		say.isDeatry = false;
+		say.sayText = Ui<UILabel>(gate.sayMode, "Say");
+		say.nameText = Ui<UILabel>(gate.sayMode, "Name");
+		say.attack = Child(gate.sayMode, "Attack");
+		say.background = Child(gate.sayMode, "Background").transform;
+
+		gate.flyPanel = Template("StoryPanel");
+		JueQingMang story = gate.flyPanel.AddComponent<JueQingMang>();
+		story.leftLabel = Ui<UILabel>(gate.flyPanel, "LeftText");
+		story.rightLabel = Ui<UILabel>(gate.flyPanel, "RightText");
+		story.leftNpcName = Ui<UILabel>(gate.flyPanel, "LeftName");
+		story.rightNpcName = Ui<UILabel>(gate.flyPanel, "RightName");
+		story.leftTexture = Ui<UITexture>(gate.flyPanel, "LeftImg");
+		story.rightTextrue = Ui<UITexture>(gate.flyPanel, "RightImg");
+		story.left = Ui<FlyUI>(gate.flyPanel, "Left");
+		story.right = Ui<FlyUI>(gate.flyPanel, "Right");
+		foreach (FlyUI side in new[] { story.left, story.right })
+		{
+			side.state = story;
+			side.gameObject.AddComponent<Animation>();
+		}
+		return scene;
+	}
+
+	/// <summary>The walking hero of the gate scenes (CensorshipSet.menPath).</summary>
+	static GameObject BuildGateHero()
+	{
+		GameObject root = Resources.Load<GameObject>("HeroObject/GateHero");
+		AceVOObject hero = root.AddComponent<AceVOObject>();
+		hero.lookAt = Child(root, "LookAt").transform;
+		hero.statePo = Child(root, "StatePo").transform;
+		hero.animctionMange = Ui<AceVOAimction>(root, "Model");
+		hero.animctionMange.hero = hero;
+		hero.animctionMange.gameObject.AddComponent<Animation>();
+		return root;
+	}
+
+	/// <summary>A fighter model (HeroObject/&lt;ModelTemplate.modeName&gt;): the fighter, its state node, and the animated model with its bones.</summary>
+	static GameObject BuildFighter(string modeName)
+	{
+		GameObject root = Resources.Load<GameObject>("HeroObject/" + modeName);
+		BattleObject fighter = root.AddComponent<BattleObject>();
+		fighter.mStatePoUpNode = Child(root, "StatePo").transform;
+		GameObject model = Child(root, "Model");
+		model.AddComponent<Animation>();
+		model.AddComponent<AnimationController>();
+		Child(model, "Bip01");
+		Child(model, "damageNode");
+		return root;
+	}
+
+	/// <summary>The prefabs the gate and battle scenes load: the walking hero and the fighter models of the heroes and mobs.</summary>
+	static void RegisterModels()
+	{
+		Resources.Prefabs["HeroObject/GateHero"] = BuildGateHero();
+		foreach (string modeName in new[] { "hero50304", "hero50204", "hero50104" })
+		{
+			Resources.Prefabs["HeroObject/" + modeName] = BuildFighter(modeName);
+		}
+	}
+
+	/// <summary>What the battle scene zj holds: BattleManager with its camera, formation, round digits and the fighters' top bar, bubble and damage templates.</summary>
+	static GameObject BuildBattleScene()
+	{
+		GameObject scene = Template("zj");
+		BattleManager battle = scene.AddComponent<BattleManager>();
+		GameObject cameraRoot = Child(scene, "CameraRoot");
+		battle.mMainCamera = Child(cameraRoot, "Main Camera");
+		battle.mMainCamera.tag = "MainCamera";
+		battle.mMainCamera.AddComponent<Camera>();
+		battle.mUICamera = Ui<Camera>(scene, "UICamera");
+		battle.mBattleCameraCtrl = Ui<BattleCameraController>(scene, "CameraCtrl");
+		battle.mFormation = Ui<Formation>(scene, "Formation");
+		battle.mFormation.mObjePos = Children(battle.mFormation.gameObject, "Pos", 20);
+		for (int i = 0; i < 20; i++)
+		{
+			battle.mFormation.mObjePos[i].transform.localPosition = new Vector3(i < 10 ? -i : i, 0f, i % 2);
+		}
+		battle.mRoundUI = Ui<NumberTools>(scene, "Round");
+		battle.mRoundUI.prent = Child(battle.mRoundUI.gameObject, "Digits").transform;
+		battle.mRoundUI.first = new[] { "round" };
+		battle.mRoundUI.numberObject = Template("Digit");
+		battle.mRoundUI.numberObject.AddComponent<UISprite>();
+		battle.mRePlayBtn = Child(scene, "Replay");
+		battle.mSkipBtn = Child(scene, "Skip");
+		battle.mContinueBtn = Child(scene, "Continue");
+		battle.mTalkPanelParent = Child(scene, "Talk").transform;
+		battle.mAngreEffect = Ui<TextAnimate>(scene, "Angre");
+
+		WarMainUI top = Ui<WarMainUI>(scene, "WarMainUI");
+		battle.mBattleMainUI = top;
+		top.leftAttackValue = Ui<NumberController>(top.gameObject, "LeftPower");
+		top.rightAttackValue = Ui<NumberController>(top.gameObject, "RightPower");
+		GameObject digit = Template("PowerDigit");
+		digit.AddComponent<UISprite>();
+		top.leftAttackValue.mInitObj = top.rightAttackValue.mInitObj = digit;
+		top.leftNameValue = Ui<UILabel2>(top.gameObject, "LeftName");
+		top.rightNameValue = Ui<UILabel2>(top.gameObject, "RightName");
+		top.leftIcon = Ui<UITexture>(top.gameObject, "LeftIcon");
+		top.rightIcon = Ui<UITexture>(top.gameObject, "RightIcon");
+		top.liftLvImg = Uis<UISprite>(top.gameObject, "LeftLv", 3);
+		top.rightLvImg = Uis<UISprite>(top.gameObject, "RightLv", 3);
+
+		battle.mTopState = Template("TopState");
+		HeroTopState state = battle.mTopState.AddComponent<HeroTopState>();
+		state.mBuffsUI = Uis<UISprite>(battle.mTopState, "Buff", 3);
+		state.mNameUI = Ui<UILabel2>(battle.mTopState, "Name");
+		state.mHpUI = Ui<UISlider>(battle.mTopState, "Hp");
+		state.mAttType = Ui<UISprite>(battle.mTopState, "AttType");
+		state.mAngerPowerUI = Ui<UISlider>(battle.mTopState, "Anger");
+		state.mAngerPowerSprite = Ui<UISprite>(battle.mTopState, "AngerSprite");
+		battle.mSayText = Template("BattleSay");
+		SayHill say = battle.mSayText.AddComponent<SayHill>();
+		say.sayText = Ui<UILabel>(battle.mSayText, "Say");
+		say.background = Child(battle.mSayText, "Background").transform;
+		battle.mDamageObj = Template("Damage");
+		return scene;
+	}
+
+	/// <summary>
+	/// The battle result screen (BattleResultSystem's uiRoot): the shared buttons and one view per
+	/// BattleType (normal, plunder, kicks, solicit, duel).
+	/// </summary>
+	static GameObject BuildBattleResult()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/BattleResult/prefab/uiRoot");
+		BattleResultUI ui = root.AddComponent<BattleResultUI>();
+		ui.mLeftButton = Child(root, "Left");
+		ui.mRoleImg = Ui<UITexture>(root, "Role");
+		ui.mExtraButton = Child(root, "Extra");
+		ui.mExtraButton.SetActive(false);
+		ui.mExtraButtonImg = Ui<UISprite>(ui.mExtraButton, "Img");
+
+		BattleNormal normal = Ui<BattleNormal>(root, "Normal");
+		normal.star = new GameObject[0];
+		normal.mWinObj = Child(normal.gameObject, "Win");
+		normal.mLoseObj = Child(normal.gameObject, "Lose");
+		normal.mFlagSprite = Ui<UISprite>(normal.gameObject, "Flag");
+		normal.panel = new[] { Child(normal.gameObject, "Items"), Template("ResultItem"), Child(normal.gameObject, "Numbers"), Template("ResultNumber") };
+		normal.panel[0].AddComponent<UIGrid>();
+		normal.panel[2].AddComponent<UIGrid>();
+		foreach (string part in new[] { "heroMask", "itemBg" })
+		{
+			Ui<UISprite>(normal.panel[1], part);
+		}
+		Ui<UITexture>(normal.panel[1], "item");
+		Ui<UILabel2>(normal.panel[1], "itemName");
+		Ui<UILabel2>(normal.panel[1], "itemType");
+		Ui<UISprite>(normal.panel[3], "exp");
+		Ui<UILabel2>(normal.panel[3], "exp_text");
+
+		BattlePlunder plunder = Ui<BattlePlunder>(root, "Plunder");
+		plunder.star = new GameObject[0];
+
+		BattleKicks kicks = Ui<BattleKicks>(root, "Kicks");
+		kicks.star = new GameObject[0];
+		kicks.mWinObj = Child(kicks.gameObject, "Win");
+		kicks.mLoseObj = Child(kicks.gameObject, "Lose");
+		kicks.mFlagSprite = Ui<UISprite>(kicks.gameObject, "Flag");
+		kicks.mMiniFlagSprite = Ui<UISprite>(kicks.gameObject, "MiniFlag");
+		kicks.m_win_AddExp = Ui<UILabel2>(kicks.mWinObj, "Exp");
+		kicks.m_win_AddStone = Ui<UILabel2>(kicks.mWinObj, "Stone");
+		kicks.m_lose_AddExp = Ui<UILabel2>(kicks.mLoseObj, "Exp");
+		kicks.m_lose_Stone = Ui<UILabel2>(kicks.mLoseObj, "Stone");
+		kicks.mItemObj = Child(kicks.mWinObj, "Item");
+		kicks.mItemName = Ui<UILabel2>(kicks.mItemObj, "Name");
+		kicks.mLabelInfo = Ui<UILabel2>(kicks.gameObject, "Info");
+
+		BattleSolicit solicit = Ui<BattleSolicit>(root, "Solicit");
+		solicit.star = new GameObject[0];
+		solicit.mFlagSprite = Ui<UISprite>(solicit.gameObject, "Flag");
+		solicit.mBefore = Ui<UILabel2>(solicit.gameObject, "Before");
+		solicit.mName = Ui<UILabel2>(solicit.gameObject, "Name");
+		solicit.mEnd = Ui<UILabel2>(solicit.gameObject, "End");
+
+		BattleJianShi duel = Ui<BattleJianShi>(root, "Duel");
+		duel.star = new GameObject[0];
+		duel.panel = Children(duel.gameObject, "Panel", 3);
+		duel.winJf = Ui<UILabel2>(duel.gameObject, "WinScore");
+		duel.winLsJf = Ui<UILabel2>(duel.gameObject, "StreakScore");
+		duel.lostNum = Ui<UILabel2>(duel.gameObject, "LostNum");
+		duel.mFlagSprite = Ui<UISprite>(duel.gameObject, "Flag");
+
+		ui.mContents = new BattleBase[] { normal, plunder, kicks, solicit, duel };
+		return root;
+	}
+
+	/// <summary>Registers the battle's prefabs and, once scene zj is loaded, builds what it holds.</summary>
+	BattleManager EnterBattle()
+	{
+		Resources.Prefabs["GUI/BattleResult/prefab/uiRoot"] = BuildBattleResult();
+		Assert.True(Run(() => Application.loadedLevelName == "zj"), "scene is " + Application.loadedLevelName);
+		return ((GameObject)Object.Instantiate(BuildBattleScene())).GetComponent<BattleManager>();
+	}
+
+	/// <summary>The result screen, once the replay has reached it.</summary>
+	static BattleResultUI Result()
+	{
+		return Object.FindObjectOfType<BattleResultUI>();
+	}
+
+	/// <summary>Skips the replay with the skip button, once it shows, to the result screen.</summary>
+	static BattleResultUI SkipBattle(BattleManager battle)
+	{
+		Assert.True(Run(() => battle.mSkipBtn.activeSelf), "the skip button never showed");
+		battle.quikeGame();
+		Assert.True(Run(() => Result() != null), "no result screen");
+		return Result();
+	}
+
+	[Fact]
+	public void AnActEnteredFromTheManorLoadsItsGateWhoseAdvanceTellsTheStoryAndStartsTheFight()
+	{
+		EnterManor("walker", "Walker");
+		RegisterModels();
+		Object.FindObjectOfType<RoleItemUI>().GoScene();
+		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
+		Assert.Equal(2802, GameData.nowAceVO.actId);
+		Assert.Equal(280201, GameData.nowGateVO[0].id);
+
+		CensorshipSet gate = ((GameObject)Object.Instantiate(BuildGateScene())).GetComponentInChildren<CensorshipSet>();
+		Run(() => gate.hero != null && gate.eventObjects != null);
+		Settle();
+		Assert.Equal("Act 2", gate.ui.guanQiaName.text);
+		int stamina = GameData.role.tl;
+
+		// Forward: the hero walks to the gate's bandit, the gate is fought on the server and its story is told.
+		gate.ui.ZhiXing();
+		Assert.True(Run(() => GameData.CurrPlotPanel != null), "no story");
+		JueQingMang story = GameData.CurrPlotPanel.GetComponent<JueQingMang>();
+		Assert.Equal("Walker, you will not pass!", story.rightLabel.text);
+		Assert.Equal(1, Role("walker").acts[2802]["nowAct"].GetValue<int>());
+		Assert.Equal(stamina - 1, GameData.role.tl);
+
+		// Closing the story starts the fight: the gate's fight is replayed in the battle scene.
+		story.Onclick1();
+		BattleManager battle = EnterBattle();
+		Assert.Equal("gate1", GameData.warToScene);
+		Assert.Equal(1, GameData.warJson.getInt("result"));
+		Assert.True(Run(() => battle.mFormation.mObjePos[12].transform.childCount == 1), "the bandit never took its place");
+	}
+	#endregion
+
+	#region Job 29: battle replay and result
+
+	/// <summary>
+	/// Plays the replay to its result screen, sending each fighter's clip events as the art would:
+	/// Jump1 ends in jumpToAttack, the attack clip ends in jumpBack.
+	/// </summary>
+	static BattleResultUI PlayReplay()
+	{
+		Dictionary<AnimationController, bool> jumped = new Dictionary<AnimationController, bool>();
+		Assert.True(Run(() =>
+		{
+			foreach (AnimationController ani in Object.FindObjectsOfType(typeof(AnimationController)))
+			{
+				bool inAir;
+				jumped.TryGetValue(ani, out inAir);
+				if (ani.mIsActing && !inAir)
+				{
+					ani.SendMessage("jumpToAttack", 1.5f, SendMessageOptions.RequireReceiver);
+					jumped[ani] = true;
+				}
+				else if (ani.mIsActing)
+				{
+					ani.SendMessage("jumpBack", SendMessageOptions.RequireReceiver);
+				}
+				else
+				{
+					jumped[ani] = false;
+				}
+			}
+			return Result() != null;
+		}), "the replay never reached its result");
+		return Result();
+	}
+
+	[Fact]
+	public void TheBossReplayReachesItsResultPlaysAgainAndGoesBackToTheStageScreen()
+	{
+		EnterManor("boss", "Boss");
+		RegisterModels();
+		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
+		CensorshipMange screen = OpenStageScreen(28);
+		screen.onSelect(1);
+		Assert.Equal("0/3", screen.challengeNum.text);
+		screen.doChallengeBoss();
+		BattleManager battle = EnterBattle();
+		Assert.Equal(1, Role("boss").acts[2801]["challengeBoss"].GetValue<int>());
+
+		// The boss's fight to its end, then once more from the start.
+		BattleResultUI result = PlayReplay();
+		BattleNormal normal = (BattleNormal)result.mContents[0];
+		Assert.True(normal.mWinObj.activeSelf);
+		Assert.Equal("NewUI_v001_battalMainUI_SL", normal.mFlagSprite.spriteName);
+		Assert.Equal(1, GameData.nowAceVO.challengeBoss);
+		BattleObject chief = battle.mFormation.mObjePos[12].transform.GetChild(0).GetComponent<BattleObject>();
+		Assert.False(chief.gameObject.activeSelf);
+		result.onLeftButton();
+		Assert.True(Run(() => chief.gameObject.activeSelf && Result() == null));
+		result = PlayReplay();
+
+		// Back: the stage screen opens again on the boss's act.
+		result.onRightButton();
+		Assert.True(Run(() => Object.FindObjectOfType<CensorshipMange>() != null), "the stage screen never came back");
+		Assert.Equal(1, GameData.nowAceVO.challengeBoss);
+	}
+
+	#endregion
+}
