@@ -80,6 +80,7 @@ public class BackcopyManage : ManagerBase {
 		if(json.getInt("rs") == 1){
 			WaitingLoad.closeShow();
 			GameData.backcopyJson = json;
+			GameData.fbData.Clear();
 			ui.setContentRealShow(nowContent);
 			//解析大关卡列表 格式：大关1ID,状态值;大关2ID,状态值...
 			string[] bigGateInfos = json.getString("result").Split(';');

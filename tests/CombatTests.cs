@@ -17,6 +17,15 @@ public class CombatTests : GameStart
 		BattleResultSystem.getInstance().close(true);
 	}
 
+	/// <summary>Enters the manor as account (role name) with the manor's buildings list empty, and registers the fighter models.</summary>
+	MainUI Manor(string account, string name)
+	{
+		MainUI main = EnterManor(account, name);
+		main.szUpDatas = new SZUpData[0];
+		RegisterModels();
+		return main;
+	}
+
 	/// <summary>The role of account as the server stand-in keeps it.</summary>
 	GameCommands.RoleInfo Role(string account)
 	{
@@ -284,6 +293,10 @@ public class CombatTests : GameStart
 		battle.mRePlayBtn = Child(scene, "Replay");
 		battle.mSkipBtn = Child(scene, "Skip");
 		battle.mContinueBtn = Child(scene, "Continue");
+		foreach (GameObject button in new[] { battle.mRePlayBtn, battle.mSkipBtn, battle.mContinueBtn })
+		{
+			button.SetActive(false);
+		}
 		battle.mTalkPanelParent = Child(scene, "Talk").transform;
 		battle.mAngreEffect = Ui<TextAnimate>(scene, "Angre");
 
@@ -411,8 +424,7 @@ public class CombatTests : GameStart
 	[Fact]
 	public void AnActEnteredFromTheManorLoadsItsGateWhoseAdvanceTellsTheStoryAndStartsTheFight()
 	{
-		EnterManor("walker", "Walker");
-		RegisterModels();
+		Manor("walker", "Walker");
 		Object.FindObjectOfType<RoleItemUI>().GoScene();
 		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
 		Assert.Equal(2802, GameData.nowAceVO.actId);
@@ -478,8 +490,7 @@ public class CombatTests : GameStart
 	[Fact]
 	public void TheBossReplayReachesItsResultPlaysAgainAndGoesBackToTheStageScreen()
 	{
-		EnterManor("boss", "Boss");
-		RegisterModels();
+		Manor("boss", "Boss");
 		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
 		CensorshipMange screen = OpenStageScreen(28);
 		screen.onSelect(1);
@@ -504,6 +515,133 @@ public class CombatTests : GameStart
 		result.onRightButton();
 		Assert.True(Run(() => Object.FindObjectOfType<CensorshipMange>() != null), "the stage screen never came back");
 		Assert.Equal(1, GameData.nowAceVO.challengeBoss);
+	}
+
+	#endregion
+
+	#region Job 30: elite dungeon
+
+	/// <summary>The message pop-up (GameData.ShowMsgPanel of a common message) with its text label.</summary>
+	static GameObject BuildMessagePanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
+		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
+		GlobalPopWinManager text = Ui<GlobalPopWinManager>(root, "Common");
+		text.labText = Ui<UILabel2>(text.gameObject, "Text");
+		panel.managers = new[] { text.gameObject };
+		return root;
+	}
+
+	/// <summary>The elite dungeon (BtnType pve): the region cards, the four passes of a region and the pass's details and buttons.</summary>
+	static GameObject BuildBackcopy()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Backcopy/prefab/Backcopy");
+		BackcopyManage manage = root.AddComponent<BackcopyManage>();
+		BackcopyUI ui = root.AddComponent<BackcopyUI>();
+		manage.ui = ui;
+		ui.mContent = Children(root, "Content", 2);
+		ui.mRealShowObj = Children(root, "RealShow", 2);
+		ui.mUIGrid = Ui<UIGrid>(Child(ui.mContent[0], "Cities"), "Grid");
+		ui.mBackcopyCard = Template("CityCard");
+		BackcopyCityItem card = ui.mBackcopyCard.AddComponent<BackcopyCityItem>();
+		card.mName = Ui<UILabel2>(ui.mBackcopyCard, "Name");
+		card.mLockObj = Child(ui.mBackcopyCard, "Lock");
+		card.mUnLockObj = Child(ui.mBackcopyCard, "Unlock");
+		card.mSelectObj = Child(ui.mBackcopyCard, "Select");
+		card.mPassObj = Child(ui.mBackcopyCard, "Pass");
+		ui.mCityChildClickItems = Uis<BackcopyCityChildClickItem>(ui.mContent[0], "Pass", 4);
+		foreach (BackcopyCityChildClickItem pass in ui.mCityChildClickItems)
+		{
+			pass.mSelectObj = Child(pass.gameObject, "Select");
+			pass.mPassObj = Child(pass.gameObject, "Passed");
+			pass.mUnlockObj = Child(pass.gameObject, "Unlock");
+			pass.mLockObj = Child(pass.gameObject, "Lock");
+			pass.mTextObj = Ui<UILabel2>(pass.gameObject, "Name");
+			pass.mUnlockText = Ui<UILabel2>(pass.gameObject, "Progress");
+		}
+		ui.mBackcopyItems = Uis<BackcopyItem>(ui.mContent[1], "Enemy", 5);
+		ui.mMoneyText = Ui<UILabel2>(root, "Money");
+		ui.mMoneyImg = Child(root, "MoneyImg");
+		ui.mCDText = Ui<UILabel2>(root, "CD");
+		ui.mCDImg = Child(root, "CDImg");
+		ui.mBossText = Ui<UILabel>(root, "BossText");
+		ui.mResetBt = Child(root, "Reset");
+		ui.mEnterBt = Child(root, "Enter");
+		ui.mTitleLevel = Ui<UILabel2>(root, "TitleLevel");
+		ui.mTitleTexture = Ui<UITexture>(root, "TitleImg");
+		ui.mContent2TitleTexture = Ui<UITexture>(ui.mContent[1], "TitleImg");
+		ui.mTitleInfo = Ui<UILabel2>(root, "TitleInfo");
+		ui.mTitleItem = Ui<UILabel2>(root, "TitleItem");
+		ui.mTitleItemImg = Child(root, "TitleItemImg");
+		ui.mLeftArrow = Child(root, "LeftArrow");
+		ui.mRightArrow = Child(root, "RightArrow");
+		ui.mLeftLine = Child(root, "LeftLine");
+		ui.mMidLine = Child(root, "MidLine");
+		ui.mRightLine = Child(root, "RightLine");
+		ui.mLeftLineDis = Child(root, "LeftLineDis");
+		ui.mMidLineDis = Child(root, "MidLineDis");
+		ui.mRightLineDis = Child(root, "RightLineDis");
+		return root;
+	}
+
+	/// <summary>The chest pop-up of a won elite enemy (BattleNormal's popWinPass).</summary>
+	static GameObject BuildEliteChest()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinPass");
+		BattleBox box = root.AddComponent<BattleBox>();
+		box.mBoxFreeName = Ui<UILabel2>(root, "FreeName");
+		box.mBoxName = Ui<UILabel2>(root, "Name");
+		box.mBeforeMoney = Ui<UILabel2>(root, "Before");
+		box.mNowMoney = Ui<UILabel2>(root, "Now");
+		box.mItemIcon = Ui<UITexture>(root, "Icon");
+		return root;
+	}
+
+	[Fact]
+	public void AnEliteEnemyIsFoughtItsChestOpenedAndTheReopenedDungeonListsItsPassesOnce()
+	{
+		MainUI main = Manor("elite", "Elite");
+		Resources.Prefabs["GUI/Backcopy/prefab/Backcopy"] = BuildBackcopy();
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessagePanel();
+		Resources.Prefabs["GUI/PopPanel/prefab/popWinPass"] = BuildEliteChest();
+		main.showAtivity();
+		BackcopyUI ui = null;
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "no region listed");
+		Settle();
+		Assert.True(ui.mCityChildClickItems[0].mUnlockObj.activeSelf);
+		Assert.True(ui.mCityChildClickItems[1].mLockObj.activeSelf);
+
+		// A locked pass is refused with its message, and nothing is sent.
+		ui.mCityChildClickItems[1].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.MsgPanel != null), "no message");
+		Assert.Equal("    This pass is not open yet", GameData.MsgPanel.GetComponentInChildren<GlobalPopWinManager>().labText.text);
+		Assert.Equal("shanZhuang", Application.loadedLevelName);
+
+		// Closed and opened again, the dungeon lists its region's four passes once.
+		ui.SendMessage("onClose", SendMessageOptions.RequireReceiver);
+		Settle();
+		main.showAtivity();
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "the dungeon never opened again");
+		Settle();
+		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
+
+		// The open pass is fought; its chest is opened, free, once.
+		ui.mCityChildClickItems[0].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.Equal(0, Role("elite").elite[2811]);
+		Assert.Equal(1, Role("elite").elite[2812]);
+		BattleBox chest = null;
+		Assert.True(Run(() => (chest = Object.FindObjectOfType<BattleBox>()) != null), "no chest");
+		Assert.Equal("Elite token", chest.mBoxName.text);
+		chest.SendMessage("onFree", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.BBGoods.Exists(g => g.baseId == "2800003")), "the chest's token never reached the bag");
+		Assert.Empty(Role("elite").eliteChests);
+
+		// Back: the dungeon shows again over the battle.
+		result.onRightButton();
+		Assert.True(Run(() => Result() == null && Object.FindObjectOfType<BackcopyUI>() != null), "the dungeon never came back");
 	}
 
 	#endregion
