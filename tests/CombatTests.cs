@@ -15,6 +15,7 @@ public class CombatTests : GameStart
 		// The screens below are singletons of the process; each test starts with them closed.
 		StageChooseSystem.getInstance().shutdownResource();
 		BattleResultSystem.getInstance().close(true);
+		RoleItemSystem.getInstance().close(true);
 	}
 
 	/// <summary>Enters the manor as account (role name) with the manor's buildings list empty, and registers the fighter models.</summary>
@@ -268,10 +269,10 @@ public class CombatTests : GameStart
 		}
 	}
 
-	/// <summary>What the battle scene zj holds: BattleManager with its camera, formation, round digits and the fighters' top bar, bubble and damage templates.</summary>
+	/// <summary>What a battle map (battle_map002..004) holds: BattleManager with its camera, formation, round digits and the fighters' top bar, bubble and damage templates.</summary>
 	static GameObject BuildBattleScene()
 	{
-		GameObject scene = Template("zj");
+		GameObject scene = Template("battle_map");
 		BattleManager battle = scene.AddComponent<BattleManager>();
 		GameObject cameraRoot = Child(scene, "CameraRoot");
 		battle.mMainCamera = Child(cameraRoot, "Main Camera");
@@ -398,11 +399,41 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>Registers the battle's prefabs and, once scene zj is loaded, builds what it holds.</summary>
+	/// <summary>
+	/// What the scene zj holds: the battle's intro (FlyMange, warStart), whose two portraits fly in,
+	/// then the two small ones, before it loads the battle map.
+	/// </summary>
+	static GameObject BuildIntroScene()
+	{
+		GameObject scene = Template("zj");
+		FlyMange intro = scene.AddComponent<FlyMange>();
+		scene.AddComponent<warStart>();
+		FlyUI[] flights = Uis<FlyUI>(scene, "Fly", 4);
+		foreach (FlyUI fly in flights)
+		{
+			fly.state = intro;
+			fly.speed1 = 100f;
+			fly.gameObject.AddComponent<UITexture>();
+		}
+		intro.leftBig = flights[0];
+		intro.rigthBig = flights[1];
+		intro.left = flights[2];
+		intro.rigth = flights[3];
+		intro.min1 = Children(scene, "Min1_", 2);
+		intro.min2 = Children(scene, "Min2_", 2);
+		return scene;
+	}
+
+	/// <summary>
+	/// Registers the battle's prefabs; once the intro (scene zj) and then the battle map are loaded,
+	/// builds what each holds.
+	/// </summary>
 	BattleManager EnterBattle()
 	{
 		Resources.Prefabs["GUI/BattleResult/prefab/uiRoot"] = BuildBattleResult();
 		Assert.True(Run(() => Application.loadedLevelName == "zj"), "scene is " + Application.loadedLevelName);
+		Object.Instantiate(BuildIntroScene());
+		Assert.True(Run(() => Application.loadedLevelName == BattleManager.sBattleMapName), "scene is " + Application.loadedLevelName);
 		return ((GameObject)Object.Instantiate(BuildBattleScene())).GetComponent<BattleManager>();
 	}
 
@@ -618,14 +649,6 @@ public class CombatTests : GameStart
 		Assert.Equal("    This pass is not open yet", GameData.MsgPanel.GetComponentInChildren<GlobalPopWinManager>().labText.text);
 		Assert.Equal("shanZhuang", Application.loadedLevelName);
 
-		// Closed and opened again, the dungeon lists its region's four passes once.
-		ui.SendMessage("onClose", SendMessageOptions.RequireReceiver);
-		Settle();
-		main.showAtivity();
-		Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "the dungeon never opened again");
-		Settle();
-		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
-
 		// The open pass is fought; its chest is opened, free, once.
 		ui.mCityChildClickItems[0].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
@@ -639,9 +662,13 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => GameData.BBGoods.Exists(g => g.baseId == "2800003")), "the chest's token never reached the bag");
 		Assert.Empty(Role("elite").eliteChests);
 
-		// Back: the dungeon shows again over the battle.
+		// Back: the dungeon opens again with its region's four passes listed once, the first cleared and the second open.
 		result.onRightButton();
-		Assert.True(Run(() => Result() == null && Object.FindObjectOfType<BackcopyUI>() != null), "the dungeon never came back");
+		Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "the dungeon never came back");
+		Settle();
+		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
+		Assert.True(ui.mCityChildClickItems[0].mPassObj.activeSelf);
+		Assert.True(ui.mCityChildClickItems[1].mUnlockObj.activeSelf);
 	}
 
 	#endregion
