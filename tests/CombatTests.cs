@@ -16,6 +16,13 @@ public class CombatTests : GameStart
 		StageChooseSystem.getInstance().shutdownResource();
 		BattleResultSystem.getInstance().close(true);
 		RoleItemSystem.getInstance().close(true);
+		EngineLoop.FrameTime = 0.1f;
+	}
+
+	public override void Dispose()
+	{
+		EngineLoop.FrameTime = 1f / 30f;
+		base.Dispose();
 	}
 
 	/// <summary>Enters the manor as account (role name) with the manor's buildings list empty, and registers the fighter models.</summary>
@@ -669,6 +676,106 @@ public class CombatTests : GameStart
 		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
 		Assert.True(ui.mCityChildClickItems[0].mPassObj.activeSelf);
 		Assert.True(ui.mCityChildClickItems[1].mUnlockObj.activeSelf);
+	}
+
+	#endregion
+
+	#region Job 31: endless tower
+
+	/// <summary>Presses a building's button for the screen of type, as the manor's building panel holds it.</summary>
+	static void PressBuildingButton(BtnType type)
+	{
+		BtnTypeManager button = new GameObject("Button" + (int)type).AddComponent<BtnTypeManager>();
+		button.info = GameData.btnTypeData[((int)type).ToString()];
+		button.OpenPrefab();
+	}
+
+	/// <summary>The tower (BtnType infiniteBattle): its start page (skip offer) and its fight page.</summary>
+	static GameObject BuildTower()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/InfiniteBattle/prefab/InfiniteBattle");
+		InfiniteBattleManager tower = root.AddComponent<InfiniteBattleManager>();
+		tower.panel = Children(root, "Page", 2);
+		ZhenXieStartInfo start = tower.panel[0].AddComponent<ZhenXieStartInfo>();
+		ZhengXieContentInfo fights = tower.panel[1].AddComponent<ZhengXieContentInfo>();
+		foreach (GameObject page in tower.panel)
+		{
+			page.SetActive(false);
+		}
+		start.panel = Children(start.gameObject, "Part", 7);
+		start.panel[2] = fights.gameObject;
+		start.Text = Uis<UILabel2>(start.gameObject, "Text", 5);
+		fights.text = Uis<UILabel2>(fights.gameObject, "Text", 12);
+		fights.LvImg = Uis<UISprite>(fights.gameObject, "Wave", 3);
+		return root;
+	}
+
+	/// <summary>The skip's reward pop-up (ZXLingJiang1).</summary>
+	static GameObject BuildSkipReward()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ZXLingJiang1");
+		ZJLingJangInfo reward = root.AddComponent<ZJLingJangInfo>();
+		reward.labText = Uis<UILabel2>(root, "Text", 6);
+		reward.texture = Ui<UITexture>(root, "Stone");
+		return root;
+	}
+
+	/// <summary>The buff pop-up offered after a won wave (ZXJiaCheng): three buff buttons.</summary>
+	static GameObject BuildTowerBuffs()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ZXJiaCheng");
+		ZhanDouLiInfo buffs = root.AddComponent<ZhanDouLiInfo>();
+		buffs.labText = Uis<UILabel2>(root, "Text", 11);
+		buffs.button = Children(root, "Buff", 3);
+		foreach (GameObject button in buffs.button)
+		{
+			button.AddComponent<UIImageButton>();
+			Ui<UISprite>(button, "Sprite");
+		}
+		return root;
+	}
+
+	[Fact]
+	public void TheTowerSkipsItsFirstWavesFightsTheNextAndSellsABuffOnlyForEnoughSouls()
+	{
+		Manor("climber", "Climber");
+		Resources.Prefabs["GUI/InfiniteBattle/prefab/InfiniteBattle"] = BuildTower();
+		Resources.Prefabs["GUI/PopPanel/prefab/ZXLingJiang1"] = BuildSkipReward();
+		Resources.Prefabs["GUI/PopPanel/prefab/ZXJiaCheng"] = BuildTowerBuffs();
+		int stone = GameData.role.qhs;
+		PressBuildingButton(BtnType.infiniteBattle);
+		ZhenXieStartInfo start = null;
+		Assert.True(Run(() => (start = Object.FindObjectOfType<ZhenXieStartInfo>()) != null), "no tower");
+		Assert.True(start.panel[3].activeSelf);
+
+		// Skip: the first 60 waves are cleared for their stones.
+		start.onSkip();
+		ZJLingJangInfo reward = null;
+		Assert.True(Run(() => (reward = Object.FindObjectOfType<ZJLingJangInfo>()) != null), "no skip reward");
+		Assert.Equal("60", reward.labText[1].text);
+		Assert.Equal(stone + 60, GameData.role.qhs);
+		reward.closeBut();
+		ZhengXieContentInfo fights = Object.FindObjectOfType<ZhengXieContentInfo>();
+		Assert.NotNull(fights);
+		Assert.Equal(60, InfiniteBattleManager.currBattleCount);
+
+		// The next wave (x3) is fought; back in the tower, its three buffs are offered for its souls.
+		fights.Battle1();
+		SkipBattle(EnterBattle()).onRightButton();
+		ZhanDouLiInfo buffs = null;
+		Assert.True(Run(() => (buffs = Object.FindObjectOfType<ZhanDouLiInfo>()) != null), "no buffs offered");
+		Settle();
+		Assert.Equal(61, Role("climber").tower["nowTower"].GetValue<int>());
+		Assert.Equal("3", buffs.labText[0].text);
+
+		// The hp buff wants 30 souls: nothing is sent. The attack buff takes the 3.
+		buffs.addHp();
+		Settle();
+		Assert.Equal(0, Role("climber").tower["towerHp"].GetValue<int>());
+		buffs.addAtt();
+		Assert.True(Run(() => InfiniteBattleManager.att == 3), "the attack buff never came");
+		Assert.Equal(0, InfiniteBattleManager.currBattleHoul);
+		Assert.Equal(0, Role("climber").tower["towerSoul"].GetValue<int>());
 	}
 
 	#endregion

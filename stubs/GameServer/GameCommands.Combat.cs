@@ -468,8 +468,8 @@ namespace GameServer
 
 		/// <summary>
 		/// 502003 {type}: the next wave, the role's heroes (raised by the tower's bonuses) against the
-		/// tower guard at the wave's level. A win pays type × wave souls and offers three buffs; a loss
-		/// ends the climb for today.
+		/// tower guard, a level stronger every 60 waves. A win pays type souls (the x1..x3 of the buttons) and offers
+		/// three buffs; a loss ends the climb for today.
 		/// </summary>
 		JsonObject TowerFight(JsonObject request)
 		{
@@ -489,7 +489,7 @@ namespace GameServer
 			List<Fighter> guards = Mobs(28500);
 			foreach (Fighter guard in guards)
 			{
-				Level(guard, wave);
+				Level(guard, 1 + wave / SkipWaves);
 			}
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, heroes, guards);
@@ -497,7 +497,7 @@ namespace GameServer
 			role.towerProps.Clear();
 			if (result == 1)
 			{
-				int souls = Math.Max(1, Int(request, "type")) * wave;
+				int souls = Math.Max(1, Int(request, "type"));
 				Add(tower, "towerSoul", souls);
 				Add(tower, "allTowerSoul", souls);
 				reply["towerSoul"] = souls;
@@ -529,7 +529,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>502007: before the first wave, the first 60 waves are cleared for 100 yuanbao: a soul and a stone each.</summary>
+		/// <summary>502007: before the first wave, the first 60 waves are cleared for 100 yuanbao: a stone each, and a soul each to the total (souls to spend are won in fights).</summary>
 		JsonObject TowerSkip(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -541,7 +541,7 @@ namespace GameServer
 			reply["addStone"] = SkipWaves;
 			Add(role.info, "qhs", SkipWaves);
 			reply["towerSoul"] = Add(role.tower, "allTowerSoul", SkipWaves);
-			reply["soul"] = Add(role.tower, "towerSoul", SkipWaves);
+			reply["soul"] = Int(role.tower, "towerSoul");
 			return reply;
 		}
 
@@ -964,10 +964,10 @@ namespace GameServer
 			return mobs;
 		}
 
-		/// <summary>A mob's values at level: 20 hp, 6 attack and 2 defence a level.</summary>
+		/// <summary>A mob's values at level: 10 hp, 6 attack and 2 defence a level.</summary>
 		static void Level(Fighter mob, int level)
 		{
-			mob.hp = mob.maxHp = 20 * level;
+			mob.hp = mob.maxHp = 10 * level;
 			mob.att = 6 * level;
 			mob.def = 2 * level;
 		}
