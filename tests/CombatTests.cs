@@ -40,6 +40,18 @@ public class CombatTests : GameStart
 		return server.Commands.RoleOf(account);
 	}
 
+	/// <summary>How many of baseId the server's bag of account holds.</summary>
+	int Held(string account, string baseId)
+	{
+		int held = 0;
+		foreach (System.Text.Json.Nodes.JsonNode item in Role(account).items)
+		{
+			if (item["baseId"].ToString() == baseId)
+				held += item["num"].GetValue<int>();
+		}
+		return held;
+	}
+
 	static T Ui<T>(GameObject parent, string name) where T : Component
 	{
 		return Child(parent, name).AddComponent<T>();
@@ -776,6 +788,71 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => InfiniteBattleManager.att == 3), "the attack buff never came");
 		Assert.Equal(0, InfiniteBattleManager.currBattleHoul);
 		Assert.Equal(0, Role("climber").tower["towerSoul"].GetValue<int>());
+	}
+
+	#endregion
+
+	#region Job 32: digging
+
+	/// <summary>The dig screen (BtnType digger): the three hoes' dig buttons and counts, and its four find pop-ups.</summary>
+	static GameObject BuildDigger()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Digger/prefab/Digger");
+		DiggerPanelInfo dig = root.AddComponent<DiggerPanelInfo>();
+		dig.labText = new UILabel2[10];
+		for (int i = 0; i < dig.labText.Length; i++)
+		{
+			dig.labText[i] = Ui<UILabel2>(Child(root, "Hoe" + i), "Count");
+		}
+		dig.objTemp = Children(root, "State", 12);
+		foreach (int tip in new[] { 3, 7, 11 })
+		{
+			dig.objTemp[tip].AddComponent<UILabel>();
+		}
+		dig.msgPanel = new GameObject[4];
+		dig.msgPanel[3] = Template("DigBoss");
+		BossBattleInfo boss = dig.msgPanel[3].AddComponent<BossBattleInfo>();
+		boss.name = Ui<UILabel2>(dig.msgPanel[3], "Name");
+		boss.labContent = Ui<UILabel>(dig.msgPanel[3], "Content");
+		return root;
+	}
+
+	[Fact]
+	public void ADigWithTheCopperHoeAndItsMapMeetsItsBossAndTheSilverHoeWithoutItsMapFindsNothing()
+	{
+		Manor("digger", "Digger");
+		Resources.Prefabs["GUI/Digger/prefab/Digger"] = BuildDigger();
+		UIState.nowBuildID = 28;
+		PressBuildingButton(BtnType.digger);
+		DiggerPanelInfo dig = null;
+		Assert.True(Run(() => (dig = Object.FindObjectOfType<DiggerPanelInfo>()) != null), "no dig screen");
+		Settle();
+		Assert.Equal("满足挖宝条件", dig.objTemp[3].GetComponent<UILabel>().text);
+		Assert.Equal("缺少藏宝图", dig.objTemp[7].GetComponent<UILabel>().text);
+
+		// The copper hoe and its map: both are used up, and the dig meets the tomb's keeper.
+		dig.wbTong();
+		BossBattleInfo boss = null;
+		Assert.True(Run(() => (boss = Object.FindObjectOfType<BossBattleInfo>()) != null), "no encounter");
+		Assert.Equal("Tomb keeper", boss.name.text);
+		Assert.DoesNotContain(GameData.BBGoods, g => g.baseId == "2800011" || g.baseId == "4800201");
+		Assert.Equal(0, Held("digger", "2800011") + Held("digger", "4800201"));
+		Assert.Equal("0", dig.labText[3].text);
+
+		// Fighting it: the keeper's fight, then back to the dig screen.
+		boss.onBattle();
+		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.True(((BattleNormal)result.mContents[0]).mWinObj.activeSelf);
+		result.onRightButton();
+		Assert.True(Run(() => (dig = Object.FindObjectOfType<DiggerPanelInfo>()) != null), "the dig screen never came back");
+		Settle();
+
+		// The silver hoe without its map: the server refuses, the hoe is kept and nothing is found.
+		dig.wbYin();
+		Settle();
+		Assert.Contains(GameData.BBGoods, g => g.baseId == "4800301");
+		Assert.Equal(1, Held("digger", "4800301"));
+		Assert.Null(Object.FindObjectOfType<BossBattleInfo>());
 	}
 
 	#endregion
