@@ -10,19 +10,29 @@ using Xunit;
 /// </summary>
 public class CombatTests : GameStart
 {
+	/// <summary>The battles' replays wait seconds on end; these tests step stand-in time by a tenth of a second a frame.</summary>
 	public CombatTests()
 	{
-		// The screens below are singletons of the process; each test starts with them closed.
-		StageChooseSystem.getInstance().shutdownResource();
-		BattleResultSystem.getInstance().close(true);
-		RoleItemSystem.getInstance().close(true);
+		CloseScreens();
 		EngineLoop.FrameTime = 0.1f;
 	}
 
 	public override void Dispose()
 	{
+		CloseScreens();
+		// What a gate's fight or a dig leaves in the game's statics, back to a new process's values.
+		UIState.nowBuildID = 0;
+		GameData.lastActId = 0;
+		CensorshipSet.isNewBuild = 1;
 		EngineLoop.FrameTime = 1f / 30f;
 		base.Dispose();
+	}
+
+	/// <summary>The stage and result screens are singletons of the process: each test starts and ends with them closed.</summary>
+	static void CloseScreens()
+	{
+		StageChooseSystem.getInstance().shutdownResource();
+		BattleResultSystem.getInstance().close(true);
 	}
 
 	/// <summary>Enters the manor as account (role name) with the manor's buildings list empty, and registers the fighter models.</summary>
@@ -132,9 +142,11 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>The open stage screen, once its act cells are built.</summary>
-	CensorshipMange OpenStageScreen(int buildId)
+	/// <summary>The stage screen of a building, opened on the world map (as WorldShow.EnterBuliding does), once its act cells are built.</summary>
+	CensorshipMange OpenStageScreen(MainUI main, int buildId)
 	{
+		main.ToWrold();
+		Assert.True(Run(() => Application.loadedLevelName == "shijie"), "scene is " + Application.loadedLevelName);
 		GameData.gateBuildId = buildId;
 		StageChooseSystem.getInstance().open(true);
 		CensorshipMange screen = null;
@@ -146,9 +158,9 @@ public class CombatTests : GameStart
 	[Fact]
 	public void StageScreenListsTheActsRefusesALockedOneGivesAClearedActsChestOnceAndEntersAnAct()
 	{
-		EnterManor("stager", "Stager");
+		MainUI main = EnterManor("stager", "Stager");
 		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
-		CensorshipMange screen = OpenStageScreen(28);
+		CensorshipMange screen = OpenStageScreen(main, 28);
 
 		// Header, the three acts of building 28, footer: cleared, open, locked.
 		GuanKaCllrenderInfo[] cells = screen.itemGrid.GetComponentsInChildren<GuanKaCllrenderInfo>();
@@ -177,7 +189,7 @@ public class CombatTests : GameStart
 		screen.SendAct();
 		Settle();
 		Assert.Equal(2802, GameData.nowAceVO.actId);
-		Assert.Equal("shanZhuang", Application.loadedLevelName);
+		Assert.Equal("shijie", Application.loadedLevelName);
 
 		// The open act is entered: its gates from the first, in the scene of their path.
 		screen.onSelect(2);
@@ -540,9 +552,9 @@ public class CombatTests : GameStart
 	[Fact]
 	public void TheBossReplayReachesItsResultPlaysAgainAndGoesBackToTheStageScreen()
 	{
-		Manor("boss", "Boss");
+		MainUI main = Manor("boss", "Boss");
 		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
-		CensorshipMange screen = OpenStageScreen(28);
+		CensorshipMange screen = OpenStageScreen(main, 28);
 		screen.onSelect(1);
 		Assert.Equal("0/3", screen.challengeNum.text);
 		screen.doChallengeBoss();

@@ -28,6 +28,8 @@ public class GameStart : IDisposable
 		ServerData.sCurServerData = null;
 		ServerData.sInitFlag = false;
 		LaucherUI.mUpdateLogin = false;
+		// A singleton of the game: left open by an earlier start, it would build no top bar in the manor.
+		RoleItemSystem.getInstance().close(true);
 		// The loading chain adds the treasure table to these once per process and throws on a repeat.
 		DiggerTempInfo.dicList.Clear();
 		DiggerTempInfo.list.Clear();
@@ -77,7 +79,9 @@ public class GameStart : IDisposable
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
 
+		// The scene's object wakes with its fields set.
 		GameObject go = new GameObject("MainUI");
+		go.SetActive(false);
 		MainUI main = go.AddComponent<MainUI>();
 		main.NewBox = Child(go, "NewBox");
 		Child(main.NewBox, "newText").AddComponent<UISprite>();
@@ -85,6 +89,7 @@ public class GameStart : IDisposable
 		main.emailNote = Child(go, "emailNote");
 		main.MainUIBtns = Child(go, "MainUIBtns");
 		main.mianUI = Child(go, "mianUI");
+		go.SetActive(true);
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
 		Settle();
 		return main;

@@ -168,17 +168,6 @@ namespace GameServer
 			Add(role.info, "yb", SkipPrice + Int(Row("MarketTemplate", "id", "211026"), "exp_price_subpoint"));
 		}
 
-		/// <summary>The role with id, or null.</summary>
-		RoleInfo RoleById(string id)
-		{
-			foreach (Account account in accounts.Values)
-			{
-				if (account.role != null && account.role.id == id)
-					return account.role;
-			}
-			return null;
-		}
-
 		/// <summary>The acts of a building (GateTemplate buildId), in table order.</summary>
 		List<int> ActsOf(int buildId)
 		{
