@@ -24,6 +24,7 @@ public class CombatTests : GameStart
 		UIState.nowBuildID = 0;
 		GameData.lastActId = 0;
 		CensorshipSet.isNewBuild = 1;
+		Resources.Prefabs.Clear();
 		EngineLoop.FrameTime = 1f / 30f;
 		base.Dispose();
 	}
