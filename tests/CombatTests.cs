@@ -869,4 +869,66 @@ public class CombatTests : GameStart
 	}
 
 	#endregion
+
+	#region Job 33: rival halls
+
+	/// <summary>What the scene TiGuan holds: TiGuanManager with its purse labels, the rivals' grid and the rival card template.</summary>
+	static GameObject BuildHallsScene()
+	{
+		GameObject scene = Template("TiGuan");
+		TiGuanManager halls = scene.AddComponent<TiGuanManager>();
+		halls.labTxt = Uis<UILabel2>(scene, "Text", 8);
+		GameObject grid = Child(scene, "Rivals");
+		grid.AddComponent<UIPanel>();
+		grid.AddComponent<UIGrid>();
+		GameObject card = Template("RivalCard");
+		TGRoleItem item = card.AddComponent<TGRoleItem>();
+		item.labTxt = Uis<UILabel2>(card, "Text", 3);
+		item.texture = Ui<UITexture>(card, "Head");
+		item.levelImg = Ui<LevelImgManager>(card, "Level");
+		item.levelImg.LvImg = Uis<UISprite>(item.levelImg.gameObject, "Digit", 3);
+		halls.panel = new[] { grid, card };
+		return scene;
+	}
+
+	/// <summary>Makes account a role named name over the wire, as another player would.</summary>
+	void OtherPlayer(string account, string name)
+	{
+		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
+		Send("{\"c\":100005,\"select\":\"1,1\",\"name\":\"" + name + "\",\"resName\":\"10011\"}");
+	}
+
+	[Fact]
+	public void ARivalsHallIsRaidedItsOwnerSolicitedAndTheRaiderBecomesItsEnemy()
+	{
+		OtherPlayer("rival", "Rival");
+		Manor("raider", "Raider");
+		int energy = GameData.role.jl;
+		NavLoading.NavToScene("TiGuan", false);
+		Assert.True(Run(() => Application.loadedLevelName == "TiGuan"), "scene is " + Application.loadedLevelName);
+		TiGuanManager halls = ((GameObject)Object.Instantiate(BuildHallsScene())).GetComponent<TiGuanManager>();
+		TGRoleItem card = null;
+		Assert.True(Run(() => (card = Object.FindObjectOfType<TGRoleItem>()) != null), "no rival listed");
+		Assert.Equal("Rival", card.labTxt[0].text);
+
+		// The raid: a fight against the rival's heroes, for energy; the rival now counts the raider an enemy.
+		card.TiGuan();
+		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.Equal(energy - 2, GameData.role.jl);
+		BattleKicks kicks = (BattleKicks)result.mContents[2];
+		Assert.True(kicks.mWinObj.activeSelf);
+		Assert.Equal("Rival玩家现在是自由身了，您可将其立即招入麾下！", kicks.mLabelInfo.text);
+		Assert.Contains(Role("raider").id, Role("rival").enemies);
+
+		// Soliciting the free rival: it joins at once, without a fight.
+		Assert.True(result.mExtraButton.activeSelf);
+		result.onExtraButton();
+		BattleSolicit solicit = null;
+		Assert.True(Run(() => Result() != null && (solicit = (BattleSolicit)Result().mContents[3]).gameObject.activeSelf), "no solicit result");
+		Assert.Equal("Rival", solicit.mName.text);
+		Assert.Equal(Role("raider").id, Role("rival").master);
+		Assert.Equal(Role("rival").id, Assert.Single(Role("raider").retainers).id);
+	}
+
+	#endregion
 }

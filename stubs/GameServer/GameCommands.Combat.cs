@@ -975,7 +975,7 @@ namespace GameServer
 		/// Fights left against right and writes the fight into reply (actinfo, battleInfo, zdl1,
 		/// result, score): in each round every fighter still standing, the sides taking turns, strikes
 		/// the first one standing on the other side for its attack less half the defence (at least 1),
-		/// for ten rounds at most. Returns 1 when the right side falls, else 0.
+		/// for thirty rounds at most. Returns 1 when the right side falls, else 0.
 		/// </summary>
 		static int Fight(JsonObject reply, List<Fighter> left, List<Fighter> right)
 		{
@@ -997,7 +997,7 @@ namespace GameServer
 				});
 			}
 			JsonArray battleInfo = new JsonArray();
-			for (int round = 1; round <= 10 && Standing(left) && Standing(right); round++)
+			for (int round = 1; round <= 30 && Standing(left) && Standing(right); round++)
 			{
 				JsonArray roundInfo = new JsonArray();
 				foreach (Fighter f in order)
