@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class OutMenKeInfo : DataBase {
 
   /// <summary>
-  /// Dismisses a retainer; the local entry is removed only when the reply type is 3.
+  /// Dismisses a retainer; its local value and list entries are removed only when the reply type is 3.
   /// </summary>
   public OutMenKeInfo(EEJson data) : base(data){
 	}
@@ -20,6 +20,7 @@ public class OutMenKeInfo : DataBase {
                 if (Json.getValue("type", out type) && type == 3)
                 {
                     MenKeManager.MenKeItemValues.Remove(roleId);
+                    MenKeManager.MKItems = System.Array.FindAll(MenKeManager.MKItems, x => x.id != roleId);
                 }
             }
         }

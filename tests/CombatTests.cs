@@ -931,4 +931,93 @@ public class CombatTests : GameStart
 	}
 
 	#endregion
+
+	#region Job 34: retainers
+
+	/// <summary>The retainers screen (BtnType menKe): the lord's card, three retainer places, their buttons and the purse labels.</summary>
+	static GameObject BuildRetainers()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/MenKe/prefab/MenKe");
+		MenKeManager screen = root.AddComponent<MenKeManager>();
+		screen.labTxt = Uis<UILabel2>(root, "Text", 11);
+		screen.btnTemp = Children(root, "Button", 10);
+		screen.menkePanel = Uis<MenKeItem>(root, "Place", 4);
+		foreach (MenKeItem place in screen.menkePanel)
+		{
+			place.manager = screen;
+			place.panel = Children(place.gameObject, "Part", 7);
+			place.labZG = Ui<UILabel2>(place.gameObject, "Master");
+			place.texture = Uis<UITexture>(place.gameObject, "Head", 2);
+			place.labMenke = Uis<UILabel2>(place.gameObject, "Name", 2);
+			place.labNotice = Uis<UILabel2>(place.gameObject, "Notice", 2);
+			place.labText = Uis<UILabel2>(place.gameObject, "Text", 4);
+			place.levelImg = Uis<LevelImgManager>(place.gameObject, "Level", 2);
+			foreach (LevelImgManager level in place.levelImg)
+			{
+				level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
+			}
+		}
+		return root;
+	}
+
+	/// <summary>The pay prompt (popWinNotePay) before yuanbao are spent.</summary>
+	static GameObject BuildPayPrompt()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
+		GamePayNoteUI prompt = root.AddComponent<GamePayNoteUI>();
+		prompt.mShowString = Ui<UILabel>(root, "Text");
+		prompt.mNeverNote = Ui<UISprite>(root, "NeverNote");
+		return root;
+	}
+
+	[Fact]
+	public void ARetainerIsReapedOnceACooldownIsDismissedAndASecondPlaceBought()
+	{
+		// Before this start the lord won the servant as a retainer (a raid and a solicitation over the wire).
+		OtherPlayer("servant", "Servant");
+		OtherPlayer("lord", "Lord");
+		string servant = Role("servant").id;
+		Send("{\"c\":501003,\"id\":\"" + servant + "\"}");
+		Send("{\"c\":501005,\"id\":\"" + servant + "\"}");
+		Manor("lord", "Lord");
+		Resources.Prefabs["GUI/MenKe/prefab/MenKe"] = BuildRetainers();
+		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayPrompt();
+		PressBuildingButton(BtnType.menKe);
+		MenKeManager screen = null;
+		Assert.True(Run(() => (screen = Object.FindObjectOfType<MenKeManager>()) != null && screen.menkePanel[1].role != null), "no retainer shown");
+		MenKeItem place = screen.menkePanel[1];
+		Assert.Equal("Servant", place.labMenke[1].text);
+		Assert.Equal(MenKeItemType.none, screen.menkePanel[2].type);
+
+		// Gold reaped: once, then not again while its cooldown runs.
+		place.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
+		int gold = GameData.role.gd;
+		screen.Collect2();
+		Assert.True(Run(() => GameData.role.gd == gold + 100), "no gold reaped");
+		Assert.Equal("1/3", place.labText[0].text);
+		Assert.True(screen.btnTemp[6].activeSelf);
+		screen.Collect2();
+		Settle();
+		Assert.Equal(gold + 100, GameData.role.gd);
+		Assert.Equal(1, Role("lord").retainers[0].reaps[2]);
+
+		// Dismissed: the place is empty and the servant free.
+		screen.GetOut();
+		Assert.True(Run(() => screen.menkePanel[1].role == null), "the retainer stayed");
+		Assert.Empty(Role("lord").retainers);
+		Assert.Null(Role("servant").master);
+
+		// A second place bought for yuanbao: it opens empty.
+		int point = GameData.role.yb;
+		screen.JieSuo();
+		GamePayNoteUI prompt = Object.FindObjectOfType<GamePayNoteUI>();
+		Assert.Equal("       你购买 购买门客位置 将消耗 100 个元宝\n是否继续？", prompt.mShowString.text);
+		prompt.SendMessage("onSure", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => GameData.role.slaveCount == 2), "no second place");
+		Assert.Equal(point - 100, GameData.role.yb);
+		Assert.True(Run(() => screen.menkePanel[2].type == MenKeItemType.menke));
+		Assert.Equal(2, Role("lord").slaveBox);
+	}
+
+	#endregion
 }
