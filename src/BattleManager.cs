@@ -378,7 +378,9 @@ public class BattleManager : MonoBehaviour {
                     }
 
                     sBattleExtraData = null;
-                    if (ToolManager.CallBackOpenPanel != null)
+                    // After a duel the pending panel request is left to MainUI.Start, back in the
+                    // scene the duel started from, which shows the duel's result in its place.
+                    if (ToolManager.CallBackOpenPanel != null && !DuelSystemInfo.isDuel)
                     {
                         ToolManager.OpenPrefabUI((BtnType)ToolManager.CallBackOpenPanel);
                         ToolManager.CallBackOpenPanel = null;

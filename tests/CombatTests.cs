@@ -1020,4 +1020,146 @@ public class CombatTests : GameStart
 	}
 
 	#endregion
+
+	#region Job 35: duel
+
+	/// <summary>A rival's card: name, level, power digits and six hero places.</summary>
+	static DuelItem BuildDuelCard(GameObject parent, string name)
+	{
+		DuelItem card = Ui<DuelItem>(parent, name);
+		GameObject go = card.gameObject;
+		card.labText = Uis<UILabel>(go, "Text", 2);
+		card.texture = Ui<UITexture>(go, "Head");
+		card.zdl = Uis<UISprite>(go, "Power", 6);
+		card.heroIcon = Uis<UITexture>(go, "HeroIcon", 6);
+		card.typeBg = Uis<UISprite>(go, "HeroBg", 6);
+		card.heroName = Uis<UILabel>(go, "HeroName", 6);
+		card.type = Children(go, "HeroType", 6);
+		card.attType = Uis<UISprite>(go, "AttType", 6);
+		card.xkType = Uis<UISprite>(go, "XkType", 6);
+		card.xinxin = Uis<UISprite>(go, "Star", 6);
+		card.xinNum = Uis<UILabel>(go, "StarNum", 6);
+		card.leveImg = Uis<LevelImgManager>(go, "HeroLevel", 6);
+		foreach (LevelImgManager level in card.leveImg)
+		{
+			level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
+		}
+		return card;
+	}
+
+	/// <summary>The duel screen (BtnType duel): the streak, the tokens and the ranking chest's button.</summary>
+	static GameObject BuildDuel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/Duel/prefab/Duel");
+		DuelSystemInfo duel = root.AddComponent<DuelSystemInfo>();
+		duel.panel = Children(root, "Panel", 1);
+		duel.panel[0].SetActive(false);
+		duel.tokenPanel = Children(root, "Token", 3);
+		duel.labTxt = Ui<UILabel2>(root, "Streak");
+		duel.firstItem = Ui<PaiHangInfo>(root, "First");
+		duel.RewardText = Ui<UISprite>(root, "RewardText");
+		return root;
+	}
+
+	/// <summary>The rivals' screen (BtnType duelSelect): three rival cards, the morale bar and the duel button.</summary>
+	static GameObject BuildDuelSelect()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/DuelSelect/prefab/DuelSelect");
+		DuelManager select = root.AddComponent<DuelManager>();
+		select.duelItems = new[] { BuildDuelCard(root, "Rival0"), BuildDuelCard(root, "Rival1"), BuildDuelCard(root, "Rival2") };
+		select.sprite = Uis<UISprite>(root, "Sprite", 4);
+		select.labCount = Ui<UILabel>(root, "Count");
+		select.labNumber = Ui<UILabel>(root, "Price");
+		select.objTemp = Children(root, "Part", 6);
+		select.icoTemp = Ui<UISprite>(root, "PriceIcon");
+		select.duelBtnTitle = Ui<UISprite>(root, "DuelTitle");
+		return root;
+	}
+
+	/// <summary>The duel result pop-up the manor shows (GUI/MainUI/Panel(决斗结果)).</summary>
+	static GameObject BuildDuelResult()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/MainUI/Panel(决斗结果)");
+		DuelResult result = root.AddComponent<DuelResult>();
+		result.duelItem = BuildDuelCard(root, "Rival");
+		result.sprite = Uis<UISprite>(root, "Streak", 4);
+		result.labText = Ui<UILabel>(root, "Text");
+		result.panel = Children(root, "Panel", 4);
+		return root;
+	}
+
+	/// <summary>What the manor scene holds again after a battle: its MainUI, fields set before it wakes.</summary>
+	static MainUI RebuildManor()
+	{
+		GameObject go = new GameObject("MainUI");
+		go.SetActive(false);
+		MainUI main = go.AddComponent<MainUI>();
+		main.NewBox = Child(go, "NewBox");
+		Child(main.NewBox, "newText").AddComponent<UISprite>();
+		main.giftNewBox = Child(go, "giftNewBox");
+		main.emailNote = Child(go, "emailNote");
+		main.MainUIBtns = Child(go, "MainUIBtns");
+		main.mianUI = Child(go, "mianUI");
+		main.szUpDatas = new SZUpData[0];
+		go.SetActive(true);
+		return main;
+	}
+
+	[Fact]
+	public void ADuelIsFoughtItsResultShownAndEachRewardClaimedOnce()
+	{
+		OtherPlayer("duelist1", "Duelist1");
+		OtherPlayer("duelist2", "Duelist2");
+		OtherPlayer("duelist3", "Duelist3");
+		Manor("challenger", "Challenger");
+		Resources.Prefabs["GUI/Duel/prefab/Duel"] = BuildDuel();
+		Resources.Prefabs["GUI/DuelSelect/prefab/DuelSelect"] = BuildDuelSelect();
+		Resources.Prefabs["GUI/MainUI/Panel(决斗结果)"] = BuildDuelResult();
+		PressBuildingButton(BtnType.duel);
+		DuelSystemInfo duel = null;
+		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
+		Settle();
+
+		// The ranking chest: claimed once; pressed again, it only shows the rewards.
+		int gold = GameData.role.gd;
+		duel.ShowAwardPanel();
+		Assert.True(Run(() => GameData.role.gd == gold + 500), "no ranking chest");
+		Assert.Equal("NewUI_v001_hd_ck", duel.RewardText.spriteName);
+		duel.ShowAwardPanel();
+		Assert.True(duel.panel[0].activeSelf);
+		Assert.False(Role("challenger").rankChest);
+
+		// The rivals, a point of morale for 1000 gold, the duel.
+		duel.StartDuel();
+		DuelManager select = null;
+		Assert.True(Run(() => (select = Object.FindObjectOfType<DuelManager>()) != null), "no rivals");
+		Settle();
+		Assert.Equal("Duelist1", select.duelItems[0].labText[0].text);
+		gold = GameData.role.gd;
+		select.DuelDefault();
+		Assert.True(Run(() => GameData.role.mo == 1), "no morale");
+		Assert.Equal(gold - 1000, GameData.role.gd);
+		Assert.Equal("10", select.labNumber.text);
+		select.Duel();
+		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.True(((BattleJianShi)result.mContents[4]).panel[1].activeSelf);
+		Assert.Equal(1, Role("challenger").duel["winTimes"].GetValue<int>());
+
+		// The right button claims the duel's reward and goes back to the manor, which shows the result.
+		gold = GameData.role.gd;
+		result.onRightButton();
+		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"), "scene is " + Application.loadedLevelName);
+		RebuildManor();
+		Assert.True(Run(() => DuelResult.duelResult != null), "no duel result");
+		Assert.True(DuelResult.duelResult.panel[1].activeSelf);
+		Assert.True(Run(() => GameData.role.gd == gold + 200), "the duel's reward never came");
+
+		// Claimed again from the result: refused, nothing more.
+		DuelResult.duelResult.GetReward();
+		Settle();
+		Assert.Equal(gold + 200, GameData.role.gd);
+		Assert.Equal(gold + 200, Role("challenger").info["gd"].GetValue<int>());
+	}
+
+	#endregion
 }
