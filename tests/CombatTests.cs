@@ -84,6 +84,17 @@ public class CombatTests : GameStart
 		return all;
 	}
 
+	/// <summary>Level digits (LevelImgManager with its three digit sprites).</summary>
+	static LevelImgManager[] Levels(GameObject parent, string name, int count)
+	{
+		LevelImgManager[] levels = Uis<LevelImgManager>(parent, name, count);
+		foreach (LevelImgManager level in levels)
+		{
+			level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
+		}
+		return levels;
+	}
+
 	static GameObject[] Children(GameObject parent, string name, int count)
 	{
 		GameObject[] all = new GameObject[count];
@@ -885,8 +896,7 @@ public class CombatTests : GameStart
 		TGRoleItem item = card.AddComponent<TGRoleItem>();
 		item.labTxt = Uis<UILabel2>(card, "Text", 3);
 		item.texture = Ui<UITexture>(card, "Head");
-		item.levelImg = Ui<LevelImgManager>(card, "Level");
-		item.levelImg.LvImg = Uis<UISprite>(item.levelImg.gameObject, "Digit", 3);
+		item.levelImg = Levels(card, "Level", 1)[0];
 		halls.panel = new[] { grid, card };
 		return scene;
 	}
@@ -951,11 +961,7 @@ public class CombatTests : GameStart
 			place.labMenke = Uis<UILabel2>(place.gameObject, "Name", 2);
 			place.labNotice = Uis<UILabel2>(place.gameObject, "Notice", 2);
 			place.labText = Uis<UILabel2>(place.gameObject, "Text", 4);
-			place.levelImg = Uis<LevelImgManager>(place.gameObject, "Level", 2);
-			foreach (LevelImgManager level in place.levelImg)
-			{
-				level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
-			}
+			place.levelImg = Levels(place.gameObject, "Level", 2);
 		}
 		return root;
 	}
@@ -1039,11 +1045,7 @@ public class CombatTests : GameStart
 		card.xkType = Uis<UISprite>(go, "XkType", 6);
 		card.xinxin = Uis<UISprite>(go, "Star", 6);
 		card.xinNum = Uis<UILabel>(go, "StarNum", 6);
-		card.leveImg = Uis<LevelImgManager>(go, "HeroLevel", 6);
-		foreach (LevelImgManager level in card.leveImg)
-		{
-			level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
-		}
+		card.leveImg = Levels(go, "HeroLevel", 6);
 		return card;
 	}
 
@@ -1086,23 +1088,6 @@ public class CombatTests : GameStart
 		result.labText = Ui<UILabel>(root, "Text");
 		result.panel = Children(root, "Panel", 4);
 		return root;
-	}
-
-	/// <summary>What the manor scene holds again after a battle: its MainUI, fields set before it wakes.</summary>
-	static MainUI RebuildManor()
-	{
-		GameObject go = new GameObject("MainUI");
-		go.SetActive(false);
-		MainUI main = go.AddComponent<MainUI>();
-		main.NewBox = Child(go, "NewBox");
-		Child(main.NewBox, "newText").AddComponent<UISprite>();
-		main.giftNewBox = Child(go, "giftNewBox");
-		main.emailNote = Child(go, "emailNote");
-		main.MainUIBtns = Child(go, "MainUIBtns");
-		main.mianUI = Child(go, "mianUI");
-		main.szUpDatas = new SZUpData[0];
-		go.SetActive(true);
-		return main;
 	}
 
 	[Fact]
@@ -1149,7 +1134,7 @@ public class CombatTests : GameStart
 		gold = GameData.role.gd;
 		result.onRightButton();
 		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"), "scene is " + Application.loadedLevelName);
-		RebuildManor();
+		BuildMainUI();
 		Assert.True(Run(() => DuelResult.duelResult != null), "no duel result");
 		Assert.True(DuelResult.duelResult.panel[1].activeSelf);
 		Assert.True(Run(() => GameData.role.gd == gold + 200), "the duel's reward never came");

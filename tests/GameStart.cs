@@ -78,8 +78,15 @@ public class GameStart : IDisposable
 		LoginAndReach(account, "shanZhuang");
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
+		MainUI main = BuildMainUI();
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
+		Settle();
+		return main;
+	}
 
-		// The scene's object wakes with its fields set.
+	/// <summary>The manor scene's MainUI; the scene's object wakes with its fields set.</summary>
+	protected static MainUI BuildMainUI()
+	{
 		GameObject go = new GameObject("MainUI");
 		go.SetActive(false);
 		MainUI main = go.AddComponent<MainUI>();
@@ -90,8 +97,6 @@ public class GameStart : IDisposable
 		main.MainUIBtns = Child(go, "MainUIBtns");
 		main.mianUI = Child(go, "mianUI");
 		go.SetActive(true);
-		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
-		Settle();
 		return main;
 	}
 
