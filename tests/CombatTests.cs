@@ -105,6 +105,21 @@ public class CombatTests : GameStart
 		return all;
 	}
 
+	/// <summary>Presses a building's button for the screen of type, as the manor's building panel holds it.</summary>
+	static void PressBuildingButton(BtnType type)
+	{
+		BtnTypeManager button = new GameObject("Button" + (int)type).AddComponent<BtnTypeManager>();
+		button.info = GameData.btnTypeData[((int)type).ToString()];
+		button.OpenPrefab();
+	}
+
+	/// <summary>Makes account a role named name over the wire, as another player would.</summary>
+	void OtherPlayer(string account, string name)
+	{
+		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
+		Send("{\"c\":100005,\"select\":\"1,1\",\"name\":\"" + name + "\",\"resName\":\"10011\"}");
+	}
+
 	#region Job 28: stages
 
 	/// <summary>The stage screen (StageChooseSystem's uiRoot) with its act cell template.</summary>
@@ -211,14 +226,13 @@ public class CombatTests : GameStart
 		Assert.Equal(10, GameData.nowGateVO.Length);
 	}
 
-
 	/// <summary>What the scene gate1 holds: the camera, the gate's UI and CensorshipSet with the hero, bubble and story templates.</summary>
 	static GameObject BuildGateScene()
 	{
 		GameObject scene = Template("gate1");
 		GameObject cameraGo = Child(scene, "Main Camera");
 		cameraGo.tag = "MainCamera";
-		Camera camera = cameraGo.AddComponent<Camera>();
+		cameraGo.AddComponent<Camera>();
 		cameraGo.AddComponent<SmoothFollow>();
 
 		GameObject uiGo = Child(scene, "GuanKaUI");
@@ -287,6 +301,41 @@ public class CombatTests : GameStart
 		hero.animctionMange.gameObject.AddComponent<Animation>();
 		return root;
 	}
+
+	[Fact]
+	public void AnActEnteredFromTheManorLoadsItsGateWhoseAdvanceTellsTheStoryAndStartsTheFight()
+	{
+		Manor("walker", "Walker");
+		Object.FindObjectOfType<RoleItemUI>().GoScene();
+		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
+		Assert.Equal(2802, GameData.nowAceVO.actId);
+		Assert.Equal(280201, GameData.nowGateVO[0].id);
+
+		CensorshipSet gate = ((GameObject)Object.Instantiate(BuildGateScene())).GetComponentInChildren<CensorshipSet>();
+		Assert.True(Run(() => gate.hero != null && gate.eventObjects != null), "the gate never set its hero and bandit");
+		Settle();
+		Assert.Equal("Act 2", gate.ui.guanQiaName.text);
+		int stamina = GameData.role.tl;
+
+		// Forward: the hero walks to the gate's bandit, the gate is fought on the server and its story is told.
+		gate.ui.ZhiXing();
+		Assert.True(Run(() => GameData.CurrPlotPanel != null), "no story");
+		JueQingMang story = GameData.CurrPlotPanel.GetComponent<JueQingMang>();
+		Assert.Equal("Walker, you will not pass!", story.rightLabel.text);
+		Assert.Equal(1, Role("walker").acts[2802]["nowAct"].GetValue<int>());
+		Assert.Equal(stamina - 1, GameData.role.tl);
+
+		// Closing the story starts the fight: the gate's fight is replayed in the battle scene.
+		story.Onclick1();
+		BattleManager battle = EnterBattle();
+		Assert.Equal("gate1", GameData.warToScene);
+		Assert.Equal(1, GameData.warJson.getInt("result"));
+		Assert.True(Run(() => battle.mFormation.mObjePos[12].transform.childCount == 1), "the bandit never took its place");
+	}
+
+	#endregion
+
+	#region Job 29: battle replay and result
 
 	/// <summary>A fighter model (HeroObject/&lt;ModelTemplate.modeName&gt;): the fighter, its state node, and the animated model with its bones.</summary>
 	static GameObject BuildFighter(string modeName)
@@ -407,7 +456,6 @@ public class CombatTests : GameStart
 		Ui<UILabel2>(normal.panel[3], "exp_text");
 
 		BattlePlunder plunder = Ui<BattlePlunder>(root, "Plunder");
-		plunder.star = new GameObject[0];
 
 		BattleKicks kicks = Ui<BattleKicks>(root, "Kicks");
 		kicks.star = new GameObject[0];
@@ -495,65 +543,33 @@ public class CombatTests : GameStart
 		return Result();
 	}
 
-	[Fact]
-	public void AnActEnteredFromTheManorLoadsItsGateWhoseAdvanceTellsTheStoryAndStartsTheFight()
-	{
-		Manor("walker", "Walker");
-		Object.FindObjectOfType<RoleItemUI>().GoScene();
-		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
-		Assert.Equal(2802, GameData.nowAceVO.actId);
-		Assert.Equal(280201, GameData.nowGateVO[0].id);
-
-		CensorshipSet gate = ((GameObject)Object.Instantiate(BuildGateScene())).GetComponentInChildren<CensorshipSet>();
-		Run(() => gate.hero != null && gate.eventObjects != null);
-		Settle();
-		Assert.Equal("Act 2", gate.ui.guanQiaName.text);
-		int stamina = GameData.role.tl;
-
-		// Forward: the hero walks to the gate's bandit, the gate is fought on the server and its story is told.
-		gate.ui.ZhiXing();
-		Assert.True(Run(() => GameData.CurrPlotPanel != null), "no story");
-		JueQingMang story = GameData.CurrPlotPanel.GetComponent<JueQingMang>();
-		Assert.Equal("Walker, you will not pass!", story.rightLabel.text);
-		Assert.Equal(1, Role("walker").acts[2802]["nowAct"].GetValue<int>());
-		Assert.Equal(stamina - 1, GameData.role.tl);
-
-		// Closing the story starts the fight: the gate's fight is replayed in the battle scene.
-		story.Onclick1();
-		BattleManager battle = EnterBattle();
-		Assert.Equal("gate1", GameData.warToScene);
-		Assert.Equal(1, GameData.warJson.getInt("result"));
-		Assert.True(Run(() => battle.mFormation.mObjePos[12].transform.childCount == 1), "the bandit never took its place");
-	}
-	#endregion
-
-	#region Job 29: battle replay and result
-
 	/// <summary>
 	/// Plays the replay to its result screen, sending each fighter's clip events as the art would:
 	/// Jump1 ends in jumpToAttack, the attack clip ends in jumpBack.
 	/// </summary>
 	static BattleResultUI PlayReplay()
 	{
-		Dictionary<AnimationController, bool> jumped = new Dictionary<AnimationController, bool>();
+		// Per fighter: 0 standing, 1 jumped (Jump1's event sent), 2 struck (the attack clip's end sent).
+		Dictionary<AnimationController, int> clips = new Dictionary<AnimationController, int>();
 		Assert.True(Run(() =>
 		{
 			foreach (AnimationController ani in Object.FindObjectsOfType(typeof(AnimationController)))
 			{
-				bool inAir;
-				jumped.TryGetValue(ani, out inAir);
-				if (ani.mIsActing && !inAir)
+				int clip;
+				clips.TryGetValue(ani, out clip);
+				if (!ani.mIsActing)
+				{
+					clips[ani] = 0;
+				}
+				else if (clip == 0)
 				{
 					ani.SendMessage("jumpToAttack", 1.5f, SendMessageOptions.RequireReceiver);
-					jumped[ani] = true;
+					clips[ani] = 1;
 				}
-				else if (ani.mIsActing)
+				else if (clip == 1)
 				{
 					ani.SendMessage("jumpBack", SendMessageOptions.RequireReceiver);
-				}
-				else
-				{
-					jumped[ani] = false;
+					clips[ani] = 2;
 				}
 			}
 			return Result() != null;
@@ -717,14 +733,6 @@ public class CombatTests : GameStart
 	#endregion
 
 	#region Job 31: endless tower
-
-	/// <summary>Presses a building's button for the screen of type, as the manor's building panel holds it.</summary>
-	static void PressBuildingButton(BtnType type)
-	{
-		BtnTypeManager button = new GameObject("Button" + (int)type).AddComponent<BtnTypeManager>();
-		button.info = GameData.btnTypeData[((int)type).ToString()];
-		button.OpenPrefab();
-	}
 
 	/// <summary>The tower (BtnType infiniteBattle): its start page (skip offer) and its fight page.</summary>
 	static GameObject BuildTower()
@@ -899,13 +907,6 @@ public class CombatTests : GameStart
 		item.levelImg = Levels(card, "Level", 1)[0];
 		halls.panel = new[] { grid, card };
 		return scene;
-	}
-
-	/// <summary>Makes account a role named name over the wire, as another player would.</summary>
-	void OtherPlayer(string account, string name)
-	{
-		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
-		Send("{\"c\":100005,\"select\":\"1,1\",\"name\":\"" + name + "\",\"resName\":\"10011\"}");
 	}
 
 	[Fact]
