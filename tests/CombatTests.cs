@@ -10,7 +10,10 @@ using Xunit;
 /// </summary>
 public class CombatTests : GameStart
 {
-	/// <summary>The battles' replays wait seconds on end; these tests step stand-in time by a tenth of a second a frame.</summary>
+	/// <summary>
+	/// The battles' replays wait seconds on end; these tests step stand-in time by a tenth of a
+	/// second a frame.
+	/// </summary>
 	public CombatTests()
 	{
 		CloseScreens();
@@ -29,14 +32,20 @@ public class CombatTests : GameStart
 		base.Dispose();
 	}
 
-	/// <summary>The stage and result screens are singletons of the process: each test starts and ends with them closed.</summary>
+	/// <summary>
+	/// The stage and result screens are singletons of the process: each test starts and ends with
+	/// them closed.
+	/// </summary>
 	static void CloseScreens()
 	{
 		StageChooseSystem.getInstance().shutdownResource();
 		BattleResultSystem.getInstance().close(true);
 	}
 
-	/// <summary>Enters the manor as account (role name) with the manor's buildings list empty, and registers the fighter models.</summary>
+	/// <summary>
+	/// Enters the manor as account (role name) with the manor's buildings list empty, and registers
+	/// the fighter models.
+	/// </summary>
 	MainUI Manor(string account, string name)
 	{
 		MainUI main = EnterManor(account, name);
@@ -105,7 +114,9 @@ public class CombatTests : GameStart
 		return all;
 	}
 
-	/// <summary>Presses a building's button for the screen of type, as the manor's building panel holds it.</summary>
+	/// <summary>
+	/// Presses a building's button for the screen of type, as the manor's building panel holds it.
+	/// </summary>
 	static void PressBuildingButton(BtnType type)
 	{
 		BtnTypeManager button = new GameObject("Button" + (int)type).AddComponent<BtnTypeManager>();
@@ -169,7 +180,10 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>The stage screen of a building, opened on the world map (as WorldShow.EnterBuliding does), once its act cells are built.</summary>
+	/// <summary>
+	/// The stage screen of a building, opened on the world map (as WorldShow.EnterBuliding does),
+	/// once its act cells are built.
+	/// </summary>
 	CensorshipMange OpenStageScreen(MainUI main, int buildId)
 	{
 		main.ToWrold();
@@ -177,7 +191,8 @@ public class CombatTests : GameStart
 		GameData.gateBuildId = buildId;
 		StageChooseSystem.getInstance().open(true);
 		CensorshipMange screen = null;
-		Assert.True(Run(() => (screen = Object.FindObjectOfType<CensorshipMange>()) != null && screen.acts != null && screen.itemGrid.transform.childCount == screen.acts.Length + 2), "the acts were never listed");
+		Assert.True(Run(() => (screen = Object.FindObjectOfType<CensorshipMange>()) != null && screen.acts != null
+			&& screen.itemGrid.transform.childCount == screen.acts.Length + 2), "the acts were never listed");
 		Settle();
 		return screen;
 	}
@@ -226,7 +241,10 @@ public class CombatTests : GameStart
 		Assert.Equal(10, GameData.nowGateVO.Length);
 	}
 
-	/// <summary>What the scene gate1 holds: the camera, the gate's UI and CensorshipSet with the hero, bubble and story templates.</summary>
+	/// <summary>
+	/// What the scene gate1 holds: the camera, the gate's UI and CensorshipSet with the hero,
+	/// bubble and story templates.
+	/// </summary>
 	static GameObject BuildGateScene()
 	{
 		GameObject scene = Template("gate1");
@@ -337,7 +355,10 @@ public class CombatTests : GameStart
 
 	#region Job 29: battle replay and result
 
-	/// <summary>A fighter model (HeroObject/&lt;ModelTemplate.modeName&gt;): the fighter, its state node, and the animated model with its bones.</summary>
+	/// <summary>
+	/// A fighter model (HeroObject/&lt;ModelTemplate.modeName&gt;): the fighter, its state node,
+	/// and the animated model with its bones.
+	/// </summary>
 	static GameObject BuildFighter(string modeName)
 	{
 		GameObject root = Resources.Load<GameObject>("HeroObject/" + modeName);
@@ -351,7 +372,10 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>The prefabs the gate and battle scenes load: the walking hero and the fighter models of the heroes and mobs.</summary>
+	/// <summary>
+	/// The prefabs the gate and battle scenes load: the walking hero and the fighter models of the
+	/// heroes and mobs.
+	/// </summary>
 	static void RegisterModels()
 	{
 		Resources.Prefabs["HeroObject/GateHero"] = BuildGateHero();
@@ -361,7 +385,10 @@ public class CombatTests : GameStart
 		}
 	}
 
-	/// <summary>What a battle map (battle_map002..004) holds: BattleManager with its camera, formation, round digits and the fighters' top bar, bubble and damage templates.</summary>
+	/// <summary>
+	/// What a battle map (battle_map002..004) holds: BattleManager with its camera, formation,
+	/// round digits and the fighters' top bar, bubble and damage templates.
+	/// </summary>
 	static GameObject BuildBattleScene()
 	{
 		GameObject scene = Template("battle_map");
@@ -611,7 +638,9 @@ public class CombatTests : GameStart
 
 	#region Job 30: elite dungeon
 
-	/// <summary>The message pop-up (GameData.ShowMsgPanel of a common message) with its text label.</summary>
+	/// <summary>
+	/// The message pop-up (GameData.ShowMsgPanel of a common message) with its text label.
+	/// </summary>
 	static GameObject BuildMessagePanel()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
@@ -622,7 +651,10 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>The elite dungeon (BtnType pve): the region cards, the four passes of a region and the pass's details and buttons.</summary>
+	/// <summary>
+	/// The elite dungeon (BtnType pve): the region cards, the four passes of a region and the
+	/// pass's details and buttons.
+	/// </summary>
 	static GameObject BuildBackcopy()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Backcopy/prefab/Backcopy");
@@ -734,7 +766,9 @@ public class CombatTests : GameStart
 
 	#region Job 31: endless tower
 
-	/// <summary>The tower (BtnType infiniteBattle): its start page (skip offer) and its fight page.</summary>
+	/// <summary>
+	/// The tower (BtnType infiniteBattle): its start page (skip offer) and its fight page.
+	/// </summary>
 	static GameObject BuildTower()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/InfiniteBattle/prefab/InfiniteBattle");
@@ -826,7 +860,10 @@ public class CombatTests : GameStart
 
 	#region Job 32: digging
 
-	/// <summary>The dig screen (BtnType digger): the three hoes' dig buttons and counts, and its four find pop-ups.</summary>
+	/// <summary>
+	/// The dig screen (BtnType digger): the three hoes' dig buttons and counts, and its four find
+	/// pop-ups.
+	/// </summary>
 	static GameObject BuildDigger()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Digger/prefab/Digger");
@@ -891,7 +928,10 @@ public class CombatTests : GameStart
 
 	#region Job 33: rival halls
 
-	/// <summary>What the scene TiGuan holds: TiGuanManager with its purse labels, the rivals' grid and the rival card template.</summary>
+	/// <summary>
+	/// What the scene TiGuan holds: TiGuanManager with its purse labels, the rivals' grid and the
+	/// rival card template.
+	/// </summary>
 	static GameObject BuildHallsScene()
 	{
 		GameObject scene = Template("TiGuan");
@@ -945,7 +985,10 @@ public class CombatTests : GameStart
 
 	#region Job 34: retainers
 
-	/// <summary>The retainers screen (BtnType menKe): the lord's card, three retainer places, their buttons and the purse labels.</summary>
+	/// <summary>
+	/// The retainers screen (BtnType menKe): the lord's card, three retainer places, their buttons
+	/// and the purse labels.
+	/// </summary>
 	static GameObject BuildRetainers()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/MenKe/prefab/MenKe");
@@ -1050,7 +1093,9 @@ public class CombatTests : GameStart
 		return card;
 	}
 
-	/// <summary>The duel screen (BtnType duel): the streak, the tokens and the ranking chest's button.</summary>
+	/// <summary>
+	/// The duel screen (BtnType duel): the streak, the tokens and the ranking chest's button.
+	/// </summary>
 	static GameObject BuildDuel()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Duel/prefab/Duel");
@@ -1064,7 +1109,10 @@ public class CombatTests : GameStart
 		return root;
 	}
 
-	/// <summary>The rivals' screen (BtnType duelSelect): three rival cards, the morale bar and the duel button.</summary>
+	/// <summary>
+	/// The rivals' screen (BtnType duelSelect): three rival cards, the morale bar and the duel
+	/// button.
+	/// </summary>
 	static GameObject BuildDuelSelect()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/DuelSelect/prefab/DuelSelect");

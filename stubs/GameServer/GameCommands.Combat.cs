@@ -7,25 +7,44 @@ namespace GameServer
 {
 	public partial class GameCommands
 	{
-		/// <summary>The first hidden gate of role creation (GateTemplate 111001, whose path leads to the scene gate1).</summary>
+		/// <summary>
+		/// The first hidden gate of role creation (GateTemplate 111001, whose path leads to the
+		/// scene gate1).
+		/// </summary>
 		const int FirstGateId = 111001;
-		/// <summary>Tower waves a skip (502007) clears, and its price in yuanbao (InfiniteBattleManager.skipCount, skipYB).</summary>
+		/// <summary>
+		/// Tower waves a skip (502007) clears, and its price in yuanbao
+		/// (InfiniteBattleManager.skipCount, skipYB).
+		/// </summary>
 		const int SkipWaves = 60;
 		const int SkipPrice = 100;
-		/// <summary>Seconds a retainer's reap of one kind waits for the next one, and the reaps a day.</summary>
+		/// <summary>
+		/// Seconds a retainer's reap of one kind waits for the next one, and the reaps a day.
+		/// </summary>
 		const int ReapCd = 600;
 		const int ReapTimes = 3;
 		/// <summary>Energy a raid on a hall takes.</summary>
 		const int RaidEnergy = 2;
-		/// <summary>Souls and bonus (percent) of the three tower buffs, by the button (ZhanDouLiInfo.expend).</summary>
+		/// <summary>
+		/// Souls and bonus (percent) of the three tower buffs, by the button
+		/// (ZhanDouLiInfo.expend).
+		/// </summary>
 		static readonly int[] BuffCost = { 3, 15, 30 };
-		/// <summary>The duel's morale: what the next point costs, gold for the first, then yuanbao (DuelManager.OnEnable).</summary>
+		/// <summary>
+		/// The duel's morale: what the next point costs, gold for the first, then yuanbao
+		/// (DuelManager.OnEnable).
+		/// </summary>
 		static readonly int[] MoraleGold = { 1000, 0, 0 };
 		static readonly int[] MoralePoint = { 0, 10, 30 };
-		/// <summary>The hoe each level of treasure map digs with (DiggerPanelInfo.diggerGoodsName).</summary>
+		/// <summary>
+		/// The hoe each level of treasure map digs with (DiggerPanelInfo.diggerGoodsName).
+		/// </summary>
 		static readonly string[] Hoes = { "", "4800201", "4800301", "4800401" };
 
-		/// <summary>One of a role's retainers: its place (1..3) and, by kind (2 gold, 3 stone, 4 prestige), the reaps taken and when the next one is allowed.</summary>
+		/// <summary>
+		/// One of a role's retainers: its place (1..3) and, by kind (2 gold, 3 stone, 4 prestige),
+		/// the reaps taken and when the next one is allowed.
+		/// </summary>
 		public class Retainer
 		{
 			public string id;
@@ -38,28 +57,45 @@ namespace GameServer
 		{
 			/// <summary>The acts of the stage screen by actId, as 700002 sends them.</summary>
 			public Dictionary<int, JsonObject> acts = new Dictionary<int, JsonObject>();
-			/// <summary>Elite passes by main gate: -1 locked, 0 cleared today, n the enemy to fight next; the gates whose chest is still shut.</summary>
+			/// <summary>
+			/// Elite passes by main gate: -1 locked, 0 cleared today, n the enemy to fight next;
+			/// the gates whose chest is still shut.
+			/// </summary>
 			public SortedDictionary<int, int> elite = new SortedDictionary<int, int>();
 			public List<int> eliteChests = new List<int>();
-			/// <summary>The endless tower in the keys of 502002, and the buffs offered by the last wave.</summary>
+			/// <summary>
+			/// The endless tower in the keys of 502002, and the buffs offered by the last wave.
+			/// </summary>
 			public JsonObject tower;
 			public List<string> towerProps = new List<string>();
-			/// <summary>Digs done, and the TreasureTemplate encounter of the last dig that waits for fight or flight.</summary>
+			/// <summary>
+			/// Digs done, and the TreasureTemplate encounter of the last dig that waits for fight
+			/// or flight.
+			/// </summary>
 			public int digs;
 			public int encounter;
-			/// <summary>The last role beaten in its hall (501003), who may be solicited (501005).</summary>
+			/// <summary>
+			/// The last role beaten in its hall (501003), who may be solicited (501005).
+			/// </summary>
 			public string beaten;
-			/// <summary>Retainer places open, the retainers, and the role's own master (a role id, or null).</summary>
+			/// <summary>
+			/// Retainer places open, the retainers, and the role's own master (a role id, or null).
+			/// </summary>
 			public int slaveBox = 1;
 			public List<Retainer> retainers = new List<Retainer>();
 			public string master;
-			/// <summary>The duel in the keys of 702004: morale, winTimes, roundWin, maxWinTimes, nowScore; a duel's reward not yet claimed, and the ranking chest.</summary>
+			/// <summary>
+			/// The duel in the keys of 702004: morale, winTimes, roundWin, maxWinTimes, nowScore; a
+			/// duel's reward not yet claimed, and the ranking chest.
+			/// </summary>
 			public JsonObject duel;
 			public bool duelReward;
 			public bool rankChest = true;
 		}
 
-		/// <summary>A fighter of a fight: its place (2..9 left, 12..19 right) and the values the fight uses.</summary>
+		/// <summary>
+		/// A fighter of a fight: its place (2..9 left, 12..19 right) and the values the fight uses.
+		/// </summary>
 		class Fighter
 		{
 			public int index;
@@ -140,9 +176,10 @@ namespace GameServer
 		/// </summary>
 		void NewRoleCombat(RoleInfo role)
 		{
-			foreach (int actId in ActsOf(28))
+			List<int> acts = ActsOf(28);
+			foreach (int actId in acts)
 			{
-				int isPass = actId == 2801 ? 1 : actId == 2802 ? 0 : 2;
+				int isPass = acts.IndexOf(actId) == 0 ? 1 : acts.IndexOf(actId) == 1 ? 0 : 2;
 				role.acts[actId] = new JsonObject
 				{
 					["id"] = actId * 100 + 1, ["isPass"] = isPass, ["actId"] = actId, ["gateNum"] = GatesOf(actId).Count,
@@ -196,7 +233,10 @@ namespace GameServer
 
 		#region Stages (700001-700012)
 
-		/// <summary>700001 {buildId}: the building's acts; buildId 0 (the manor) means the building of the role's last open act.</summary>
+		/// <summary>
+		/// 700001 {buildId}: the building's acts; buildId 0 (the manor) means the building of the
+		/// role's last open act.
+		/// </summary>
 		JsonObject StageList(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -234,6 +274,7 @@ namespace GameServer
 			JsonObject act;
 			int buildId = 1;
 			int from = 0;
+			int isPass = 0;
 			if (actId == FirstGateId)
 			{
 				gates = new List<JsonObject> { Row("GateTemplate", "id", FirstGateId.ToString()) };
@@ -242,7 +283,8 @@ namespace GameServer
 			{
 				gates = GatesOf(actId);
 				buildId = Int(gates[0], "buildId");
-				from = Int(act, "isPass") == 1 ? 0 : Int(act, "nowAct");
+				isPass = Int(act, "isPass");
+				from = isPass == 1 ? 0 : Int(act, "nowAct");
 			}
 			else
 			{
@@ -256,7 +298,7 @@ namespace GameServer
 				int sort = Int(gates[i], "gateSort");
 				gateInfo.Add(new JsonObject
 				{
-					["id"] = Int(gates[i], "id"), ["isPass"] = i < from ? 1 : 0, ["actId"] = Int(gates[i], "actId"), ["type"] = Int(gates[i], "type"),
+					["id"] = Int(gates[i], "id"), ["isPass"] = isPass, ["actId"] = Int(gates[i], "actId"), ["type"] = Int(gates[i], "type"),
 					["gold"] = GateGold(sort), ["exp"] = GateExp(sort), ["sp"] = 1, ["sort"] = sort
 				});
 			}
@@ -342,7 +384,9 @@ namespace GameServer
 			return Text(Row("gatePathData", "id", Text(gate, "cj")), "cj");
 		}
 
-		/// <summary>700009 {actId}: a cleared act's chest (its last gate's giveStone and giveItem), once.</summary>
+		/// <summary>
+		/// 700009 {actId}: a cleared act's chest (its last gate's giveStone and giveItem), once.
+		/// </summary>
 		JsonObject ActChest(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -360,7 +404,10 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>700011 {actId}: a cleared act's boss (its last gate) again, for the gate's challengeSp stamina, challengeTimes times.</summary>
+		/// <summary>
+		/// 700011 {actId}: a cleared act's boss (its last gate) again, for the gate's challengeSp
+		/// stamina, challengeTimes times.
+		/// </summary>
 		JsonObject BossFight(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -436,13 +483,18 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>701005 {gateId, type}: a won enemy's chest, once; type 1 (the bought chest) costs its boxPoint yuanbao. The chest holds the gate's iconName item.</summary>
+		/// <summary>
+		/// 701005 {gateId, type}: a won enemy's chest, once; type 1 (the bought chest) costs its
+		/// boxPoint yuanbao. The chest holds the gate's iconName item.
+		/// </summary>
 		JsonObject EliteChest(JsonObject request)
 		{
 			RoleInfo role = Current;
 			JsonObject gate = Row("PurifiedGateTemplate", "gateId", Text(request, "gateId"));
+			if (gate == null || !role.eliteChests.Contains(Int(gate, "gateId")))
+				return Reply(request, 0);
 			int price = Int(request, "type") == 1 ? Int(gate, "boxPoint") : 0;
-			if (gate == null || !role.eliteChests.Contains(Int(gate, "gateId")) || Int(role.info, "yb") < price)
+			if (Int(role.info, "yb") < price)
 				return Reply(request, 0);
 			role.eliteChests.Remove(Int(gate, "gateId"));
 			Add(role.info, "yb", -price);
@@ -457,8 +509,8 @@ namespace GameServer
 
 		/// <summary>
 		/// 502003 {type}: the next wave, the role's heroes (raised by the tower's bonuses) against the
-		/// tower guard, a level stronger every 60 waves. A win pays type souls (the x1..x3 of the buttons) and offers
-		/// three buffs; a loss ends the climb for today.
+		/// tower guard, a level stronger every 60 waves. A win pays type souls (the x1..x3 of the
+		/// buttons) and offers three buffs; a loss ends the climb for today.
 		/// </summary>
 		JsonObject TowerFight(JsonObject request)
 		{
@@ -500,7 +552,10 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>502005 {type 1..3}: the type-th buff the last wave offered, for its souls; once per offer.</summary>
+		/// <summary>
+		/// 502005 {type 1..3}: the type-th buff the last wave offered, for its souls; once per
+		/// offer.
+		/// </summary>
 		JsonObject TowerBuff(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -518,7 +573,10 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>502007: before the first wave, the first 60 waves are cleared for 100 yuanbao: a stone each, and a soul each to the total (souls to spend are won in fights).</summary>
+		/// <summary>
+		/// 502007: before the first wave, the first 60 waves are cleared for 100 yuanbao: a stone
+		/// each, and a soul each to the total (souls to spend are won in fights).
+		/// </summary>
 		JsonObject TowerSkip(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -583,7 +641,9 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>503003 {type}: the last dig's encounter; type 1 fights its mobs, type 0 runs away.</summary>
+		/// <summary>
+		/// 503003 {type}: the last dig's encounter; type 1 fights its mobs, type 0 runs away.
+		/// </summary>
 		JsonObject DigFight(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -666,7 +726,7 @@ namespace GameServer
 		/// <summary>
 		/// 501005 {id}: the role beaten in its last raid joins as a retainer, in a free place. A free
 		/// role joins at once (result 0); a retainer of another master is fought for against that
-		/// master's heroes.
+		/// master's heroes (result 1 won, 2 lost).
 		/// </summary>
 		JsonObject Solicit(JsonObject request)
 		{
@@ -680,13 +740,8 @@ namespace GameServer
 			RoleInfo master = RoleById(target.master);
 			int result = 0;
 			if (master != null)
-			{
 				result = Fight(reply, Team(role, 1), Team(master, 11)) == 1 ? 1 : 2;
-			}
-			else
-			{
-				reply["result"] = 0;
-			}
+			reply["result"] = result;
 			if (result != 2)
 			{
 				if (master != null)
@@ -759,7 +814,10 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>602011 type 3 for one of the role's retainers: dismisses it; null when roleId is none of them.</summary>
+		/// <summary>
+		/// 602011 type 3 for one of the role's retainers: dismisses it; null when roleId is none of
+		/// them.
+		/// </summary>
 		JsonObject DismissRetainer(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -786,7 +844,10 @@ namespace GameServer
 
 		#region Duel (702001-702016)
 
-		/// <summary>702001: three rivals, the first other roles, with their heroes ("baseId,level" six times); the role's streaks.</summary>
+		/// <summary>
+		/// 702001: three rivals, the first other roles, with their heroes ("baseId,level" six
+		/// times); the role's streaks.
+		/// </summary>
 		JsonObject DuelRivals(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -810,7 +871,8 @@ namespace GameServer
 				heros.Add(string.Join(",", slots.GetRange(0, 6)));
 				roles.Add(new JsonObject
 				{
-					["id"] = other.id, ["name"] = other.name, ["lv"] = Int(other.info, "lv"), ["resName"] = other.resName, ["sex"] = other.sex, ["fighting"] = fighting
+					["id"] = other.id, ["name"] = other.name, ["lv"] = Int(other.info, "lv"), ["resName"] = other.resName,
+					["sex"] = other.sex, ["fighting"] = fighting
 				});
 			}
 			JsonObject reply = Reply(request, 1);
@@ -833,7 +895,10 @@ namespace GameServer
 			return 1;
 		}
 
-		/// <summary>702009: one more point of morale (up to 3): the first for 1000 gold, the next for 10 and 30 yuanbao.</summary>
+		/// <summary>
+		/// 702009: one more point of morale (up to 3): the first for 1000 gold, the next for 10 and
+		/// 30 yuanbao.
+		/// </summary>
 		JsonObject Morale(JsonObject request)
 		{
 			RoleInfo role = Current;
@@ -894,7 +959,9 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>702007 (a duel's reward) and 702013 (the ranking chest): gold and stone, once each.</summary>
+		/// <summary>
+		/// 702007 (a duel's reward) and 702013 (the ranking chest): gold and stone, once each.
+		/// </summary>
 		JsonObject DuelReward(JsonObject request, ref bool waiting, int gold, int stone)
 		{
 			RoleInfo role = Current;
@@ -914,7 +981,7 @@ namespace GameServer
 
 		#region Fights
 
-		/// <summary>The role's placed heroes (position above 0, by position) as fighters from index first + 1.</summary>
+		/// <summary>The role's placed heroes (position above 0, by position) as fighters at first + 1 on.</summary>
 		static List<Fighter> Team(RoleInfo role, int first)
 		{
 			List<JsonObject> placed = new List<JsonObject>();
@@ -937,7 +1004,10 @@ namespace GameServer
 			return team;
 		}
 
-		/// <summary>The mobs of a gate (GateMobTemplate rows whose id is key × 10 + n) as fighters from index 12, by their level.</summary>
+		/// <summary>
+		/// The mobs of a gate (GateMobTemplate rows whose id is key × 10 + n) as fighters from
+		/// index 12, by their level.
+		/// </summary>
 		List<Fighter> Mobs(int key)
 		{
 			List<Fighter> mobs = new List<Fighter>();
@@ -946,7 +1016,10 @@ namespace GameServer
 				JsonObject mob = node.AsObject();
 				if (Int(mob, "id") / 10 != key || mobs.Count == 8)
 					continue;
-				Fighter fighter = new Fighter { index = 12 + mobs.Count, actorType = 2, pid = Int(mob, "id"), name = Text(mob, "name"), qual = Int(mob, "qual") };
+				Fighter fighter = new Fighter
+				{
+					index = 12 + mobs.Count, actorType = 2, pid = Int(mob, "id"), name = Text(mob, "name"), qual = Int(mob, "qual")
+				};
 				Level(fighter, Int(mob, "level"));
 				mobs.Add(fighter);
 			}
