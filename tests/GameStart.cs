@@ -32,6 +32,9 @@ public class GameStart : IDisposable
 		RoleItemSystem.getInstance().close(true);
 		// A panel an earlier start asked to open once back in the manor.
 		ToolManager.CallBackOpenPanel = null;
+		// The loading chain adds the treasure table to these once per process and throws on a repeat.
+		DiggerTempInfo.dicList.Clear();
+		DiggerTempInfo.list.Clear();
 	}
 
 	public virtual void Dispose()
@@ -80,8 +83,15 @@ public class GameStart : IDisposable
 		LoginAndReach(account, "shanZhuang");
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
+		MainUI main = BuildMainUI();
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
+		Settle();
+		return main;
+	}
 
-		// The scene's object wakes with its fields set.
+	/// <summary>The manor scene's MainUI; the scene's object wakes with its fields set.</summary>
+	protected static MainUI BuildMainUI()
+	{
 		GameObject go = new GameObject("MainUI");
 		go.SetActive(false);
 		MainUI main = go.AddComponent<MainUI>();
@@ -94,8 +104,6 @@ public class GameStart : IDisposable
 		// The manor's buildings are scene art, not built here.
 		main.szUpDatas = new SZUpData[0];
 		go.SetActive(true);
-		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
-		Settle();
 		return main;
 	}
 

@@ -815,11 +815,11 @@ namespace GameServer
 			JsonArray actinfo = new JsonArray();
 			foreach (JsonObject hero in left)
 			{
-				actinfo.Add(Fighter(hero, 1 + Int(hero, "position")));
+				actinfo.Add(RobFighter(hero, 1 + Int(hero, "position")));
 			}
 			foreach (JsonObject hero in right)
 			{
-				actinfo.Add(Fighter(hero, 11 + Int(hero, "position")));
+				actinfo.Add(RobFighter(hero, 11 + Int(hero, "position")));
 			}
 			JsonObject striker = (result == 1 ? left : right)[0], struck = (result == 1 ? right : left)[0];
 			JsonObject strike = new JsonObject
@@ -838,7 +838,7 @@ namespace GameServer
 			return result;
 		}
 
-		static JsonObject Fighter(JsonObject hero, int index)
+		static JsonObject RobFighter(JsonObject hero, int index)
 		{
 			return new JsonObject
 			{
