@@ -119,6 +119,17 @@ public class ShopTests : GameStart
 		Assert.Equal(point - 50, (int)role.info["yb"]);
 		Assert.Null(role.items.FirstOrDefault(i => (string)i["baseId"] == "2901003"));
 
+		// Bag places: the popup asks the bag places' own price, and buying them enlarges the bag.
+		GameData.MsgPanel.GetComponent<FirsCongzhiManager>().Close();
+		Settle();
+		int places = GameData.role.bbsx;
+		page.buyMaxBoxs();
+		FirsCongzhiManager offer = null;
+		Assert.True(Run(() => (offer = Object.FindObjectOfType<FirsCongzhiManager>()) != null), "no bag place offer");
+		Assert.Contains(GameData.storeDicList[211025].exp_price_subpoint.ToString(), offer.labText.text);
+		offer.Shopping();
+		Assert.True(Run(() => GameData.role.bbsx == places + GameData.storeDicList[211025].goodsNum), "no bag places bought");
+
 		StoreMang.toScen = "shanZhuang";
 		NavLoading.NavToScene("DJSC", false);
 		Assert.True(Run(() => Application.loadedLevelName == "DJSC"), "the store scene never loaded");
