@@ -119,6 +119,7 @@ namespace GameServer
 			On(701001, request => EliteList(Reply(request, 1)));
 			On(701003, EliteFight);
 			On(701005, EliteChest);
+			On(701007, EliteReset);
 			On(502001, request =>
 			{
 				JsonObject reply = Reply(request, 1);
@@ -450,6 +451,23 @@ namespace GameServer
 			}
 			reply["result"] = string.Join(";", states);
 			return reply;
+		}
+
+		/// <summary>
+		/// 701007 {gateId}: a pass cleared today whose row allows resets (canReset 1) opens on its first
+		/// enemy again for its resetPoint yuanbao; the passes come back as 701008.
+		/// </summary>
+		JsonObject EliteReset(JsonObject request)
+		{
+			RoleInfo role = Current;
+			JsonObject gate = Row("PurifiedGateTemplate", "mainGateId", Text(request, "gateId"));
+			int state;
+			if (gate == null || Int(gate, "canReset") != 1 || !role.elite.TryGetValue(Int(gate, "mainGateId"), out state) || state != 0
+				|| Int(role.info, "yb") < Int(gate, "resetPoint"))
+				return Reply(request, 0);
+			Add(role.info, "yb", -Int(gate, "resetPoint"));
+			role.elite[Int(gate, "mainGateId")] = 1;
+			return EliteList(Reply(request, 1));
 		}
 
 		/// <summary>
