@@ -31,8 +31,10 @@ public class SocialTests : GameStart
 		GameCommands.RoleInfo ann = Role(Player), bo = Role("bo"), cy = Role("cy");
 		ann.friends.Add(bo.id);
 		bo.friends.Add(ann.id);
-		// As combat's raid (501003) leaves it through AddEnemy: Cy raided Ann.
-		ann.enemies.Add(cy.id);
+		// Cy raids Ann's hall (501003) and becomes her enemy; Ann's account logs in again after.
+		Send("{\"c\":100001,\"accountId\":\"cy\"}");
+		Send("{\"c\":501003,\"id\":\"" + ann.id + "\"}");
+		Send("{\"c\":100001,\"accountId\":\"" + Player + "\"}");
 		BuildFriendScreens();
 		BuildMailScreen();
 
