@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -54,12 +53,6 @@ public class CombatTests : GameStart
 		return main;
 	}
 
-	/// <summary>The role of account as the server stand-in keeps it.</summary>
-	GameCommands.RoleInfo Role(string account)
-	{
-		return server.Commands.RoleOf(account);
-	}
-
 	/// <summary>How many of baseId the server's bag of account holds.</summary>
 	int Held(string account, string baseId)
 	{
@@ -72,56 +65,21 @@ public class CombatTests : GameStart
 		return held;
 	}
 
-	static T Ui<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	/// <summary>A prefab or template outside the scene.</summary>
 	static GameObject Template(string name)
 	{
 		return Resources.Load<GameObject>("Templates/" + name);
 	}
 
-	static T[] Uis<T>(GameObject parent, string name, int count) where T : Component
-	{
-		T[] all = new T[count];
-		for (int i = 0; i < count; i++)
-		{
-			all[i] = Ui<T>(parent, name + i);
-		}
-		return all;
-	}
-
 	/// <summary>Level digits (LevelImgManager with its three digit sprites).</summary>
 	static LevelImgManager[] Levels(GameObject parent, string name, int count)
 	{
-		LevelImgManager[] levels = Uis<LevelImgManager>(parent, name, count);
+		LevelImgManager[] levels = Many<LevelImgManager>(parent, name, count);
 		foreach (LevelImgManager level in levels)
 		{
-			level.LvImg = Uis<UISprite>(level.gameObject, "Digit", 3);
+			level.LvImg = Many<UISprite>(level.gameObject, "Digit", 3);
 		}
 		return levels;
-	}
-
-	static GameObject[] Children(GameObject parent, string name, int count)
-	{
-		GameObject[] all = new GameObject[count];
-		for (int i = 0; i < count; i++)
-		{
-			all[i] = Child(parent, name + i);
-		}
-		return all;
-	}
-
-	/// <summary>
-	/// Presses a building's button for the screen of type, as the manor's building panel holds it.
-	/// </summary>
-	static void PressBuildingButton(BtnType type)
-	{
-		BtnTypeManager button = new GameObject("Button" + (int)type).AddComponent<BtnTypeManager>();
-		button.info = GameData.btnTypeData[((int)type).ToString()];
-		button.OpenPrefab();
 	}
 
 	/// <summary>Makes account a role named name over the wire, as another player would.</summary>
@@ -140,15 +98,15 @@ public class CombatTests : GameStart
 		CensorshipMange ui = root.AddComponent<CensorshipMange>();
 		GameObject panel = Child(root, "Panel");
 		panel.AddComponent<UIPanel>();
-		ui.itemGrid = Ui<UIScaleGrid>(panel, "Grid");
+		ui.itemGrid = Add<UIScaleGrid>(panel, "Grid");
 		ui.perant = ui.itemGrid.transform;
-		ui.nameLable = Ui<UITexture>(root, "Name");
+		ui.nameLable = Add<UITexture>(root, "Name");
 		ui.waitingNode = Child(root, "Waiting").transform;
 		ui.enterGate = Child(root, "EnterGate");
 		ui.mEffectObject = Child(root, "Effect");
-		ui.challengeSp = Ui<UILabel>(root, "ChallengeSp");
-		ui.challengeText = Ui<UILabel>(root, "ChallengeText");
-		ui.challengeNum = Ui<UILabel>(root, "ChallengeNum");
+		ui.challengeSp = Add<UILabel>(root, "ChallengeSp");
+		ui.challengeText = Add<UILabel>(root, "ChallengeText");
+		ui.challengeNum = Add<UILabel>(root, "ChallengeNum");
 		ui.challengeButton = Child(root, "Challenge");
 		ui.canGetBox = Child(root, "CanGetBox");
 		ui.getedBox = Child(root, "GetedBox");
@@ -156,25 +114,25 @@ public class CombatTests : GameStart
 		ui.getBoxConfirm = Child(root, "BoxConfirm");
 		ui.getBoxConfirmButton = Child(ui.getBoxConfirm, "Claim");
 		ui.getBoxFalseButton = Child(ui.getBoxConfirm, "Close");
-		ui.tgStoneIcon = Ui<UITexture>(ui.getBoxConfirm, "StoneIcon");
-		ui.tgStoneNum = Ui<UILabel2>(ui.getBoxConfirm, "StoneNum");
-		ui.tgStoneName = Ui<UILabel2>(ui.getBoxConfirm, "StoneName");
-		ui.tgStoneQual = Ui<UISprite>(ui.getBoxConfirm, "StoneQual");
-		ui.tgItemIcon = Ui<UITexture>(ui.getBoxConfirm, "ItemIcon");
-		ui.tgItemNum = Ui<UILabel2>(ui.getBoxConfirm, "ItemNum");
-		ui.tgItemName = Ui<UILabel2>(ui.getBoxConfirm, "ItemName");
-		ui.tgItemQual = Ui<UISprite>(ui.getBoxConfirm, "ItemQual");
-		ui.arrowItem = Ui<ArrowsItem>(root, "Arrow");
+		ui.tgStoneIcon = Add<UITexture>(ui.getBoxConfirm, "StoneIcon");
+		ui.tgStoneNum = Add<UILabel2>(ui.getBoxConfirm, "StoneNum");
+		ui.tgStoneName = Add<UILabel2>(ui.getBoxConfirm, "StoneName");
+		ui.tgStoneQual = Add<UISprite>(ui.getBoxConfirm, "StoneQual");
+		ui.tgItemIcon = Add<UITexture>(ui.getBoxConfirm, "ItemIcon");
+		ui.tgItemNum = Add<UILabel2>(ui.getBoxConfirm, "ItemNum");
+		ui.tgItemName = Add<UILabel2>(ui.getBoxConfirm, "ItemName");
+		ui.tgItemQual = Add<UISprite>(ui.getBoxConfirm, "ItemQual");
+		ui.arrowItem = Add<ArrowsItem>(root, "Arrow");
 		ui.arrowItem.obj = Child(ui.arrowItem.gameObject, "Obj");
-		ui.arrowItem.sprite = Ui<UISprite>(ui.arrowItem.obj, "Sprite");
+		ui.arrowItem.sprite = Add<UISprite>(ui.arrowItem.obj, "Sprite");
 
 		GameObject cell = Template("GuanKaCell");
 		GuanKaCllrenderInfo info = cell.AddComponent<GuanKaCllrenderInfo>();
 		info.panel = Children(cell, "Panel", 4);
-		info.label = Uis<UILabel>(cell, "Label", 4);
-		info.xinxin = Uis<UISprite>(cell, "Star", 5);
-		info.sprite = Uis<UISprite>(cell, "Sprite", 3);
-		info.scheduleText = Ui<UILabel>(cell, "Schedule");
+		info.label = Many<UILabel>(cell, "Label", 4);
+		info.xinxin = Many<UISprite>(cell, "Star", 5);
+		info.sprite = Many<UISprite>(cell, "Sprite", 3);
+		info.scheduleText = Add<UILabel>(cell, "Schedule");
 		info.mSelectEffect = Child(cell, "Select");
 		ui.mode2 = cell;
 		return root;
@@ -255,15 +213,15 @@ public class CombatTests : GameStart
 
 		GameObject uiGo = Child(scene, "GuanKaUI");
 		GuanKaUIInfo ui = uiGo.AddComponent<GuanKaUIInfo>();
-		ui.guanQiaName = Ui<UILabel2>(uiGo, "Name");
-		ui.GKJingdu = Ui<UISprite>(uiGo, "Progress");
-		ui.labJingdu = Ui<UILabel2>(uiGo, "ProgressText");
+		ui.guanQiaName = Add<UILabel2>(uiGo, "Name");
+		ui.GKJingdu = Add<UISprite>(uiGo, "Progress");
+		ui.labJingdu = Add<UILabel2>(uiGo, "ProgressText");
 		ui.mainUI = Child(uiGo, "MainUI");
 		ui.tongGuanItem = Child(uiGo, "TongGuan");
 		ui.tongGuanItem.AddComponent<StageComplateView>();
-		ui.tgItem = Ui<GuanKaItem>(uiGo, "GateItem");
-		ui.tgItem.icon = Ui<UITexture>(ui.tgItem.gameObject, "Icon");
-		ui.tgItem.textList = Uis<UILabel2>(ui.tgItem.gameObject, "Text", 12);
+		ui.tgItem = Add<GuanKaItem>(uiGo, "GateItem");
+		ui.tgItem.icon = Add<UITexture>(ui.tgItem.gameObject, "Icon");
+		ui.tgItem.textList = Many<UILabel2>(ui.tgItem.gameObject, "Text", 12);
 		ui.button = Children(uiGo, "Button", 4);
 		foreach (GameObject button in ui.button)
 		{
@@ -277,28 +235,28 @@ public class CombatTests : GameStart
 		CensorshipSet gate = Child(scene, "CensorshipSet").AddComponent<CensorshipSet>();
 		gate.ui = ui;
 		ui.mange = gate;
-		gate.myCamera = Ui<Camera>(scene, "UICamera");
+		gate.myCamera = Add<Camera>(scene, "UICamera");
 		gate.Parent = Child(scene, "NameParent").transform;
 		gate.copyObj = Child(scene, "CopyObj").transform;
 		gate.menPath = gate.wemenPath = "HeroObject/GateHero";
 		gate.sayMode = Template("SayHill");
 		SayHill say = gate.sayMode.AddComponent<SayHill>();
 		say.isDeatry = false;
-		say.sayText = Ui<UILabel>(gate.sayMode, "Say");
-		say.nameText = Ui<UILabel>(gate.sayMode, "Name");
+		say.sayText = Add<UILabel>(gate.sayMode, "Say");
+		say.nameText = Add<UILabel>(gate.sayMode, "Name");
 		say.attack = Child(gate.sayMode, "Attack");
 		say.background = Child(gate.sayMode, "Background").transform;
 
 		gate.flyPanel = Template("StoryPanel");
 		JueQingMang story = gate.flyPanel.AddComponent<JueQingMang>();
-		story.leftLabel = Ui<UILabel>(gate.flyPanel, "LeftText");
-		story.rightLabel = Ui<UILabel>(gate.flyPanel, "RightText");
-		story.leftNpcName = Ui<UILabel>(gate.flyPanel, "LeftName");
-		story.rightNpcName = Ui<UILabel>(gate.flyPanel, "RightName");
-		story.leftTexture = Ui<UITexture>(gate.flyPanel, "LeftImg");
-		story.rightTextrue = Ui<UITexture>(gate.flyPanel, "RightImg");
-		story.left = Ui<FlyUI>(gate.flyPanel, "Left");
-		story.right = Ui<FlyUI>(gate.flyPanel, "Right");
+		story.leftLabel = Add<UILabel>(gate.flyPanel, "LeftText");
+		story.rightLabel = Add<UILabel>(gate.flyPanel, "RightText");
+		story.leftNpcName = Add<UILabel>(gate.flyPanel, "LeftName");
+		story.rightNpcName = Add<UILabel>(gate.flyPanel, "RightName");
+		story.leftTexture = Add<UITexture>(gate.flyPanel, "LeftImg");
+		story.rightTextrue = Add<UITexture>(gate.flyPanel, "RightImg");
+		story.left = Add<FlyUI>(gate.flyPanel, "Left");
+		story.right = Add<FlyUI>(gate.flyPanel, "Right");
 		foreach (FlyUI side in new[] { story.left, story.right })
 		{
 			side.state = story;
@@ -314,7 +272,7 @@ public class CombatTests : GameStart
 		AceVOObject hero = root.AddComponent<AceVOObject>();
 		hero.lookAt = Child(root, "LookAt").transform;
 		hero.statePo = Child(root, "StatePo").transform;
-		hero.animctionMange = Ui<AceVOAimction>(root, "Model");
+		hero.animctionMange = Add<AceVOAimction>(root, "Model");
 		hero.animctionMange.hero = hero;
 		hero.animctionMange.gameObject.AddComponent<Animation>();
 		return root;
@@ -397,15 +355,15 @@ public class CombatTests : GameStart
 		battle.mMainCamera = Child(cameraRoot, "Main Camera");
 		battle.mMainCamera.tag = "MainCamera";
 		battle.mMainCamera.AddComponent<Camera>();
-		battle.mUICamera = Ui<Camera>(scene, "UICamera");
-		battle.mBattleCameraCtrl = Ui<BattleCameraController>(scene, "CameraCtrl");
-		battle.mFormation = Ui<Formation>(scene, "Formation");
+		battle.mUICamera = Add<Camera>(scene, "UICamera");
+		battle.mBattleCameraCtrl = Add<BattleCameraController>(scene, "CameraCtrl");
+		battle.mFormation = Add<Formation>(scene, "Formation");
 		battle.mFormation.mObjePos = Children(battle.mFormation.gameObject, "Pos", 20);
 		for (int i = 0; i < 20; i++)
 		{
 			battle.mFormation.mObjePos[i].transform.localPosition = new Vector3(i < 10 ? -i : i, 0f, i % 2);
 		}
-		battle.mRoundUI = Ui<NumberTools>(scene, "Round");
+		battle.mRoundUI = Add<NumberTools>(scene, "Round");
 		battle.mRoundUI.prent = Child(battle.mRoundUI.gameObject, "Digits").transform;
 		battle.mRoundUI.first = new[] { "round" };
 		battle.mRoundUI.numberObject = Template("Digit");
@@ -418,33 +376,33 @@ public class CombatTests : GameStart
 			button.SetActive(false);
 		}
 		battle.mTalkPanelParent = Child(scene, "Talk").transform;
-		battle.mAngreEffect = Ui<TextAnimate>(scene, "Angre");
+		battle.mAngreEffect = Add<TextAnimate>(scene, "Angre");
 
-		WarMainUI top = Ui<WarMainUI>(scene, "WarMainUI");
+		WarMainUI top = Add<WarMainUI>(scene, "WarMainUI");
 		battle.mBattleMainUI = top;
-		top.leftAttackValue = Ui<NumberController>(top.gameObject, "LeftPower");
-		top.rightAttackValue = Ui<NumberController>(top.gameObject, "RightPower");
+		top.leftAttackValue = Add<NumberController>(top.gameObject, "LeftPower");
+		top.rightAttackValue = Add<NumberController>(top.gameObject, "RightPower");
 		GameObject digit = Template("PowerDigit");
 		digit.AddComponent<UISprite>();
 		top.leftAttackValue.mInitObj = top.rightAttackValue.mInitObj = digit;
-		top.leftNameValue = Ui<UILabel2>(top.gameObject, "LeftName");
-		top.rightNameValue = Ui<UILabel2>(top.gameObject, "RightName");
-		top.leftIcon = Ui<UITexture>(top.gameObject, "LeftIcon");
-		top.rightIcon = Ui<UITexture>(top.gameObject, "RightIcon");
-		top.liftLvImg = Uis<UISprite>(top.gameObject, "LeftLv", 3);
-		top.rightLvImg = Uis<UISprite>(top.gameObject, "RightLv", 3);
+		top.leftNameValue = Add<UILabel2>(top.gameObject, "LeftName");
+		top.rightNameValue = Add<UILabel2>(top.gameObject, "RightName");
+		top.leftIcon = Add<UITexture>(top.gameObject, "LeftIcon");
+		top.rightIcon = Add<UITexture>(top.gameObject, "RightIcon");
+		top.liftLvImg = Many<UISprite>(top.gameObject, "LeftLv", 3);
+		top.rightLvImg = Many<UISprite>(top.gameObject, "RightLv", 3);
 
 		battle.mTopState = Template("TopState");
 		HeroTopState state = battle.mTopState.AddComponent<HeroTopState>();
-		state.mBuffsUI = Uis<UISprite>(battle.mTopState, "Buff", 3);
-		state.mNameUI = Ui<UILabel2>(battle.mTopState, "Name");
-		state.mHpUI = Ui<UISlider>(battle.mTopState, "Hp");
-		state.mAttType = Ui<UISprite>(battle.mTopState, "AttType");
-		state.mAngerPowerUI = Ui<UISlider>(battle.mTopState, "Anger");
-		state.mAngerPowerSprite = Ui<UISprite>(battle.mTopState, "AngerSprite");
+		state.mBuffsUI = Many<UISprite>(battle.mTopState, "Buff", 3);
+		state.mNameUI = Add<UILabel2>(battle.mTopState, "Name");
+		state.mHpUI = Add<UISlider>(battle.mTopState, "Hp");
+		state.mAttType = Add<UISprite>(battle.mTopState, "AttType");
+		state.mAngerPowerUI = Add<UISlider>(battle.mTopState, "Anger");
+		state.mAngerPowerSprite = Add<UISprite>(battle.mTopState, "AngerSprite");
 		battle.mSayText = Template("BattleSay");
 		SayHill say = battle.mSayText.AddComponent<SayHill>();
-		say.sayText = Ui<UILabel>(battle.mSayText, "Say");
+		say.sayText = Add<UILabel>(battle.mSayText, "Say");
 		say.background = Child(battle.mSayText, "Background").transform;
 		battle.mDamageObj = Template("Damage");
 		return scene;
@@ -459,59 +417,59 @@ public class CombatTests : GameStart
 		GameObject root = Resources.Load<GameObject>("GUI/BattleResult/prefab/uiRoot");
 		BattleResultUI ui = root.AddComponent<BattleResultUI>();
 		ui.mLeftButton = Child(root, "Left");
-		ui.mRoleImg = Ui<UITexture>(root, "Role");
+		ui.mRoleImg = Add<UITexture>(root, "Role");
 		ui.mExtraButton = Child(root, "Extra");
 		ui.mExtraButton.SetActive(false);
-		ui.mExtraButtonImg = Ui<UISprite>(ui.mExtraButton, "Img");
+		ui.mExtraButtonImg = Add<UISprite>(ui.mExtraButton, "Img");
 
-		BattleNormal normal = Ui<BattleNormal>(root, "Normal");
+		BattleNormal normal = Add<BattleNormal>(root, "Normal");
 		normal.star = new GameObject[0];
 		normal.mWinObj = Child(normal.gameObject, "Win");
 		normal.mLoseObj = Child(normal.gameObject, "Lose");
-		normal.mFlagSprite = Ui<UISprite>(normal.gameObject, "Flag");
+		normal.mFlagSprite = Add<UISprite>(normal.gameObject, "Flag");
 		normal.panel = new[] { Child(normal.gameObject, "Items"), Template("ResultItem"), Child(normal.gameObject, "Numbers"), Template("ResultNumber") };
 		normal.panel[0].AddComponent<UIGrid>();
 		normal.panel[2].AddComponent<UIGrid>();
 		foreach (string part in new[] { "heroMask", "itemBg" })
 		{
-			Ui<UISprite>(normal.panel[1], part);
+			Add<UISprite>(normal.panel[1], part);
 		}
-		Ui<UITexture>(normal.panel[1], "item");
-		Ui<UILabel2>(normal.panel[1], "itemName");
-		Ui<UILabel2>(normal.panel[1], "itemType");
-		Ui<UISprite>(normal.panel[3], "exp");
-		Ui<UILabel2>(normal.panel[3], "exp_text");
+		Add<UITexture>(normal.panel[1], "item");
+		Add<UILabel2>(normal.panel[1], "itemName");
+		Add<UILabel2>(normal.panel[1], "itemType");
+		Add<UISprite>(normal.panel[3], "exp");
+		Add<UILabel2>(normal.panel[3], "exp_text");
 
-		BattlePlunder plunder = Ui<BattlePlunder>(root, "Plunder");
+		BattlePlunder plunder = Add<BattlePlunder>(root, "Plunder");
 
-		BattleKicks kicks = Ui<BattleKicks>(root, "Kicks");
+		BattleKicks kicks = Add<BattleKicks>(root, "Kicks");
 		kicks.star = new GameObject[0];
 		kicks.mWinObj = Child(kicks.gameObject, "Win");
 		kicks.mLoseObj = Child(kicks.gameObject, "Lose");
-		kicks.mFlagSprite = Ui<UISprite>(kicks.gameObject, "Flag");
-		kicks.mMiniFlagSprite = Ui<UISprite>(kicks.gameObject, "MiniFlag");
-		kicks.m_win_AddExp = Ui<UILabel2>(kicks.mWinObj, "Exp");
-		kicks.m_win_AddStone = Ui<UILabel2>(kicks.mWinObj, "Stone");
-		kicks.m_lose_AddExp = Ui<UILabel2>(kicks.mLoseObj, "Exp");
-		kicks.m_lose_Stone = Ui<UILabel2>(kicks.mLoseObj, "Stone");
+		kicks.mFlagSprite = Add<UISprite>(kicks.gameObject, "Flag");
+		kicks.mMiniFlagSprite = Add<UISprite>(kicks.gameObject, "MiniFlag");
+		kicks.m_win_AddExp = Add<UILabel2>(kicks.mWinObj, "Exp");
+		kicks.m_win_AddStone = Add<UILabel2>(kicks.mWinObj, "Stone");
+		kicks.m_lose_AddExp = Add<UILabel2>(kicks.mLoseObj, "Exp");
+		kicks.m_lose_Stone = Add<UILabel2>(kicks.mLoseObj, "Stone");
 		kicks.mItemObj = Child(kicks.mWinObj, "Item");
-		kicks.mItemName = Ui<UILabel2>(kicks.mItemObj, "Name");
-		kicks.mLabelInfo = Ui<UILabel2>(kicks.gameObject, "Info");
+		kicks.mItemName = Add<UILabel2>(kicks.mItemObj, "Name");
+		kicks.mLabelInfo = Add<UILabel2>(kicks.gameObject, "Info");
 
-		BattleSolicit solicit = Ui<BattleSolicit>(root, "Solicit");
+		BattleSolicit solicit = Add<BattleSolicit>(root, "Solicit");
 		solicit.star = new GameObject[0];
-		solicit.mFlagSprite = Ui<UISprite>(solicit.gameObject, "Flag");
-		solicit.mBefore = Ui<UILabel2>(solicit.gameObject, "Before");
-		solicit.mName = Ui<UILabel2>(solicit.gameObject, "Name");
-		solicit.mEnd = Ui<UILabel2>(solicit.gameObject, "End");
+		solicit.mFlagSprite = Add<UISprite>(solicit.gameObject, "Flag");
+		solicit.mBefore = Add<UILabel2>(solicit.gameObject, "Before");
+		solicit.mName = Add<UILabel2>(solicit.gameObject, "Name");
+		solicit.mEnd = Add<UILabel2>(solicit.gameObject, "End");
 
-		BattleJianShi duel = Ui<BattleJianShi>(root, "Duel");
+		BattleJianShi duel = Add<BattleJianShi>(root, "Duel");
 		duel.star = new GameObject[0];
 		duel.panel = Children(duel.gameObject, "Panel", 3);
-		duel.winJf = Ui<UILabel2>(duel.gameObject, "WinScore");
-		duel.winLsJf = Ui<UILabel2>(duel.gameObject, "StreakScore");
-		duel.lostNum = Ui<UILabel2>(duel.gameObject, "LostNum");
-		duel.mFlagSprite = Ui<UISprite>(duel.gameObject, "Flag");
+		duel.winJf = Add<UILabel2>(duel.gameObject, "WinScore");
+		duel.winLsJf = Add<UILabel2>(duel.gameObject, "StreakScore");
+		duel.lostNum = Add<UILabel2>(duel.gameObject, "LostNum");
+		duel.mFlagSprite = Add<UISprite>(duel.gameObject, "Flag");
 
 		ui.mContents = new BattleBase[] { normal, plunder, kicks, solicit, duel };
 		return root;
@@ -526,7 +484,7 @@ public class CombatTests : GameStart
 		GameObject scene = Template("zj");
 		FlyMange intro = scene.AddComponent<FlyMange>();
 		scene.AddComponent<warStart>();
-		FlyUI[] flights = Uis<FlyUI>(scene, "Fly", 4);
+		FlyUI[] flights = Many<FlyUI>(scene, "Fly", 4);
 		foreach (FlyUI fly in flights)
 		{
 			fly.state = intro;
@@ -639,19 +597,6 @@ public class CombatTests : GameStart
 	#region Job 30: elite dungeon
 
 	/// <summary>
-	/// The message pop-up (GameData.ShowMsgPanel of a common message) with its text label.
-	/// </summary>
-	static GameObject BuildMessagePanel()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
-		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
-		GlobalPopWinManager text = Ui<GlobalPopWinManager>(root, "Common");
-		text.labText = Ui<UILabel2>(text.gameObject, "Text");
-		panel.managers = new[] { text.gameObject };
-		return root;
-	}
-
-	/// <summary>
 	/// The elite dungeon (BtnType pve): the region cards, the four passes of a region and the
 	/// pass's details and buttons.
 	/// </summary>
@@ -663,37 +608,37 @@ public class CombatTests : GameStart
 		manage.ui = ui;
 		ui.mContent = Children(root, "Content", 2);
 		ui.mRealShowObj = Children(root, "RealShow", 2);
-		ui.mUIGrid = Ui<UIGrid>(Child(ui.mContent[0], "Cities"), "Grid");
+		ui.mUIGrid = Add<UIGrid>(Child(ui.mContent[0], "Cities"), "Grid");
 		ui.mBackcopyCard = Template("CityCard");
 		BackcopyCityItem card = ui.mBackcopyCard.AddComponent<BackcopyCityItem>();
-		card.mName = Ui<UILabel2>(ui.mBackcopyCard, "Name");
+		card.mName = Add<UILabel2>(ui.mBackcopyCard, "Name");
 		card.mLockObj = Child(ui.mBackcopyCard, "Lock");
 		card.mUnLockObj = Child(ui.mBackcopyCard, "Unlock");
 		card.mSelectObj = Child(ui.mBackcopyCard, "Select");
 		card.mPassObj = Child(ui.mBackcopyCard, "Pass");
-		ui.mCityChildClickItems = Uis<BackcopyCityChildClickItem>(ui.mContent[0], "Pass", 4);
+		ui.mCityChildClickItems = Many<BackcopyCityChildClickItem>(ui.mContent[0], "Pass", 4);
 		foreach (BackcopyCityChildClickItem pass in ui.mCityChildClickItems)
 		{
 			pass.mSelectObj = Child(pass.gameObject, "Select");
 			pass.mPassObj = Child(pass.gameObject, "Passed");
 			pass.mUnlockObj = Child(pass.gameObject, "Unlock");
 			pass.mLockObj = Child(pass.gameObject, "Lock");
-			pass.mTextObj = Ui<UILabel2>(pass.gameObject, "Name");
-			pass.mUnlockText = Ui<UILabel2>(pass.gameObject, "Progress");
+			pass.mTextObj = Add<UILabel2>(pass.gameObject, "Name");
+			pass.mUnlockText = Add<UILabel2>(pass.gameObject, "Progress");
 		}
-		ui.mBackcopyItems = Uis<BackcopyItem>(ui.mContent[1], "Enemy", 5);
-		ui.mMoneyText = Ui<UILabel2>(root, "Money");
+		ui.mBackcopyItems = Many<BackcopyItem>(ui.mContent[1], "Enemy", 5);
+		ui.mMoneyText = Add<UILabel2>(root, "Money");
 		ui.mMoneyImg = Child(root, "MoneyImg");
-		ui.mCDText = Ui<UILabel2>(root, "CD");
+		ui.mCDText = Add<UILabel2>(root, "CD");
 		ui.mCDImg = Child(root, "CDImg");
-		ui.mBossText = Ui<UILabel>(root, "BossText");
+		ui.mBossText = Add<UILabel>(root, "BossText");
 		ui.mResetBt = Child(root, "Reset");
 		ui.mEnterBt = Child(root, "Enter");
-		ui.mTitleLevel = Ui<UILabel2>(root, "TitleLevel");
-		ui.mTitleTexture = Ui<UITexture>(root, "TitleImg");
-		ui.mContent2TitleTexture = Ui<UITexture>(ui.mContent[1], "TitleImg");
-		ui.mTitleInfo = Ui<UILabel2>(root, "TitleInfo");
-		ui.mTitleItem = Ui<UILabel2>(root, "TitleItem");
+		ui.mTitleLevel = Add<UILabel2>(root, "TitleLevel");
+		ui.mTitleTexture = Add<UITexture>(root, "TitleImg");
+		ui.mContent2TitleTexture = Add<UITexture>(ui.mContent[1], "TitleImg");
+		ui.mTitleInfo = Add<UILabel2>(root, "TitleInfo");
+		ui.mTitleItem = Add<UILabel2>(root, "TitleItem");
 		ui.mTitleItemImg = Child(root, "TitleItemImg");
 		ui.mLeftArrow = Child(root, "LeftArrow");
 		ui.mRightArrow = Child(root, "RightArrow");
@@ -711,11 +656,11 @@ public class CombatTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinPass");
 		BattleBox box = root.AddComponent<BattleBox>();
-		box.mBoxFreeName = Ui<UILabel2>(root, "FreeName");
-		box.mBoxName = Ui<UILabel2>(root, "Name");
-		box.mBeforeMoney = Ui<UILabel2>(root, "Before");
-		box.mNowMoney = Ui<UILabel2>(root, "Now");
-		box.mItemIcon = Ui<UITexture>(root, "Icon");
+		box.mBoxFreeName = Add<UILabel2>(root, "FreeName");
+		box.mBoxName = Add<UILabel2>(root, "Name");
+		box.mBeforeMoney = Add<UILabel2>(root, "Before");
+		box.mNowMoney = Add<UILabel2>(root, "Now");
+		box.mItemIcon = Add<UITexture>(root, "Icon");
 		return root;
 	}
 
@@ -724,7 +669,6 @@ public class CombatTests : GameStart
 	{
 		MainUI main = Manor("elite", "Elite");
 		Resources.Prefabs["GUI/Backcopy/prefab/Backcopy"] = BuildBackcopy();
-		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessagePanel();
 		Resources.Prefabs["GUI/PopPanel/prefab/popWinPass"] = BuildEliteChest();
 		main.showAtivity();
 		BackcopyUI ui = null;
@@ -782,9 +726,9 @@ public class CombatTests : GameStart
 		}
 		start.panel = Children(start.gameObject, "Part", 7);
 		start.panel[2] = fights.gameObject;
-		start.Text = Uis<UILabel2>(start.gameObject, "Text", 5);
-		fights.text = Uis<UILabel2>(fights.gameObject, "Text", 12);
-		fights.LvImg = Uis<UISprite>(fights.gameObject, "Wave", 3);
+		start.Text = Many<UILabel2>(start.gameObject, "Text", 5);
+		fights.text = Many<UILabel2>(fights.gameObject, "Text", 12);
+		fights.LvImg = Many<UISprite>(fights.gameObject, "Wave", 3);
 		return root;
 	}
 
@@ -793,8 +737,8 @@ public class CombatTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ZXLingJiang1");
 		ZJLingJangInfo reward = root.AddComponent<ZJLingJangInfo>();
-		reward.labText = Uis<UILabel2>(root, "Text", 6);
-		reward.texture = Ui<UITexture>(root, "Stone");
+		reward.labText = Many<UILabel2>(root, "Text", 6);
+		reward.texture = Add<UITexture>(root, "Stone");
 		return root;
 	}
 
@@ -803,12 +747,12 @@ public class CombatTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ZXJiaCheng");
 		ZhanDouLiInfo buffs = root.AddComponent<ZhanDouLiInfo>();
-		buffs.labText = Uis<UILabel2>(root, "Text", 11);
+		buffs.labText = Many<UILabel2>(root, "Text", 11);
 		buffs.button = Children(root, "Buff", 3);
 		foreach (GameObject button in buffs.button)
 		{
 			button.AddComponent<UIImageButton>();
-			Ui<UISprite>(button, "Sprite");
+			Add<UISprite>(button, "Sprite");
 		}
 		return root;
 	}
@@ -871,7 +815,7 @@ public class CombatTests : GameStart
 		dig.labText = new UILabel2[10];
 		for (int i = 0; i < dig.labText.Length; i++)
 		{
-			dig.labText[i] = Ui<UILabel2>(Child(root, "Hoe" + i), "Count");
+			dig.labText[i] = Add<UILabel2>(Child(root, "Hoe" + i), "Count");
 		}
 		dig.objTemp = Children(root, "State", 12);
 		foreach (int tip in new[] { 3, 7, 11 })
@@ -881,8 +825,8 @@ public class CombatTests : GameStart
 		dig.msgPanel = new GameObject[4];
 		dig.msgPanel[3] = Template("DigBoss");
 		BossBattleInfo boss = dig.msgPanel[3].AddComponent<BossBattleInfo>();
-		boss.name = Ui<UILabel2>(dig.msgPanel[3], "Name");
-		boss.labContent = Ui<UILabel>(dig.msgPanel[3], "Content");
+		boss.name = Add<UILabel2>(dig.msgPanel[3], "Name");
+		boss.labContent = Add<UILabel>(dig.msgPanel[3], "Content");
 		return root;
 	}
 
@@ -936,14 +880,14 @@ public class CombatTests : GameStart
 	{
 		GameObject scene = Template("TiGuan");
 		TiGuanManager halls = scene.AddComponent<TiGuanManager>();
-		halls.labTxt = Uis<UILabel2>(scene, "Text", 8);
+		halls.labTxt = Many<UILabel2>(scene, "Text", 8);
 		GameObject grid = Child(scene, "Rivals");
 		grid.AddComponent<UIPanel>();
 		grid.AddComponent<UIGrid>();
 		GameObject card = Template("RivalCard");
 		TGRoleItem item = card.AddComponent<TGRoleItem>();
-		item.labTxt = Uis<UILabel2>(card, "Text", 3);
-		item.texture = Ui<UITexture>(card, "Head");
+		item.labTxt = Many<UILabel2>(card, "Text", 3);
+		item.texture = Add<UITexture>(card, "Head");
 		item.levelImg = Levels(card, "Level", 1)[0];
 		halls.panel = new[] { grid, card };
 		return scene;
@@ -993,30 +937,20 @@ public class CombatTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/MenKe/prefab/MenKe");
 		MenKeManager screen = root.AddComponent<MenKeManager>();
-		screen.labTxt = Uis<UILabel2>(root, "Text", 11);
+		screen.labTxt = Many<UILabel2>(root, "Text", 11);
 		screen.btnTemp = Children(root, "Button", 10);
-		screen.menkePanel = Uis<MenKeItem>(root, "Place", 4);
+		screen.menkePanel = Many<MenKeItem>(root, "Place", 4);
 		foreach (MenKeItem place in screen.menkePanel)
 		{
 			place.manager = screen;
 			place.panel = Children(place.gameObject, "Part", 7);
-			place.labZG = Ui<UILabel2>(place.gameObject, "Master");
-			place.texture = Uis<UITexture>(place.gameObject, "Head", 2);
-			place.labMenke = Uis<UILabel2>(place.gameObject, "Name", 2);
-			place.labNotice = Uis<UILabel2>(place.gameObject, "Notice", 2);
-			place.labText = Uis<UILabel2>(place.gameObject, "Text", 4);
+			place.labZG = Add<UILabel2>(place.gameObject, "Master");
+			place.texture = Many<UITexture>(place.gameObject, "Head", 2);
+			place.labMenke = Many<UILabel2>(place.gameObject, "Name", 2);
+			place.labNotice = Many<UILabel2>(place.gameObject, "Notice", 2);
+			place.labText = Many<UILabel2>(place.gameObject, "Text", 4);
 			place.levelImg = Levels(place.gameObject, "Level", 2);
 		}
-		return root;
-	}
-
-	/// <summary>The pay prompt (popWinNotePay) before yuanbao are spent.</summary>
-	static GameObject BuildPayPrompt()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
-		GamePayNoteUI prompt = root.AddComponent<GamePayNoteUI>();
-		prompt.mShowString = Ui<UILabel>(root, "Text");
-		prompt.mNeverNote = Ui<UISprite>(root, "NeverNote");
 		return root;
 	}
 
@@ -1031,7 +965,6 @@ public class CombatTests : GameStart
 		Send("{\"c\":501005,\"id\":\"" + servant + "\"}");
 		Manor("lord", "Lord");
 		Resources.Prefabs["GUI/MenKe/prefab/MenKe"] = BuildRetainers();
-		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayPrompt();
 		PressBuildingButton(BtnType.menKe);
 		MenKeManager screen = null;
 		Assert.True(Run(() => (screen = Object.FindObjectOfType<MenKeManager>()) != null && screen.menkePanel[1].role != null), "no retainer shown");
@@ -1078,19 +1011,19 @@ public class CombatTests : GameStart
 	/// <summary>A rival's card: name, level, power digits and six hero places.</summary>
 	static DuelItem BuildDuelCard(GameObject parent, string name)
 	{
-		DuelItem card = Ui<DuelItem>(parent, name);
+		DuelItem card = Add<DuelItem>(parent, name);
 		GameObject go = card.gameObject;
-		card.labText = Uis<UILabel>(go, "Text", 2);
-		card.texture = Ui<UITexture>(go, "Head");
-		card.zdl = Uis<UISprite>(go, "Power", 6);
-		card.heroIcon = Uis<UITexture>(go, "HeroIcon", 6);
-		card.typeBg = Uis<UISprite>(go, "HeroBg", 6);
-		card.heroName = Uis<UILabel>(go, "HeroName", 6);
+		card.labText = Many<UILabel>(go, "Text", 2);
+		card.texture = Add<UITexture>(go, "Head");
+		card.zdl = Many<UISprite>(go, "Power", 6);
+		card.heroIcon = Many<UITexture>(go, "HeroIcon", 6);
+		card.typeBg = Many<UISprite>(go, "HeroBg", 6);
+		card.heroName = Many<UILabel>(go, "HeroName", 6);
 		card.type = Children(go, "HeroType", 6);
-		card.attType = Uis<UISprite>(go, "AttType", 6);
-		card.xkType = Uis<UISprite>(go, "XkType", 6);
-		card.xinxin = Uis<UISprite>(go, "Star", 6);
-		card.xinNum = Uis<UILabel>(go, "StarNum", 6);
+		card.attType = Many<UISprite>(go, "AttType", 6);
+		card.xkType = Many<UISprite>(go, "XkType", 6);
+		card.xinxin = Many<UISprite>(go, "Star", 6);
+		card.xinNum = Many<UILabel>(go, "StarNum", 6);
 		card.leveImg = Levels(go, "HeroLevel", 6);
 		return card;
 	}
@@ -1105,9 +1038,9 @@ public class CombatTests : GameStart
 		duel.panel = Children(root, "Panel", 1);
 		duel.panel[0].SetActive(false);
 		duel.tokenPanel = Children(root, "Token", 3);
-		duel.labTxt = Ui<UILabel2>(root, "Streak");
-		duel.firstItem = Ui<PaiHangInfo>(root, "First");
-		duel.RewardText = Ui<UISprite>(root, "RewardText");
+		duel.labTxt = Add<UILabel2>(root, "Streak");
+		duel.firstItem = Add<PaiHangInfo>(root, "First");
+		duel.RewardText = Add<UISprite>(root, "RewardText");
 		return root;
 	}
 
@@ -1120,12 +1053,12 @@ public class CombatTests : GameStart
 		GameObject root = Resources.Load<GameObject>("GUI/DuelSelect/prefab/DuelSelect");
 		DuelManager select = root.AddComponent<DuelManager>();
 		select.duelItems = new[] { BuildDuelCard(root, "Rival0"), BuildDuelCard(root, "Rival1"), BuildDuelCard(root, "Rival2") };
-		select.sprite = Uis<UISprite>(root, "Sprite", 4);
-		select.labCount = Ui<UILabel>(root, "Count");
-		select.labNumber = Ui<UILabel>(root, "Price");
+		select.sprite = Many<UISprite>(root, "Sprite", 4);
+		select.labCount = Add<UILabel>(root, "Count");
+		select.labNumber = Add<UILabel>(root, "Price");
 		select.objTemp = Children(root, "Part", 6);
-		select.icoTemp = Ui<UISprite>(root, "PriceIcon");
-		select.duelBtnTitle = Ui<UISprite>(root, "DuelTitle");
+		select.icoTemp = Add<UISprite>(root, "PriceIcon");
+		select.duelBtnTitle = Add<UISprite>(root, "DuelTitle");
 		return root;
 	}
 
@@ -1135,8 +1068,8 @@ public class CombatTests : GameStart
 		GameObject root = Resources.Load<GameObject>("GUI/MainUI/Panel(决斗结果)");
 		DuelResult result = root.AddComponent<DuelResult>();
 		result.duelItem = BuildDuelCard(root, "Rival");
-		result.sprite = Uis<UISprite>(root, "Streak", 4);
-		result.labText = Ui<UILabel>(root, "Text");
+		result.sprite = Many<UISprite>(root, "Streak", 4);
+		result.labText = Add<UILabel>(root, "Text");
 		result.panel = Children(root, "Panel", 4);
 		return root;
 	}

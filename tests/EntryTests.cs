@@ -38,8 +38,7 @@ public class EntryTests : GameStart
 	[Fact]
 	public void ANewAccountCreatesARoleInXuanrenAndReachesTheFirstGate()
 	{
-		Send("{\"c\":100001,\"accountId\":\"elder\"}");
-		Send("{\"c\":100005,\"select\":\"2,0\",\"name\":\"Taken\",\"resName\":\"10010\"}");
+		MakeRole("elder", "Taken");
 		LoginAndReach("fresh", "xuanren");
 		WatchExceptions();
 		Resources.Prefabs["GUI/WarData/prefab/uiRoot"] = BuildWarUI();
@@ -172,16 +171,8 @@ public class EntryTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/panelSettings");
 		GameSettingUI ui = root.AddComponent<GameSettingUI>();
-		ui.mCheckBoxSprite = new UISprite[4];
-		for (int i = 0; i < ui.mCheckBoxSprite.Length; i++)
-		{
-			ui.mCheckBoxSprite[i] = Child(root, "Check" + i).AddComponent<UISprite>();
-		}
-		ui.mCheckQualityLevelSprite = new UISprite[3];
-		for (int i = 0; i < ui.mCheckQualityLevelSprite.Length; i++)
-		{
-			ui.mCheckQualityLevelSprite[i] = Child(root, "Quality" + i).AddComponent<UISprite>();
-		}
+		ui.mCheckBoxSprite = Many<UISprite>(root, "Check", 4);
+		ui.mCheckQualityLevelSprite = Many<UISprite>(root, "Quality", 3);
 		return root;
 	}
 
@@ -215,15 +206,7 @@ public class EntryTests : GameStart
 		Assert.Equal("This is the world. Your manor waits for you: head back to it.", guide.labText[0].text);
 		guide.NextStep();
 		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"));
-		GameObject manor = new GameObject("MainUI");
-		manor.SetActive(false);
-		main = manor.AddComponent<MainUI>();
-		main.NewBox = Child(manor, "NewBox");
-		Child(main.NewBox, "newText").AddComponent<UISprite>();
-		main.giftNewBox = Child(manor, "giftNewBox");
-		main.emailNote = Child(manor, "emailNote");
-		main.MainUIBtns = Child(manor, "MainUIBtns");
-		manor.SetActive(true);
+		main = BuildMainUI();
 		Assert.True(Run(() => GameData.IdtPanel != null));
 		guide = GameData.IdtPanel.GetComponent<IdtManager>();
 		Assert.Equal("Build up your manor, then ride out into the world.", guide.labText[0].text);

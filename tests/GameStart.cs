@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -75,14 +76,33 @@ public class GameStart : IDisposable
 		}
 	}
 
-	/// <summary>Makes account a role named name over the wire, then starts the game into the manor with the scene's MainUI.</summary>
-	protected MainUI EnterManor(string account, string name)
+	/// <summary>Makes account a role named name over the wire (it is then the account that logged in last).</summary>
+	protected void MakeRole(string account, string name)
 	{
 		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
 		Send("{\"c\":100005,\"select\":\"2,0\",\"name\":\"" + name + "\",\"resName\":\"10010\"}");
+	}
+
+	/// <summary>The role of account as the server stand-in keeps it.</summary>
+	protected GameCommands.RoleInfo Role(string account)
+	{
+		return server.Commands.RoleOf(account);
+	}
+
+	/// <summary>
+	/// Makes account a role named name over the wire, then starts the game into the manor with the
+	/// scene's MainUI and the common pop-ups of PopPanel.
+	/// </summary>
+	protected MainUI EnterManor(string account, string name)
+	{
+		MakeRole(account, name);
 		LoginAndReach(account, "shanZhuang");
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessagePanel();
+		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayNote();
+		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = BuildRechargePopup();
+		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = BuildNotices();
 		MainUI main = BuildMainUI();
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<RoleItemUI>() != null && UnityEngine.Object.FindObjectOfType<NavLoading>() == null), "the manor never settled");
 		Settle();
@@ -121,11 +141,7 @@ public class GameStart : IDisposable
 			ui.vipSprite[i] = Child(root, "vip" + i).AddComponent<UISprite>();
 		}
 		ui.butSprite = Child(root, "but").AddComponent<UISprite>();
-		ui.labText = new UILabel[8];
-		for (int i = 0; i < ui.labText.Length; i++)
-		{
-			ui.labText[i] = Child(root, "lab" + i).AddComponent<UILabel>();
-		}
+		ui.labText = Many<UILabel>(root, "lab", 8);
 		ui.levelImg = Child(root, "level").AddComponent<LevelImgManager>();
 		ui.levelImg.LvImg = new UISprite[] { Child(root, "lv0").AddComponent<UISprite>(), Child(root, "lv1").AddComponent<UISprite>(), Child(root, "lv2").AddComponent<UISprite>() };
 		ui.mPPBtn = Child(root, "pp");
@@ -163,11 +179,7 @@ public class GameStart : IDisposable
 		IdtManager guide = root.AddComponent<IdtManager>();
 		guide.labText = new[] { Child(root, "Text").AddComponent<UILabel>() };
 		guide.obj = new[] { Child(root, "Orbit"), Child(root, "Arrows"), Child(root, "Box") };
-		guide.backPanel = new UISprite[4];
-		for (int i = 0; i < guide.backPanel.Length; i++)
-		{
-			guide.backPanel[i] = Child(root, "Back" + i).AddComponent<UISprite>();
-		}
+		guide.backPanel = Many<UISprite>(root, "Back", 4);
 		guide.arrowsPic = guide.obj[1].AddComponent<ArrowsItem>();
 		guide.arrowsPic.obj = Child(guide.obj[1], "Arrow");
 		guide.arrowsPic.sprite = guide.arrowsPic.obj.AddComponent<UISprite>();
@@ -180,6 +192,75 @@ public class GameStart : IDisposable
 		AnnoManager anno = root.AddComponent<AnnoManager>();
 		anno.grid = Child(root, "grid").transform;
 		anno.contentTemp = Child(root, "content");
+		return root;
+	}
+
+	/// <summary>The hero details (HeroSkillItemInfo) of a hero screen: stats, the two skills, the traits list.</summary>
+	protected static HeroSkillItemInfo SkillInfo(GameObject parent)
+	{
+		HeroSkillItemInfo info = Add<HeroSkillItemInfo>(parent, "skills");
+		GameObject skills = info.gameObject;
+		info.heroText = Many<UILabel>(skills, "text", 5);
+		info.skillIcon1 = Add<UITexture>(skills, "icon1");
+		info.skillIcon2 = Add<UITexture>(skills, "icon2");
+		info.skillLevel1 = Add<UILabel2>(skills, "level1");
+		info.skillLevel2 = Add<UILabel2>(skills, "level2");
+		info.skillName1 = Add<UILabel2>(skills, "name1");
+		info.skillName2 = Add<UILabel2>(skills, "name2");
+		info.skillText1 = Add<UILabel>(skills, "readme1");
+		info.skillText2 = Add<UILabel>(skills, "readme2");
+		info.panel = new GameObject[0];
+		info.downBtn = new GameObject[0];
+		info.txPanel = new[] { Child(skills, "traits") };
+		return info;
+	}
+
+	/// <summary>The common message pop-up (MsgPanel1, GameData.ShowMsgPanel of a common message): its first manager shows the text.</summary>
+	static GameObject BuildMessagePanel()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
+		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
+		GlobalPopWinManager common = Add<GlobalPopWinManager>(root, "common");
+		common.labText = Add<UILabel2>(common.gameObject, "text");
+		common.panel = Child(common.gameObject, "panel");
+		panel.managers = new[] { common.gameObject };
+		return root;
+	}
+
+	/// <summary>The pay note (popWinNotePay) asked before yuanbao are spent.</summary>
+	static GameObject BuildPayNote()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
+		GamePayNoteUI note = root.AddComponent<GamePayNoteUI>();
+		note.mShowString = Add<UILabel>(root, "text");
+		note.mNeverNote = Add<UISprite>(root, "never");
+		return root;
+	}
+
+	/// <summary>
+	/// The recharge pop-up (ChongZhiPoint) of a yuanbao or pay message, with its FirsCongzhiManager:
+	/// the text, the pay panels, the grid of the text's letters and the content it hides.
+	/// </summary>
+	static GameObject BuildRechargePopup()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
+		FirsCongzhiManager popup = root.AddComponent<FirsCongzhiManager>();
+		popup.labText = Add<UILabel2>(root, "text");
+		popup.payPanel = Children(root, "pay", 5);
+		popup.panel = Child(root, "panel");
+		popup.panel.AddComponent<UIGrid>();
+		popup.manager = Child(root, "manager");
+		return root;
+	}
+
+	/// <summary>The floating notices' strip (GlobalSmallTopWin, message type 7) and its notice row.</summary>
+	static GameObject BuildNotices()
+	{
+		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
+		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWinItem");
+		notice.AddComponent<UIPanel>();
+		notice.AddComponent<MsgItemInfo>().labText = Add<UILabel2>(notice, "text");
+		root.AddComponent<GlobalSmallTopWinManager>().mMsgObject = notice;
 		return root;
 	}
 
@@ -209,5 +290,78 @@ public class GameStart : IDisposable
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
 		return go;
+	}
+
+	/// <summary>A child of parent named name, holding a new component T.</summary>
+	protected static T Add<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	/// <summary>count children of parent named name0, name1, ..., each holding a new component T.</summary>
+	protected static T[] Many<T>(GameObject parent, string name, int count) where T : Component
+	{
+		T[] all = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			all[i] = Add<T>(parent, name + i);
+		}
+		return all;
+	}
+
+	/// <summary>count children of parent named name0, name1, ...</summary>
+	protected static GameObject[] Children(GameObject parent, string name, int count)
+	{
+		GameObject[] all = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			all[i] = Child(parent, name + i);
+		}
+		return all;
+	}
+
+	/// <summary>A prefab root loaded from path and registered there, for the game to load.</summary>
+	protected static GameObject Prefab(string path)
+	{
+		GameObject root = Resources.Load<GameObject>(path);
+		Resources.Prefabs[path] = root;
+		return root;
+	}
+
+	/// <summary>Makes button's press (NGUI's OnClick) call functionName on target.</summary>
+	protected static void Button(GameObject button, GameObject target, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+	}
+
+	/// <summary>A button child of parent named name whose press calls functionName on target.</summary>
+	protected static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
+	{
+		GameObject go = Child(parent, name);
+		Button(go, target, functionName);
+		return go;
+	}
+
+	/// <summary>A building's function button for the screen of type, as SZBuildingManager.CreateButton wires it.</summary>
+	protected static GameObject BuildingButton(BtnType type)
+	{
+		GameObject go = new GameObject("Button" + (int)type);
+		go.AddComponent<BtnTypeManager>().info = GameData.btnTypeData[((int)type).ToString()];
+		go.AddComponent<UIButtonMessage>().functionName = "OpenPrefab";
+		return go;
+	}
+
+	/// <summary>Presses a building's button for the screen of type, as the manor's building panel holds it.</summary>
+	protected static void PressBuildingButton(BtnType type)
+	{
+		BuildingButton(type).GetComponent<BtnTypeManager>().OpenPrefab();
+	}
+
+	/// <summary>The whole number that o holds at key.</summary>
+	protected static int Number(JsonObject o, string key)
+	{
+		return int.Parse(o[key].ToString());
 	}
 }

@@ -27,7 +27,6 @@ public class HeroTests : GameStart
 	{
 		Enter();
 		Resources.Prefabs["GUI/JoinFight/prefab/UIPanel016"] = BuildRoster();
-		RegisterPopUps();
 		ToolManager.OpenPrefabUI(BtnType.JoinFight);
 		ShowHeroData roster = null;
 		Assert.True(Run(() => (roster = Object.FindObjectOfType<ShowHeroData>()) != null && roster.szsx.text.Length > 0));
@@ -66,7 +65,6 @@ public class HeroTests : GameStart
 	{
 		Enter();
 		Resources.Prefabs["GUI/CG/prefab/UIPanel020"] = BuildFeeding();
-		RegisterPopUps();
 		ToolManager.OpenPrefabUI(BtnType.CG);
 		CGManager cg = null;
 		Assert.True(Run(() => (cg = Object.FindObjectOfType<CGManager>()) != null));
@@ -103,11 +101,7 @@ public class HeroTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/CG/prefab/UIPanel020");
 		CGManager ui = root.AddComponent<CGManager>();
-		ui.gameObj = new GameObject[10];
-		for (int i = 0; i < ui.gameObj.Length; i++)
-		{
-			ui.gameObj[i] = Child(root, "obj" + i);
-		}
+		ui.gameObj = Children(root, "obj", 10);
 		ui.gameObj[0].AddComponent<UIPanel>();
 		ui.gameObj[0].AddComponent<UIGrid>();
 		ui.gameObj[0].AddComponent<UIDraggablePanel>();
@@ -144,7 +138,6 @@ public class HeroTests : GameStart
 	public void TheLotterysPaidBookAndThreePicksAddHeroes()
 	{
 		Enter();
-		RegisterPopUps();
 		Resources.Prefabs["GUI/HeroLotteryEffect/prefab/main/HeroLotteryPanel"] = BuildLottery();
 		int yuanbao = GameData.role.yb;
 		HeroLotterySystem.getInstance().open(111001, 0);
@@ -178,9 +171,9 @@ public class HeroTests : GameStart
 		root.AddComponent<Animation>();
 		HeroLottery ui = root.AddComponent<HeroLottery>();
 		ui.mSender = root;
-		ui.mSelectNumUIObject = Objects(root, "pick", 3);
-		ui.mSelectNumUI = Objects(root, "left", 3);
-		ui.mSelectNumUI_Dis = Objects(root, "used", 3);
+		ui.mSelectNumUIObject = Children(root, "pick", 3);
+		ui.mSelectNumUI = Children(root, "left", 3);
+		ui.mSelectNumUI_Dis = Children(root, "used", 3);
 		ui.mBooks = new HeroBook[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -206,26 +199,15 @@ public class HeroTests : GameStart
 		ui.mContinueObj = Child(root, "continue");
 		ui.mEffectAnimation = Child(root, "effect");
 		ui.mEffectAnimation.AddComponent<Animation>();
-		ui.mSlotsEffect = Objects(root, "slotsEffect", 2);
+		ui.mSlotsEffect = Children(root, "slotsEffect", 2);
 		ui.meshRender = Child(root, "book").AddComponent<Renderer>();
 		return root;
-	}
-
-	static GameObject[] Objects(GameObject parent, string name, int n)
-	{
-		GameObject[] all = new GameObject[n];
-		for (int i = 0; i < n; i++)
-		{
-			all[i] = Child(parent, name + i);
-		}
-		return all;
 	}
 
 	[Fact]
 	public void HeroWantedDrawsFreeThenPaidThenConvertsAndTheSlotShowsItsCount()
 	{
 		Enter();
-		RegisterPopUps();
 		Resources.Prefabs["GUI/HeroWanted/prefab/uiRoot"] = BuildWanted();
 		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = BuildHeroShown();
 		int yuanbao = GameData.role.yb;
@@ -265,11 +247,11 @@ public class HeroTests : GameStart
 		ui.mShowPoint = Child(root, "point").AddComponent<UILabel2>();
 		ui.mShowHeroBagNum = Child(root, "bag").AddComponent<UILabel2>();
 		ui.mSwitchBtn = Many<SwitchButton>(root, "switch", 4);
-		ui.mMoneyShowObj = Objects(root, "money", 3);
+		ui.mMoneyShowObj = Children(root, "money", 3);
 		ui.mMoneyShowIcon = Many<UISprite>(root, "moneyIcon", 3);
 		ui.mMoneyShowText = Many<UILabel2>(root, "moneyText", 3);
 		ui.mCreditSlider = Many<UISlider>(root, "credit", 4);
-		ui.mFirstRefrushObj = Objects(root, "first", 2);
+		ui.mFirstRefrushObj = Children(root, "first", 2);
 		ui.mShowObject = Child(root, "show");
 		return root;
 	}
@@ -321,9 +303,9 @@ public class HeroTests : GameStart
 		ui.panel = new[] { Child(root, "grid"), Child(root, "card") };
 		ui.panel[0].AddComponent<UIGrid>();
 		ui.panel[0].AddComponent<UIDraggablePanel>();
-		ui.btn = Objects(root, "btn", 4);
+		ui.btn = Children(root, "btn", 4);
 		HunPoItem card = ui.panel[1].AddComponent<HunPoItem>();
-		card.cardState = Objects(ui.panel[1], "state", 5);
+		card.cardState = Children(ui.panel[1], "state", 5);
 		card.heroItem = Many<UILabel>(ui.panel[1], "lab", 6);
 		card.xinxin = Many<UISprite>(ui.panel[1], "star", 7);
 		card.HeroIcon = Child(ui.panel[1], "hero").AddComponent<DuelRewardGoodsItem>();
@@ -425,7 +407,7 @@ public class HeroTests : GameStart
 		hero.icon = Child(ui.heroPanel[1], "icon").AddComponent<UITexture>();
 		hero.sprite = Many<UISprite>(ui.heroPanel[1], "sprite", 7);
 		ui.heroPanel[1].SetActive(false);
-		ui.cwBut = Objects(root, "cw", 2);
+		ui.cwBut = Children(root, "cw", 2);
 		return root;
 	}
 
@@ -442,7 +424,6 @@ public class HeroTests : GameStart
 	public void ATalentUpgradesAndResets()
 	{
 		Enter();
-		RegisterPopUps();
 		Resources.Prefabs["Tools/Panel(绝学)"] = BuildTalents();
 		new GameObject("DownPanel").AddComponent<SZBuildingManager>().Practice();
 		JueXueMange ui = null;
@@ -496,8 +477,8 @@ public class HeroTests : GameStart
 		ui.seleteName = Child(root, "name").AddComponent<UILabel>();
 		ui.icon = Child(root, "icon").AddComponent<UITexture>();
 		ui.Flash = Child(root, "flash");
-		ui.befors = Objects(root, "tab", 3);
-		ui.seletes = Objects(root, "tabOn", 3);
+		ui.befors = Children(root, "tab", 3);
+		ui.seletes = Children(root, "tabOn", 3);
 		ui.jueXues = Many<JueXueItem>(root, "talent", 2);
 		foreach (JueXueItem item in ui.jueXues)
 		{
@@ -669,68 +650,11 @@ public class HeroTests : GameStart
 		return go;
 	}
 
-	/// <summary>The hero details: stats, the two skills, the traits list.</summary>
-	static HeroSkillItemInfo SkillInfo(GameObject parent)
-	{
-		HeroSkillItemInfo info = Child(parent, "skills").AddComponent<HeroSkillItemInfo>();
-		info.heroText = Many<UILabel>(info.gameObject, "text", 5);
-		info.skillIcon1 = Child(info.gameObject, "icon1").AddComponent<UITexture>();
-		info.skillIcon2 = Child(info.gameObject, "icon2").AddComponent<UITexture>();
-		info.skillLevel1 = Child(info.gameObject, "level1").AddComponent<UILabel2>();
-		info.skillLevel2 = Child(info.gameObject, "level2").AddComponent<UILabel2>();
-		info.skillName1 = Child(info.gameObject, "name1").AddComponent<UILabel2>();
-		info.skillName2 = Child(info.gameObject, "name2").AddComponent<UILabel2>();
-		info.skillText1 = Child(info.gameObject, "text1").AddComponent<UILabel>();
-		info.skillText2 = Child(info.gameObject, "text2").AddComponent<UILabel>();
-		info.panel = new GameObject[0];
-		info.downBtn = new GameObject[0];
-		info.txPanel = new[] { Child(info.gameObject, "traits") };
-		return info;
-	}
-
 	static LevelImgManager LevelImg(GameObject parent)
 	{
 		LevelImgManager level = Child(parent, "level").AddComponent<LevelImgManager>();
 		level.LvImg = Many<UISprite>(level.gameObject, "lv", 3);
 		return level;
-	}
-
-	static T[] Many<T>(GameObject parent, string name, int n) where T : Component
-	{
-		T[] all = new T[n];
-		for (int i = 0; i < n; i++)
-		{
-			all[i] = Child(parent, name + i).AddComponent<T>();
-		}
-		return all;
-	}
-
-	/// <summary>
-	/// The pop-ups of PopPanel the jobs show: the floating notice (message type 7), the yuanbao offer
-	/// (type 4) and the pay note.
-	/// </summary>
-	static void RegisterPopUps()
-	{
-		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
-		GlobalSmallTopWinManager notices = notice.AddComponent<GlobalSmallTopWinManager>();
-		notices.mMsgObject = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgItem");
-		notices.mMsgObject.AddComponent<UIPanel>();
-		MsgItemInfo item = notices.mMsgObject.AddComponent<MsgItemInfo>();
-		item.labText = Child(notices.mMsgObject, "text").AddComponent<UILabel2>();
-		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = notice;
-
-		GameObject offer = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
-		FirsCongzhiManager manager = offer.AddComponent<FirsCongzhiManager>();
-		manager.labText = Child(offer, "text").AddComponent<UILabel2>();
-		manager.payPanel = new[] { Child(offer, "pay") };
-		manager.manager = offer;
-		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = offer;
-
-		GameObject note = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
-		GamePayNoteUI pay = note.AddComponent<GamePayNoteUI>();
-		pay.mShowString = Child(note, "text").AddComponent<UILabel>();
-		pay.mNeverNote = Child(note, "never").AddComponent<UISprite>();
-		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = note;
 	}
 
 	/// <summary>The text of the last floating notice shown.</summary>

@@ -16,7 +16,6 @@ public class ItemTests : GameStart
 	{
 		Manor("bagman");
 		Resources.Prefabs["GUI/Backpack/prefab/backpack"] = BuildBackpack();
-		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = BuildPayPopup();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("bagman");
 		int gold = GameData.role.gd;
 		BackpackManager bag = Open<BackpackManager>(BtnType.Backpack);
@@ -89,7 +88,6 @@ public class ItemTests : GameStart
 	{
 		Manor("smith");
 		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
-		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("smith");
 		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
 		HeroEquiItem row = GearedHeroRow(strengthen.proObj[0], "smith");
@@ -148,7 +146,6 @@ public class ItemTests : GameStart
 	{
 		Manor("greedy");
 		Resources.Prefabs["GUI/Strengthen/prefab/strengthen"] = BuildStrengthen();
-		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
 		StrengthenManager strengthen = Open<StrengthenManager>(BtnType.strengthen);
 		Press(GearedHeroRow(strengthen.proObj[0], "greedy").goodsItem[0]);
 		Goods sword = GameData.SSGoods.Find(x => x.baseId == "1101101");
@@ -254,7 +251,6 @@ public class ItemTests : GameStart
 		Manor("reader");
 		Resources.Prefabs["GUI/Books/prefab/books"] = BuildBooks();
 		Resources.Prefabs["GUI/Books/prefab/compoundBooks/robBooks"] = BuildRob();
-		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessage();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("reader");
 		BooksPartManager.CurrSelectBookId = null;
 		NavLoading.NavToScene("CJG", false);
@@ -308,18 +304,10 @@ public class ItemTests : GameStart
 		base.Dispose();
 	}
 
-	static int Number(JsonObject o, string key)
-	{
-		return int.Parse(o[key].ToString());
-	}
-
 	/// <summary>Presses the button of BtnType type that a building's menu holds, and waits for its screen.</summary>
 	static T Open<T>(BtnType type) where T : Component
 	{
-		GameObject button = new GameObject("Button" + (int)type);
-		BtnTypeManager manager = button.AddComponent<BtnTypeManager>();
-		manager.info = GameData.btnTypeData[((int)type).ToString()];
-		manager.OpenPrefab();
+		PressBuildingButton(type);
 		T screen = null;
 		Assert.True(Run(() => (screen = UnityEngine.Object.FindObjectOfType<T>()) != null), typeof(T).Name + " never opened");
 		return screen;
@@ -340,33 +328,13 @@ public class ItemTests : GameStart
 		return cell;
 	}
 
-	static T[] Many<T>(GameObject parent, string name, int count) where T : Component
-	{
-		T[] all = new T[count];
-		for (int i = 0; i < count; i++)
-		{
-			all[i] = Child(parent, name + i).AddComponent<T>();
-		}
-		return all;
-	}
-
-	static GameObject[] Objects(GameObject parent, string name, int count)
-	{
-		GameObject[] all = new GameObject[count];
-		for (int i = 0; i < count; i++)
-		{
-			all[i] = Child(parent, name + i);
-		}
-		return all;
-	}
-
 	/// <summary>An item cell: icon, the five state marks (1 is the selection), its level or count label.</summary>
 	static GoodsItem Cell(GameObject parent, string name, ManagerBase manager, int goodsType)
 	{
 		GameObject go = Child(parent, name);
 		GoodsItem cell = go.AddComponent<GoodsItem>();
 		cell.mIcon = Child(go, "icon").AddComponent<UITexture>();
-		cell.GoodsObj = Objects(go, "mark", 5);
+		cell.GoodsObj = Children(go, "mark", 5);
 		cell.labText = new UILabel[] { Child(go, "level").AddComponent<UILabel>() };
 		cell.sprite = new UISprite[] { Child(go, "qual").AddComponent<UISprite>() };
 		cell.manager = manager;
@@ -432,7 +400,7 @@ public class ItemTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Equip/prefab/equip");
 		HeroEquiManager equip = root.AddComponent<HeroEquiManager>();
-		equip.proObj = Objects(root, "obj", 15);
+		equip.proObj = Children(root, "obj", 15);
 		equip.proObj[0] = Grid(root, "heroes");
 		equip.proObj[1] = Grid(root, "bag");
 		equip.proObj[8].AddComponent<UIGrid>();
@@ -455,8 +423,8 @@ public class ItemTests : GameStart
 		strengthen.labBookText = Many<UILabel>(root, "bookLab", 12);
 		strengthen.labText2 = Many<UILabel2>(root, "caption", 2);
 		strengthen.goods = Cell(root, "preview", null, 0);
-		strengthen.panel = Objects(root, "panel", 2);
-		strengthen.proObj = Objects(root, "obj", 9);
+		strengthen.panel = Children(root, "panel", 2);
+		strengthen.proObj = Children(root, "obj", 9);
 		strengthen.proObj[0] = Grid(root, "heroes");
 		strengthen.proObj[1] = Grid(root, "bag");
 		strengthen.proObj[7] = HeroRow(root, strengthen);
@@ -477,18 +445,6 @@ public class ItemTests : GameStart
 		wash.textUI = Many<UILabel>(root, "text", 9);
 		wash.panel = new GameObject[] { Grid(root, "heroes"), null };
 		wash.panel[1] = HeroRow(root, wash);
-		return root;
-	}
-
-	/// <summary>The common message pop-up (MsgPanel1): its first manager shows the text.</summary>
-	static GameObject BuildMessage()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
-		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
-		panel.managers = new GameObject[] { Child(root, "common") };
-		GlobalPopWinManager common = panel.managers[0].AddComponent<GlobalPopWinManager>();
-		common.labText = Child(panel.managers[0], "text").AddComponent<UILabel2>();
-		common.panel = Child(panel.managers[0], "panel");
 		return root;
 	}
 
@@ -558,7 +514,7 @@ public class ItemTests : GameStart
 		create.mEquipAddAttack = labels[4];
 		create.mEquipAddDef = labels[5];
 		create.mEquipReadme = labels[6];
-		create.mLines = Objects(workshop.creatObj, "line", 4);
+		create.mLines = Children(workshop.creatObj, "line", 4);
 		workshop.creatObj.SetActive(false);
 
 		workshop.recastObj = Child(root, "recast");
@@ -581,7 +537,7 @@ public class ItemTests : GameStart
 		evolve.hasNum = Child(tab, "has").AddComponent<UILabel2>();
 		evolve.needNum = Child(tab, "needStones").AddComponent<UILabel2>();
 		evolve.shuxing = Many<UILabel2>(tab, "stat", 10);
-		evolve.panel = Objects(tab, "panel", 5);
+		evolve.panel = Children(tab, "panel", 5);
 		evolve.panel[0].AddComponent<UIGrid>();
 		evolve.panel[1] = Cell(tab, "cell", null, 0).gameObject;
 		evolve.panel[1].SetActive(false);
@@ -619,10 +575,10 @@ public class ItemTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Books/prefab/books");
 		BooksPartManager books = root.AddComponent<BooksPartManager>();
-		books.panel = Objects(root, "panel", 6);
+		books.panel = Children(root, "panel", 6);
 		books.panel[0].AddComponent<UIGrid>();
 		BookInfo tile = books.panel[1].AddComponent<BookInfo>();
-		tile.panel = Objects(books.panel[1], "state", 3);
+		tile.panel = Children(books.panel[1], "state", 3);
 		tile.labTxt = Child(books.panel[1], "name").AddComponent<UILabel2>();
 		tile.texture = Child(books.panel[1], "icon").AddComponent<UITexture>();
 		tile.goodsQual = Child(books.panel[1], "qual").AddComponent<UISprite>();
@@ -634,7 +590,7 @@ public class ItemTests : GameStart
 		books.bookIcon = Child(root, "icon").AddComponent<UITexture>();
 		books.Stars = Many<UISprite>(root, "star", 5);
 		books.labTxt = Many<UILabel2>(root, "lab", 9);
-		books.btns = Objects(root, "button", 3);
+		books.btns = Children(root, "button", 3);
 		return root;
 	}
 
@@ -657,7 +613,7 @@ public class ItemTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Books/prefab/compoundBooks/robBooks");
 		PartRivalManager rob = root.AddComponent<PartRivalManager>();
-		rob.panel = Objects(root, "panel", 2);
+		rob.panel = Children(root, "panel", 2);
 		rob.panel[0].AddComponent<UIGrid>();
 		RivalInfo rival = rob.panel[1].AddComponent<RivalInfo>();
 		rival.texture = Child(rob.panel[1], "face").AddComponent<UITexture>();
@@ -677,7 +633,7 @@ public class ItemTests : GameStart
 		BackpackManager bag = root.AddComponent<BackpackManager>();
 		bag.labText = Many<UILabel>(root, "lab", 19);
 		bag.labText2 = Many<UILabel2>(root, "bonus", 1);
-		bag.proObj = Objects(root, "obj", 17);
+		bag.proObj = Children(root, "obj", 17);
 		bag.proObj[5].AddComponent<UIGrid>();
 		bag.proObj[6] = Grid(root, "bag");
 		bag.proObj[9] = Cell(root, "cell", bag, 0).gameObject;
@@ -685,19 +641,6 @@ public class ItemTests : GameStart
 		bag.proObj[15].AddComponent<UISprite>();
 		bag.sprite = Many<UITexture>(root, "icon", 1);
 		bag.goodsQual = Child(root, "qual").AddComponent<UISprite>();
-		return root;
-	}
-
-	/// <summary>The buy pop-up of yuanbao messages (ChongZhiPoint) with its FirsCongzhiManager.</summary>
-	static GameObject BuildPayPopup()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
-		FirsCongzhiManager pay = root.AddComponent<FirsCongzhiManager>();
-		pay.labText = Child(root, "text").AddComponent<UILabel2>();
-		pay.payPanel = Objects(root, "pay", 5);
-		pay.panel = Child(root, "panel");
-		pay.panel.AddComponent<UIGrid>();
-		pay.manager = Child(root, "manager");
 		return root;
 	}
 }

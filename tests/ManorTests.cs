@@ -35,28 +35,6 @@ public class ManorTests : GameStart
 		return Prefab(path).AddComponent<T>();
 	}
 
-	static GameObject Prefab(string path)
-	{
-		GameObject root = Resources.Load<GameObject>(path);
-		Resources.Prefabs[path] = root;
-		return root;
-	}
-
-	static T Add<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
-	static T[] Many<T>(GameObject parent, string name, int count) where T : Component
-	{
-		T[] all = new T[count];
-		for (int i = 0; i < count; i++)
-		{
-			all[i] = Add<T>(parent, name + i);
-		}
-		return all;
-	}
-
 	/// <summary>
 	/// Job 7: from the manor into scene shijie, a locked building ignored, the opened one in the next
 	/// area walked to point by point (202001 each), its stages opened, then back to the manor.
@@ -109,8 +87,6 @@ public class ManorTests : GameStart
 	{
 		MainUI main = Enter("builder");
 		SZUpData tavern = BuildManor(main)[1];
-		PayNote();
-		MessagePanel();
 		GameCommands.RoleInfo role = RoleOf("builder");
 		int gold = Number(role.info, "gd");
 		int point = Number(role.info, "yb");
@@ -156,7 +132,6 @@ public class ManorTests : GameStart
 	{
 		MainUI main = Enter("levier");
 		SZUpData[] builds = BuildManor(main);
-		PayNote();
 		GameCommands.RoleInfo role = RoleOf("levier");
 		RoleItemUI bar = Object.FindObjectOfType<RoleItemUI>();
 		string[] keys = { "gd", "qhs", "xw" };
@@ -271,13 +246,6 @@ public class ManorTests : GameStart
 		meal.mContent.SetActive(false);
 	}
 
-	static void Button(GameObject button, GameObject target, string functionName)
-	{
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-	}
-
 	/// <summary>
 	/// Job 11: the profile opens from the top bar; stamina is bought (none owned: using sends
 	/// nothing) and used, energy and a gold pack are bought, and the bar and profile labels follow.
@@ -346,7 +314,7 @@ public class ManorTests : GameStart
 		return Object.FindObjectOfType<InterimShop>();
 	}
 
-	/// <summary>The profile, the small shop (goods grid, goods template, use panel) and the gold pack's pay panel.</summary>
+	/// <summary>The profile and the small shop (goods grid, goods template, use panel).</summary>
 	static void ProfilePanels()
 	{
 		GameObject profile = Prefab("GUI/PopPanel/prefab/MenPaiItemInfos");
@@ -368,17 +336,6 @@ public class ManorTests : GameStart
 		goods.sprite = Many<UISprite>(shop.panel[1], "sprite", 3);
 		goods.icon = Add<UITexture>(shop.panel[1], "icon");
 		goods.manager = shop;
-
-		FirsCongzhiManager pay = Prefab<FirsCongzhiManager>("GUI/PopPanel/prefab/ChongZhiPoint");
-		pay.labText = Add<UILabel2>(pay.gameObject, "text");
-		pay.payPanel = new[] { Child(pay.gameObject, "pay") };
-		pay.panel = Child(pay.gameObject, "panel");
-		pay.manager = Child(pay.gameObject, "manager");
-	}
-
-	static int Number(JsonObject o, string key)
-	{
-		return int.Parse(o[key].ToString());
 	}
 
 	static JsonObject Build(GameCommands.RoleInfo role, int type)
@@ -464,28 +421,11 @@ public class ManorTests : GameStart
 		panel.FunButton = new[] { button };
 	}
 
-	/// <summary>The pay note asked before yuanbao are spent.</summary>
-	static void PayNote()
-	{
-		GamePayNoteUI note = Prefab<GamePayNoteUI>("GUI/PopPanel/prefab/popWinNotePay");
-		note.mShowString = Add<UILabel>(note.gameObject, "text");
-		note.mNeverNote = Add<UISprite>(note.gameObject, "never");
-	}
-
 	/// <summary>The pay note's "sure", once it is shown.</summary>
 	static void ConfirmPayNote()
 	{
 		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
 		Object.FindObjectOfType<GamePayNoteUI>().SendMessage("onSure", SendMessageOptions.RequireReceiver);
-	}
-
-	/// <summary>The common message panel a refusal shows.</summary>
-	static void MessagePanel()
-	{
-		MsgPanelManager panel = Prefab<MsgPanelManager>("GUI/PopPanel/prefab/MsgPanel1");
-		GlobalPopWinManager text = Add<GlobalPopWinManager>(panel.gameObject, "text");
-		text.labText = Add<UILabel2>(text.gameObject, "label");
-		panel.managers = new[] { text.gameObject };
 	}
 
 	/// <summary>Scene shijie as it holds the world map: terrain, buildings, nine areas, the world screen.</summary>
@@ -510,11 +450,7 @@ public class ManorTests : GameStart
 		screens.xPo = new float[9];
 		screens.yPo = new float[9];
 		screens.zPo = new float[9];
-		screens.PingAll = new GameObject[9];
-		for (int i = 0; i < 9; i++)
-		{
-			screens.PingAll[i] = Child(screens.gameObject, "ping" + i);
-		}
+		screens.PingAll = Children(screens.gameObject, "ping", 9);
 		screens.buildLoad = builds;
 
 		WorldShow show = Add<WorldShow>(root, "ui");

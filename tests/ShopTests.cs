@@ -18,7 +18,7 @@ public class ShopTests : GameStart
 		Resources.Prefabs["GUI/task/prefab/achievement"] = BuildTaskPanel(2);
 		int gold = GameData.role.gd;
 
-		Press(BuildingButton("5"));
+		Press(BuildingButton(BtnType.task));
 		Assert.True(Run(() => TaskRow(40002) != null), "the daily tasks never listed");
 		Assert.True(TaskRow(40001).button[0].activeSelf);
 		Assert.True(TaskRow(40002).button[1].activeSelf);
@@ -35,7 +35,7 @@ public class ShopTests : GameStart
 		Press(TaskRow(40002).button[1]);
 		Assert.Equal("UIPanel027", ToolManager.prefabPanel.name);
 
-		Press(BuildingButton("30"));
+		Press(BuildingButton(BtnType.achievement));
 		Assert.True(Run(() => TaskRow(40101) != null), "the achievements never listed");
 		Assert.Equal("0/1", TaskRow(40101).label[2].text);
 		Assert.Equal("10/20", TaskRow(40102).label[2].text);
@@ -87,7 +87,6 @@ public class ShopTests : GameStart
 		MainUI main = Manor("shop01", "Buyer");
 		RegisterShopScreens();
 		Resources.Prefabs["GUI/shop/prefab/shopItems/uiRoot"] = BuildItemsPage();
-		Resources.Prefabs["GUI/PopPanel/prefab/popWinNotePay"] = BuildPayNote();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("shop01");
 		int gold = GameData.role.gd, point = GameData.role.yb;
 
@@ -147,7 +146,6 @@ public class ShopTests : GameStart
 		MainUI main = Manor("pay01", "Payer");
 		RegisterShopScreens();
 		Resources.Prefabs["GUI/shop/prefab/shopRecharge/uiRoot"] = BuildRechargePage();
-		Resources.Prefabs["GUI/PopPanel/prefab/GlobalSmallTopWin"] = BuildNotices();
 		PlatformService sdk = PlatformService.Install("pay01", "sid-pay01", 3, server.BaseUrl + GameServerHost.ServerListPath);
 		GameCommands.RoleInfo role = server.Commands.RoleOf("pay01");
 		int point = GameData.role.yb, gold = GameData.role.gd;
@@ -190,12 +188,11 @@ public class ShopTests : GameStart
 		return main;
 	}
 
-	/// <summary>The shop frame (pay, gift and shop buttons open it on pages 2, 1 and 0), its three pages and the popups they raise.</summary>
+	/// <summary>The shop frame (pay, gift and shop buttons open it on pages 2, 1 and 0) and its gift page.</summary>
 	static void RegisterShopScreens()
 	{
 		Resources.Prefabs["GUI/shop/prefab/shop"] = BuildShopFrame();
 		Resources.Prefabs["GUI/shop/prefab/shopPresent/uiRoot"] = BuildPresentPage();
-		Resources.Prefabs["GUI/PopPanel/prefab/ChongZhiPoint"] = BuildRechargePopup();
 	}
 
 	static GameObject BuildShopFrame()
@@ -259,17 +256,6 @@ public class ShopTests : GameStart
 		return page.mGrid.GetComponentsInChildren<PresentItem>().FirstOrDefault(row => row.mName.text == name);
 	}
 
-	/// <summary>The ChongZhiPoint popup of a short balance.</summary>
-	static GameObject BuildRechargePopup()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/ChongZhiPoint");
-		FirsCongzhiManager popup = root.AddComponent<FirsCongzhiManager>();
-		popup.labText = Child(root, "text").AddComponent<UILabel2>();
-		popup.payPanel = new[] { Child(root, "pay") };
-		popup.manager = root;
-		return root;
-	}
-
 	/// <summary>The goods page: a dragged list whose row template stays active under a hidden holder.</summary>
 	static GameObject BuildItemsPage()
 	{
@@ -307,16 +293,6 @@ public class ShopTests : GameStart
 		if (page == null)
 			return null;
 		return page.mGrid.GetComponentsInChildren<ShopItem>().FirstOrDefault(row => row.mName.text == name);
-	}
-
-	/// <summary>The note that asks before yuanbao are spent.</summary>
-	static GameObject BuildPayNote()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/popWinNotePay");
-		GamePayNoteUI note = root.AddComponent<GamePayNoteUI>();
-		note.mShowString = Child(root, "text").AddComponent<UILabel>();
-		note.mNeverNote = Child(root, "never").AddComponent<UISprite>();
-		return root;
 	}
 
 	/// <summary>The store scene DJSC's StoreMang: purses, page tabs and the goods list with its row.</summary>
@@ -365,11 +341,7 @@ public class ShopTests : GameStart
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/shop/prefab/shopRecharge/uiRoot");
 		PayManager page = root.AddComponent<PayManager>();
-		page.panel = new GameObject[17];
-		for (int i = 0; i < page.panel.Length; i++)
-		{
-			page.panel[i] = Child(root, "panel" + i);
-		}
+		page.panel = Children(root, "panel", 17);
 		page.panel[2].AddComponent<UIGrid>();
 		page.panel[4].AddComponent<UIGrid>();
 		page.panel[3].SetActive(false);
@@ -381,15 +353,9 @@ public class ShopTests : GameStart
 			page.panel[i].SetActive(false);
 			page.panel[i].AddComponent<DuelRewardGoodsItem>().icon = Child(page.panel[i], "icon").AddComponent<UITexture>();
 		}
-		UIButtonMessage claim = page.panel[10].AddComponent<UIButtonMessage>();
-		claim.target = root;
-		claim.functionName = "GetReward";
+		Button(page.panel[10], root, "GetReward");
 		page.labTxt = new[] { Child(root, "need").AddComponent<UILabel2>(), Child(root, "vip").AddComponent<UILabel2>(), Child(root, "notes").AddComponent<UILabel2>() };
-		page.vipSprite = new UISprite[4];
-		for (int i = 0; i < page.vipSprite.Length; i++)
-		{
-			page.vipSprite[i] = Child(root, "vip" + i).AddComponent<UISprite>();
-		}
+		page.vipSprite = Many<UISprite>(root, "vip", 4);
 		page.slider = Child(root, "slider").AddComponent<UISlider>();
 		return root;
 	}
@@ -404,17 +370,6 @@ public class ShopTests : GameStart
 		return row == null ? null : row.transform.FindChild("pay").gameObject;
 	}
 
-	/// <summary>The floating notices' strip and its notice row.</summary>
-	static GameObject BuildNotices()
-	{
-		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWin");
-		GameObject notice = Resources.Load<GameObject>("GUI/PopPanel/prefab/GlobalSmallTopWinItem");
-		notice.AddComponent<UIPanel>();
-		notice.AddComponent<MsgItemInfo>().labText = Child(notice, "text").AddComponent<UILabel2>();
-		root.AddComponent<GlobalSmallTopWinManager>().mMsgObject = notice;
-		return root;
-	}
-
 	/// <summary>The texts of the notices shown so far.</summary>
 	static string[] Notices()
 	{
@@ -426,15 +381,6 @@ public class ShopTests : GameStart
 	static void Press(GameObject button)
 	{
 		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
-	}
-
-	/// <summary>A building's function button as SZBuildingManager.CreateButton wires it.</summary>
-	static GameObject BuildingButton(string btnType)
-	{
-		GameObject go = new GameObject("button" + btnType);
-		go.AddComponent<BtnTypeManager>().info = GameData.btnTypeData[btnType];
-		go.AddComponent<UIButtonMessage>().functionName = "OpenPrefab";
-		return go;
 	}
 
 	/// <summary>The open task screen's row of task id, or null.</summary>
@@ -458,25 +404,11 @@ public class ShopTests : GameStart
 		row.SetActive(false);
 		DayTaskinfo info = row.AddComponent<DayTaskinfo>();
 		info.Image = new[] { Child(row, "icon").AddComponent<UISprite>() };
-		info.label = new UILabel2[4];
-		for (int i = 0; i < info.label.Length; i++)
-		{
-			info.label[i] = Child(row, "label" + i).AddComponent<UILabel2>();
-		}
+		info.label = Many<UILabel2>(row, "label", 4);
 		info.button = new[] { Button(row, "get", row, "GetReward"), Button(row, "go", row, ""), Child(row, "received") };
 		Child(info.button[1], "background").AddComponent<UISprite>();
 		Child(info.button[1], "title").AddComponent<UISprite>();
 		screen.panel = new[] { grid, row };
 		return root;
-	}
-
-	/// <summary>A button whose press calls functionName on target.</summary>
-	static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
-	{
-		GameObject go = Child(parent, name);
-		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-		return go;
 	}
 }

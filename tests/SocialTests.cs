@@ -36,7 +36,7 @@ public class SocialTests : GameStart
 		BuildFriendScreens();
 		BuildMailScreen();
 
-		PressBuildingButton(BtnType.friend);
+		PressBuildingPanelButton(BtnType.friend);
 		Assert.True(Run(() => Rows<FriendItemInfo>().Count == 1), "no friend row");
 		FriendItemInfo friend = Rows<FriendItemInfo>()[0];
 		Assert.Equal("Bo", friend.labTxt[0].text);
@@ -65,7 +65,7 @@ public class SocialTests : GameStart
 		Assert.DoesNotContain(bo.id, ann.friends);
 		Assert.DoesNotContain(ann.id, bo.friends);
 
-		PressBuildingButton(BtnType.chouJia);
+		PressBuildingPanelButton(BtnType.chouJia);
 		Assert.True(Run(() => Rows<CJItemInfo>().Count == 1), "no enemy row");
 		CJItemInfo enemy = Rows<CJItemInfo>()[0];
 		Assert.Equal("Cy", enemy.labTxt[0].text);
@@ -81,7 +81,7 @@ public class SocialTests : GameStart
 		GameCommands.RoleInfo ann = Role(Player), bo = Role("bo");
 		BuildFriendScreens();
 
-		PressBuildingButton(BtnType.addFriend);
+		PressBuildingPanelButton(BtnType.addFriend);
 		Assert.True(Run(() => Rows<AddFriendItemInfo>().Count == 1), "no recommendation");
 		AddFriendManager search = ToolManager.prefabPanel.GetComponent<AddFriendManager>();
 		search.input.text = "Nobody";
@@ -215,24 +215,12 @@ public class SocialTests : GameStart
 
 	// ---- roles and the server's facts ----
 
-	/// <summary>Makes account a role over the wire (it is then the account that logged in last).</summary>
-	void MakeRole(string account, string name)
-	{
-		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
-		Send("{\"c\":100005,\"select\":\"2,0\",\"name\":\"" + name + "\",\"resName\":\"10010\"}");
-	}
-
 	/// <summary>Sends message as account would, then logs the player's account in again.</summary>
 	void SendAs(string account, string message)
 	{
 		Send("{\"c\":100001,\"accountId\":\"" + account + "\"}");
 		Send(message);
 		Send("{\"c\":100001,\"accountId\":\"" + Player + "\"}");
-	}
-
-	GameCommands.RoleInfo Role(string account)
-	{
-		return server.Commands.RoleOf(account);
 	}
 
 	/// <summary>A copy of the first mail in account's box whose key reads value, or null.</summary>
@@ -268,7 +256,6 @@ public class SocialTests : GameStart
 		MainUI main = EnterManor(Player, "Ann");
 		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
 		Settle();
-		BuildMessagePanel();
 		return main;
 	}
 
@@ -283,8 +270,12 @@ public class SocialTests : GameStart
 		Assert.True(Run(arrived), "the chat poll brought nothing");
 	}
 
-	/// <summary>A building's open panel holding the button of type, pressed as the player does.</summary>
-	static void PressBuildingButton(BtnType type)
+	/// <summary>
+	/// A building's open panel holding the button of type, pressed as the player does: unlike
+	/// PressBuildingButton, the panel (SZBuildingManager.DownPanel, which a role's heroes view hides
+	/// and shows again) is there, a stand-in made on the first press.
+	/// </summary>
+	static void PressBuildingPanelButton(BtnType type)
 	{
 		if (SZBuildingManager.DownPanel == null)
 		{
@@ -294,9 +285,8 @@ public class SocialTests : GameStart
 			building.panel = new[] { Child(down, "buttons"), Child(down, "collect"), Child(down, "time"), Child(down, "explainText"), Child(down, "upTime") };
 			SZBuildingManager.DownPanel = down;
 		}
-		GameObject button = Child(SZBuildingManager.DownPanel, type.ToString());
-		button.AddComponent<BtnTypeManager>().info = GameData.btnTypeData[((int)type).ToString()];
-		button.AddComponent<UIButtonMessage>().functionName = "OpenPrefab";
+		GameObject button = BuildingButton(type);
+		button.transform.parent = SZBuildingManager.DownPanel.transform;
 		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 	}
 
@@ -326,13 +316,6 @@ public class SocialTests : GameStart
 		if (screen.GetComponent<CouJiaManager>() != null)
 			return screen.GetComponent<CouJiaManager>().panel[0];
 		return screen.GetComponent<AddFriendManager>().panel[0];
-	}
-
-	static GameObject Prefab(string path)
-	{
-		GameObject root = Resources.Load<GameObject>(path);
-		Resources.Prefabs[path] = root;
-		return root;
 	}
 
 	/// <summary>A list screen's panels: the grid of rows, the row template, the search bar.</summary>
@@ -399,44 +382,12 @@ public class SocialTests : GameStart
 		view.slider = Child(root, "exp").AddComponent<UISlider>();
 		view.xingXiang = Child(root, "portrait").AddComponent<UITexture>();
 		view.levelImg = Child(root, "level").AddComponent<LevelImgManager>();
-		view.levelImg.LvImg = Sprites(root, "digit", 3);
-		view.xing = Sprites(root, "star", 6);
-		view.zdl = Sprites(root, "power", 6);
-		view.heroIcon = Sprites(root, "icon", 3);
-		view.heroLab = new UILabel[10];
-		for (int i = 0; i < view.heroLab.Length; i++)
-		{
-			view.heroLab[i] = Child(root, "lab" + i).AddComponent<UILabel>();
-		}
-		GameObject skills = Child(root, "skills");
-		HeroSkillItemInfo info = skills.AddComponent<HeroSkillItemInfo>();
-		info.heroText = new UILabel[5];
-		for (int i = 0; i < info.heroText.Length; i++)
-		{
-			info.heroText[i] = Child(skills, "text" + i).AddComponent<UILabel>();
-		}
-		info.skillIcon1 = Child(skills, "icon1").AddComponent<UITexture>();
-		info.skillIcon2 = Child(skills, "icon2").AddComponent<UITexture>();
-		info.skillLevel1 = Child(skills, "level1").AddComponent<UILabel2>();
-		info.skillLevel2 = Child(skills, "level2").AddComponent<UILabel2>();
-		info.skillName1 = Child(skills, "name1").AddComponent<UILabel2>();
-		info.skillName2 = Child(skills, "name2").AddComponent<UILabel2>();
-		info.skillText1 = Child(skills, "readme1").AddComponent<UILabel>();
-		info.skillText2 = Child(skills, "readme2").AddComponent<UILabel>();
-		info.panel = new GameObject[0];
-		info.downBtn = new GameObject[0];
-		info.txPanel = new[] { Child(skills, "traits") };
-		view.heroSkillItem = info;
-	}
-
-	static UISprite[] Sprites(GameObject parent, string name, int count)
-	{
-		UISprite[] sprites = new UISprite[count];
-		for (int i = 0; i < count; i++)
-		{
-			sprites[i] = Child(parent, name + i).AddComponent<UISprite>();
-		}
-		return sprites;
+		view.levelImg.LvImg = Many<UISprite>(root, "digit", 3);
+		view.xing = Many<UISprite>(root, "star", 6);
+		view.zdl = Many<UISprite>(root, "power", 6);
+		view.heroIcon = Many<UISprite>(root, "icon", 3);
+		view.heroLab = Many<UILabel>(root, "lab", 10);
+		view.heroSkillItem = SkillInfo(root);
 	}
 
 	/// <summary>GUI/mail/prefab/uiRoot: the mail list, the open mail and the send form.</summary>
@@ -524,7 +475,7 @@ public class SocialTests : GameStart
 		line.SetActive(false);
 		ChatItemInfo item = line.AddComponent<ChatItemInfo>();
 		item.diSIcon = new[] { Child(line, "world"), Child(line, "other") };
-		item.vipNum = Sprites(line, "vip", 3);
+		item.vipNum = Many<UISprite>(line, "vip", 3);
 		item.taskItem = new[] { Child(line, "name").AddComponent<UILabel2>(), Child(line, "text").AddComponent<UILabel2>() };
 		chat.panel = new[] { lines, line };
 
@@ -533,18 +484,6 @@ public class SocialTests : GameStart
 		GameObject moving = Child(lantern, "moving");
 		banner.tp = moving.AddComponent<TweenPosition>();
 		banner.labText = Child(moving, "text").AddComponent<UILabel2>();
-	}
-
-	/// <summary>GUI/PopPanel/prefab/MsgPanel1: the common message box.</summary>
-	static void BuildMessagePanel()
-	{
-		GameObject root = Prefab("GUI/PopPanel/prefab/MsgPanel1");
-		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();
-		GameObject common = Child(root, "common");
-		GlobalPopWinManager win = common.AddComponent<GlobalPopWinManager>();
-		win.labText = Child(common, "text").AddComponent<UILabel2>();
-		win.panel = common;
-		panel.managers = new[] { common };
 	}
 
 	static string MessageText()
