@@ -122,17 +122,6 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The first object of rows that match accepts, or null.</summary>
-		static JsonObject Find(JsonArray rows, Predicate<JsonObject> match)
-		{
-			foreach (JsonNode node in rows)
-			{
-				if (match(node.AsObject()))
-					return node.AsObject();
-			}
-			return null;
-		}
-
 		/// <summary>The role's home building of type, or null.</summary>
 		static JsonObject Building(RoleInfo role, int type)
 		{

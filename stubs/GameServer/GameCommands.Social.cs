@@ -283,12 +283,7 @@ namespace GameServer
 
 		static JsonObject Mail(RoleInfo role, string id)
 		{
-			foreach (JsonNode mail in role.mails)
-			{
-				if (Text(mail.AsObject(), "id") == id)
-					return mail.AsObject();
-			}
-			return null;
+			return Find(role.mails, mail => Text(mail, "id") == id);
 		}
 
 		RoleInfo RoleById(string id)

@@ -303,12 +303,7 @@ namespace GameServer
 		/// <summary>The first row of table whose key reads value, or null.</summary>
 		JsonObject Row(string table, string key, string value)
 		{
-			foreach (JsonNode row in Table(table))
-			{
-				if (Text(row.AsObject(), key) == value)
-					return row.AsObject();
-			}
-			return null;
+			return Find(Table(table), row => Text(row, key) == value);
 		}
 
 		/// <summary>
@@ -340,9 +335,15 @@ namespace GameServer
 		/// <summary>The item of the role with id, or null.</summary>
 		static JsonObject Item(RoleInfo role, string id)
 		{
-			foreach (JsonNode node in role.items)
+			return Find(role.items, item => Text(item, "id") == id);
+		}
+
+		/// <summary>The first object of rows that match accepts, or null.</summary>
+		static JsonObject Find(JsonArray rows, Predicate<JsonObject> match)
+		{
+			foreach (JsonNode node in rows)
 			{
-				if (Text(node.AsObject(), "id") == id)
+				if (match(node.AsObject()))
 					return node.AsObject();
 			}
 			return null;
