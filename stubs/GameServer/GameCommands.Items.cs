@@ -713,8 +713,8 @@ namespace GameServer
 		/// <summary>
 		/// 402005 {grabRole, pieceId}: robs a book page for one energy. The role must hold another page
 		/// of that book (else rs -3, pieceId naming the book) and not this one. The placed heroes fight
-		/// the rival's (a robot's are the role's heroes at their HeroTemplate stats); the stronger side
-		/// wins, and a win moves one page from the rival (a robot loses none) to the role.
+		/// the rival's (a robot's are the role's heroes at their HeroTemplate stats) as the combat
+		/// file's fights go, and a win moves one page from the rival (a robot loses none) to the role.
 		/// </summary>
 		JsonObject Rob(JsonObject request)
 		{
@@ -737,24 +737,24 @@ namespace GameServer
 			}
 			if (rival == null && Text(request, "grabRole") != "robot")
 				return Reply(request, 0);
-			List<JsonObject> mine = Placed(role), theirs = new List<JsonObject>();
+			List<Fighter> mine = Team(role, 1), theirs;
 			if (rival != null)
 			{
-				theirs = Placed(rival);
+				theirs = Team(rival, 11);
 			}
 			else
 			{
-				foreach (JsonObject hero in mine)
+				theirs = Team(role, 11);
+				foreach (Fighter robot in theirs)
 				{
-					JsonObject robot = Row("HeroTemplate", "baseId", Text(hero, "baseId")).DeepClone().AsObject();
-					robot["position"] = Int(hero, "position");
-					theirs.Add(robot);
+					JsonObject hero = Row("HeroTemplate", "baseId", robot.pid.ToString());
+					robot.hp = robot.maxHp = Math.Max(1, Int(hero, "maxHp"));
+					robot.att = Int(hero, "att");
+					robot.def = Int(hero, "def");
 				}
 			}
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, mine, theirs);
-			reply["result"] = result;
-			reply["score"] = result == 1 ? 3 : 0;
 			reply["energy"] = Add(role.info, "jl", -1);
 			reply["exp"] = Int(role.info, "exp");
 			reply["pieceId"] = pieceId;
@@ -768,72 +768,6 @@ namespace GameServer
 				}
 			}
 			return reply;
-		}
-
-		/// <summary>The heroes placed in the formation (position above 0).</summary>
-		static List<JsonObject> Placed(RoleInfo role)
-		{
-			List<JsonObject> placed = new List<JsonObject>();
-			foreach (JsonNode node in role.heros)
-			{
-				if (Int(node.AsObject(), "position") > 0)
-					placed.Add(node.AsObject());
-			}
-			return placed;
-		}
-
-		/// <summary>Fighting strength as GameData.GetHeroZDL reckons it, over the heroes.</summary>
-		static int Power(List<JsonObject> heroes)
-		{
-			int power = 0;
-			foreach (JsonObject hero in heroes)
-			{
-				power += (int)((Int(hero, "att") * 1.5 + Int(hero, "def") * 1.2 + Int(hero, "hp") * 0.6) / 10);
-			}
-			return power;
-		}
-
-		/// <summary>
-		/// Writes the fight data (GameData.warJson) into reply: the left heroes in slots 2.., the right
-		/// ones in slots 12.. (slot = position + 1 or + 11), and one round in which the first hero of the
-		/// stronger side strikes the first of the other down. Returns 1 when the left side is the stronger.
-		/// </summary>
-		static int Fight(JsonObject reply, List<JsonObject> left, List<JsonObject> right)
-		{
-			int result = Power(left) >= Power(right) ? 1 : 0;
-			JsonArray actinfo = new JsonArray();
-			foreach (JsonObject hero in left)
-			{
-				actinfo.Add(RobFighter(hero, 1 + Int(hero, "position")));
-			}
-			foreach (JsonObject hero in right)
-			{
-				actinfo.Add(RobFighter(hero, 11 + Int(hero, "position")));
-			}
-			JsonObject striker = (result == 1 ? left : right)[0], struck = (result == 1 ? right : left)[0];
-			JsonObject strike = new JsonObject
-			{
-				["operateIndex"] = (result == 1 ? 1 : 11) + Int(striker, "position"), ["skillSort"] = 1, ["skillId"] = 0,
-				["operatorHp"] = Int(striker, "hp"), ["operatorXp"] = 0,
-				["battleTargetInfos"] = new JsonArray(new JsonObject
-				{
-					["targetIndex"] = (result == 1 ? 11 : 1) + Int(struck, "position"), ["cut"] = -Int(struck, "hp"), ["cut1"] = -Int(struck, "hp"),
-					["cut2"] = 0, ["targetXp"] = 0, ["isCrit"] = 0, ["isDodge"] = 0, ["buffs"] = new JsonArray()
-				})
-			};
-			reply["zdl1"] = Power(left).ToString();
-			reply["actinfo"] = actinfo;
-			reply["battleInfo"] = new JsonArray(new JsonObject { ["round"] = 1, ["roundInfo"] = new JsonArray(strike) });
-			return result;
-		}
-
-		static JsonObject RobFighter(JsonObject hero, int index)
-		{
-			return new JsonObject
-			{
-				["index"] = index, ["actorType"] = 1, ["pid"] = Int(hero, "baseId"), ["name"] = Text(hero, "name"),
-				["hp"] = Int(hero, "hp"), ["maxHp"] = Math.Max(1, Int(hero, "maxHp")), ["battleType"] = 0
-			};
 		}
 	}
 }
