@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the console start. Settings: a JSON file {"port": N, "tables": folder of the game tables} (default settings.json beside the program) or --port N.
+// Stand-in for the game's server: the console start. Settings: a JSON file {"port": N, "tables": folder of the game tables} (default stubs/GameServer/settings.json, as the player takes player/settings.json) or --port N.
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
@@ -10,7 +10,7 @@ namespace GameServer
 	{
 		public static int Main(string[] args)
 		{
-			string settingsPath = Path.Combine(AppContext.BaseDirectory, "settings.json");
+			string settingsPath = "stubs/GameServer/settings.json";
 			int port = -1;
 			for (int i = 0; i < args.Length; i++)
 			{
