@@ -23,6 +23,7 @@ public class GameStart : IDisposable
 		// A new process: the start scene instantiates MsgRoot once per process.
 		typeof(preLoadMsgRootAndNano).GetField("isLoadMsgRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 		EngineLoop.Reset();
+		UnityEngine.Debug.Exceptions.Clear();
 		PlayerPrefs.DeleteAll();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("login").FullName;
 		ServerData.sServerList.Clear();
@@ -38,10 +39,12 @@ public class GameStart : IDisposable
 		DiggerTempInfo.list.Clear();
 	}
 
+	/// <summary>Fails the test when the game logged an exception while it ran.</summary>
 	public virtual void Dispose()
 	{
 		EngineLoop.Reset();
 		server.Stop();
+		Assert.Empty(UnityEngine.Debug.Exceptions);
 	}
 
 	protected static string TablesFolder()

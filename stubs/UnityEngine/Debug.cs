@@ -16,6 +16,9 @@ namespace UnityEngine
 	{
 		static readonly object consoleLock = new object();
 
+		/// <summary>The exceptions logged so far (stand-in's own, for a host that checks that none was logged).</summary>
+		public static readonly System.Collections.Generic.List<Exception> Exceptions = new System.Collections.Generic.List<Exception>();
+
 		public static void Log(object message)
 		{
 			Write(message, LogType.Log);
@@ -44,6 +47,10 @@ namespace UnityEngine
 			}
 			lock (consoleLock)
 			{
+				if (ex != null)
+				{
+					Exceptions.Add(ex);
+				}
 				if (type == LogType.Log)
 				{
 					Console.WriteLine(text);

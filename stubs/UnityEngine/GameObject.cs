@@ -431,16 +431,17 @@ namespace UnityEngine
 			{
 				return;
 			}
-			foreach (Transform child in trans.ChildList())
-			{
-				child.gameObject.DestroyHierarchy();
-			}
+			// As Unity does, a parent's OnDestroy runs before its children are gone.
 			foreach (Component c in components.ToArray())
 			{
 				if (!(c is Transform))
 				{
 					RemoveComponent(c);
 				}
+			}
+			foreach (Transform child in trans.ChildList())
+			{
+				child.gameObject.DestroyHierarchy();
 			}
 			destroyed = true;
 			trans.destroyed = true;
