@@ -39,7 +39,9 @@ public class HeroTests : GameStart
 		Assert.Equal(1, Server.heros.Count(x => (int)x["position"] > 0));
 
 		Msg(bench[1], "OnPress", true);
-		Assert.Equal(bench[1].heroObj.name, roster.heroLab[7].text);
+		HeroObject row = GameData.GetHeroData(bench[1].heroObj.baseId);
+		Assert.Equal(new[] { row.name, row.att.ToString(), row.hp.ToString() }, new[] { roster.heroLab[7].text, roster.pros[3].text, roster.pros[1].text });
+		Assert.Equal("0/" + Server.heros.First(x => (string)x["id"] == bench[1].heroObj.id)["levelExp"], roster.ExpLab.text);
 		Msg(bench[1], "OnDrag", new Vector2(0, 30));
 		Msg(roster.heroItem[1], "OnDrop", bench[1].gameObject);
 		Msg(bench[1], "OnPress", false);
@@ -354,18 +356,18 @@ public class HeroTests : GameStart
 
 		Book(ui, "46106").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Assert.Null(ui.ownSkillUpgradBookInfo.goods);
-		Book(ui, "46105").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Book(ui, "46001").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Book(ui, "46001").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Assert.Equal("成功率：100%", ui.labText[0].text);
+		Book(ui, "46105").SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		ui.UpSkill();
 		Assert.True(Run(() => ui.skillBtnInfo[0].labTxt[0].text == "Lv.2"));
 		Assert.Equal("1105", Placed.normalSkill);
 		Assert.Equal(prestige - 100, GameData.role.xw);
-		Assert.Null(GameData.BBGoods.Find(x => x.baseId == "46105"));
-		Assert.Equal(1, GameData.BBGoods.Find(x => x.baseId == "46001").num);
+		Assert.DoesNotContain(GameData.BBGoods, x => x.baseId == "46105" || x.baseId == "46001");
 		Assert.Equal("1105", (string)Server.heros[0]["normalSkill"]);
 		Assert.Equal(GameData.role.xw, (int)Server.info["xw"]);
-		Assert.DoesNotContain(Server.items, x => (string)x["baseId"] == "46105");
+		Assert.DoesNotContain(Server.items, x => (string)x["baseId"] == "46105" || (string)x["baseId"] == "46001");
 	}
 
 	/// <summary>The bag book of baseId on the skill screen, or null.</summary>

@@ -20,6 +20,12 @@ public class ItemTests : GameStart
 		int gold = GameData.role.gd;
 		BackpackManager bag = Open<BackpackManager>(BtnType.Backpack);
 		Assert.True(Run(() => bag.labText[15].text == GameData.BBGoods.Count + "/" + GameData.role.bbsx), bag.labText[15].text);
+		foreach (string scroll in new[] { "46001", "46105", "46106" })
+		{
+			Press(CellOf(bag.proObj[6], scroll));
+			Goods goods = GameData.BBGoods.Find(x => x.baseId == scroll);
+			Assert.Equal(new[] { goods.name, GameData.sortNameData[goods.sort] }, new[] { bag.labText[5].text, bag.labText[6].text });
+		}
 
 		Press(CellOf(bag.proObj[6], "2101001"));
 		bag.UseGoods();
@@ -167,13 +173,8 @@ public class ItemTests : GameStart
 	public void TheWornSwordEvolves()
 	{
 		Manor("evolver");
-		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("evolver");
-		ToolManager.OpenPrefabUI(BtnType.casting);
-		GameObject tab = Find<WorkshopUI>().transform.FindChild("evolve").gameObject;
-		tab.SetActive(true);
-		WorkShopShenJiangInfo evolve = tab.GetComponent<WorkShopShenJiangInfo>();
-		Assert.True(Run(() => evolve.panel[0].transform.childCount == 3 && evolve.CurrGoods != null));
+		WorkShopShenJiangInfo evolve = OpenEvolve();
 		Assert.Equal("1101101", evolve.CurrGoods.goods.baseId);
 		Assert.True(evolve.panel[3].activeSelf);
 
@@ -189,6 +190,39 @@ public class ItemTests : GameStart
 		Assert.DoesNotContain(GameData.BBGoods, x => x.sort == 4200);
 		Assert.Equal(41, GameData.role.qhs);
 		Assert.Contains(role.items, x => x["baseId"].ToString() == "1102101" && Number(x.AsObject(), "location") == 1);
+	}
+
+	[Fact]
+	public void TheSpareSwordInTheBagEvolves()
+	{
+		Manor("bagsmith");
+		GameCommands.RoleInfo role = server.Commands.RoleOf("bagsmith");
+		WorkShopShenJiangInfo evolve = OpenEvolve();
+		int better = GameData.BBGoods.Count(x => x.baseId == "1102101");
+		GoodsItem spare = evolve.panel[0].GetComponentsInChildren<GoodsItem>().First(x => x.goods.location == 2);
+		string id = spare.goods.id;
+		Press(spare);
+		Assert.Equal(new[] { spare.goods.name, "" }, new[] { evolve.shuxing[0].text, evolve.shuxing[1].text });
+		Assert.True(evolve.panel[3].activeSelf);
+		evolve.onJinHua();
+		Assert.True(Run(() => !GameData.BBGoods.Exists(x => x.id == id)));
+		Assert.Equal(better + 1, GameData.BBGoods.Count(x => x.baseId == "1102101"));
+		Assert.Contains(GameData.SSGoods, x => x.baseId == "1101101");
+		Assert.DoesNotContain(GameData.BBGoods, x => x.sort == 4200);
+		Assert.DoesNotContain(role.items, x => x["id"].ToString() == id);
+		Assert.Equal(better + 1, role.items.Count(x => x["baseId"].ToString() == "1102101" && Number(x.AsObject(), "location") == 2 && x["heroId"].ToString() == ""));
+	}
+
+	/// <summary>The workshop opened and its evolve tab shown, once the tab's list has picked its first item.</summary>
+	static WorkShopShenJiangInfo OpenEvolve()
+	{
+		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
+		ToolManager.OpenPrefabUI(BtnType.casting);
+		GameObject tab = Find<WorkshopUI>().transform.FindChild("evolve").gameObject;
+		tab.SetActive(true);
+		WorkShopShenJiangInfo evolve = tab.GetComponent<WorkShopShenJiangInfo>();
+		Assert.True(Run(() => evolve.panel[0].transform.childCount == 3 && evolve.CurrGoods != null));
+		return evolve;
 	}
 
 	[Fact]

@@ -45,7 +45,7 @@ namespace GameServer
 			for (int i = 0; i < HeroBaseIds.Length; i++)
 			{
 				if (i != role.heroIndex)
-					role.heros.Add(NewHero(role, HeroBaseIds[i], HeroSkills[i], 0));
+					role.heros.Add(TemplateHero(role, HeroBaseIds[i]));
 			}
 			JsonArray owz = role.info["owz"].AsArray();
 			owz[1] = 1;
@@ -100,7 +100,7 @@ namespace GameServer
 			return Row("HeroTemplate", "baseId", Text(hero, "baseId"));
 		}
 
-		/// <summary>A new bench hero of baseId with its HeroTemplate name, quality, stats and skills.</summary>
+		/// <summary>A new bench hero of baseId with its HeroTemplate name, quality, stats and skills, and its level's Exp.</summary>
 		JsonObject TemplateHero(RoleInfo role, int baseId)
 		{
 			JsonObject row = Row("HeroTemplate", "baseId", baseId.ToString());
@@ -110,6 +110,7 @@ namespace GameServer
 				hero[key] = row[key].DeepClone();
 			}
 			hero["specialLv"] = 0;
+			hero["levelExp"] = Value(ExpRow(200 + Int(hero, "qual"), 1), "exp");
 			return hero;
 		}
 
@@ -406,8 +407,9 @@ namespace GameServer
 		/// <summary>
 		/// 300029 {heroId, skillId, itemIds}: the books' rates (SkillUpgradeTemplate of the skill's qual and
 		/// level: cBookRate by book qual for sort 3100, cSpecialBookRate for the skill's own specicalSkillBook,
-		/// sort 3101) give the chance; the skill's needPrestige and one of each book are spent, and on
-		/// success the skill becomes its SkillTemplate row of the same name one level up.
+		/// sort 3101) give the chance; the skill's needPrestige and one book per id listed (an id listed
+		/// twice spends two of its stack) are spent, and on success the skill becomes its SkillTemplate
+		/// row of the same name one level up.
 		/// </summary>
 		JsonObject UpgradeSkill(JsonObject request)
 		{
@@ -427,7 +429,7 @@ namespace GameServer
 			foreach (string id in Text(request, "itemIds").Split(','))
 			{
 				JsonObject book = Item(role, id);
-				if (book == null || books.Contains(book))
+				if (book == null || books.Count(x => x == book) >= Int(book, "num"))
 					return Reply(request, 0);
 				if (Int(book, "sort") == 3101 && Text(book, "baseId") == Text(skill, "specicalSkillBook"))
 					rate += Int(rates, "cSpecialBookRate") / 10000;
@@ -438,9 +440,9 @@ namespace GameServer
 				books.Add(book);
 			}
 			JsonArray used = new JsonArray();
-			foreach (JsonObject book in books)
+			foreach (JsonObject book in books.Distinct())
 			{
-				if (Add(book, "num", -1) == 0)
+				if (Add(book, "num", -books.Count(x => x == book)) == 0)
 					role.items.Remove(book);
 				used.Add(new JsonObject { ["id"] = book["id"].DeepClone(), ["num"] = book["num"].DeepClone() });
 			}

@@ -349,7 +349,7 @@ namespace GameServer
 		{
 			AddStats(hero, item, -1);
 			item["location"] = 2;
-			item["heroId"] = "0";
+			item["heroId"] = "";
 		}
 
 		/// <summary>

@@ -17,8 +17,6 @@ namespace GameServer
 	{
 		/// <summary>Hero index 0..2 sent in "select" picks these hero templates (CreatePlayer.mHeroId).</summary>
 		static readonly int[] HeroBaseIds = { 50304, 50204, 50104 };
-		/// <summary>Normal and rage skill of each of those heroes, as in HeroTemplate.</summary>
-		static readonly string[][] HeroSkills = { new[] { "1005", "1006" }, new[] { "1003", "1004" }, new[] { "1001", "1002" } };
 
 		public class Account
 		{
@@ -225,7 +223,9 @@ namespace GameServer
 				heroIndex = heroIndex, resName = Text(request, "resName")
 			};
 			role.info = NewRole(current.accountId, role);
-			role.heros.Add(NewHero(role, HeroBaseIds[heroIndex], HeroSkills[heroIndex], 1));
+			JsonObject chosen = TemplateHero(role, HeroBaseIds[heroIndex]);
+			chosen["position"] = 1;
+			role.heros.Add(chosen);
 			role.builds.Add(MainBuild());
 			NewRoleEntry(role);
 			NewRoleManor(role);
@@ -324,7 +324,7 @@ namespace GameServer
 			JsonObject item = Row("ItemTemplate", "baseId", baseId).DeepClone().AsObject();
 			item["id"] = role.NextId();
 			item["roleId"] = role.id;
-			item["heroId"] = "0";
+			item["heroId"] = "";
 			item["num"] = num;
 			item["location"] = 2;
 			item["grid"] = role.items.Count;
