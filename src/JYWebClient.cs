@@ -621,12 +621,16 @@ public class JYWebClient : MonoBehaviour
                     {
                         Debug.Log("rs：" + rs);
                         isLinkError = true;
+                        httpClient.DataBase1 = null;
+                        jyWebClient.IsSend = true;
                         return;
                     }
                     else if (rs == -600)
                     {
                         Debug.Log("rs：" + rs);
                         isLinkError = true;
+                        httpClient.DataBase1 = null;
+                        jyWebClient.IsSend = true;
                         return;
                     }
                     else if (rs == -104)
@@ -642,6 +646,8 @@ public class JYWebClient : MonoBehaviour
                         ResultList.Clear();
                         SendDataList.Clear();
                         isLoginError = true;
+                        httpClient.DataBase1 = null;
+                        jyWebClient.IsSend = true;
                         return;
                     }
                     Debug.Log("rs：" + rs);
@@ -650,8 +656,10 @@ public class JYWebClient : MonoBehaviour
                 {
                     ResultList.Add(httpClient.DataBase1);
                     httpClient.DataBase1 = null;
+                    // Idle inside the lock, before the frame can take the result: its handler's next
+                    // request is sent, not dropped.
+                    jyWebClient.IsSend = true;
                 }
-                jyWebClient.IsSend = true;
 
             }
             else
@@ -663,9 +671,9 @@ public class JYWebClient : MonoBehaviour
                     SendDataList.Add(httpClient.DataBase1);
                     ResultList.Add(httpClient.DataBase1);
                     httpClient.DataBase1 = null;
+                    jyWebClient.IsSend = true;
                 }
             }
-            jyWebClient.IsSend = true;
         }
         else
         {

@@ -138,6 +138,56 @@ public class EntryTests : GameStart
 	}
 
 	[Fact]
+	public void ABusyServerOrALoginElsewhereSendsThePlayerBackToLogin1WhoseLoginReachesTheManorAgain()
+	{
+		EnterManor("rover", "Rov");
+		WatchExceptions();
+
+		// The server gets busy: the session's next request answers rs -602, and OK leads back to Login1.
+		server.Commands.SetBusy(true);
+		Request(200001);
+		PressOk("The server is busy, please log in again");
+		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
+		// While it stays busy, the login there is refused (rs -600) with the same message.
+		LoginAndReach("rover", "Login1");
+		Resources.Prefabs["GUI/PopPanel/prefab/MsgPanel1"] = BuildMessagePanel();
+		PressOk("The server is busy, please log in again");
+		server.Commands.SetBusy(false);
+		// The login button takes a press again two seconds after the last one.
+		float again = Time.time + 2f;
+		Assert.True(Run(() => Time.time >= again));
+		LoginToManor("rover");
+		Assert.Equal("Rov", GameData.role.name);
+
+		// The account logs in on another device; after the server lost its sessions, this client's
+		// reconnect with its own sid fails (rs -1007), and OK leads back to Login1 and into the manor.
+		Send("{\"c\":100001,\"accountId\":\"rover\",\"sid\":\"sid-elsewhere\"}");
+		server.Commands.DropSessions();
+		Request(200001);
+		PressOk("Login failed, please log in again");
+		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
+		LoginToManor("rover");
+		Assert.Equal("Rov", GameData.role.name);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	/// <summary>Sends a game request with code c.</summary>
+	static void Request(int c)
+	{
+		EEJson request = EEJsonCreator.createJson();
+		request.setValue("c", c);
+		LoadDataBase.loadDataBase.SendData(new EmptyInfo(request));
+	}
+
+	/// <summary>Waits for the common message showing text and presses its OK.</summary>
+	static void PressOk(string text)
+	{
+		Assert.True(Run(() => GameData.MsgPanel != null), "no message");
+		Assert.Equal("    " + text, GameData.MsgPanel.GetComponentInChildren<GlobalPopWinManager>().labText.text);
+		GameData.MsgPanel.GetComponent<MsgPanelManager>().Close();
+	}
+
+	[Fact]
 	public void SettingsTurnThePayNoteOffAndSetTheQuality()
 	{
 		MainUI main = EnterManor("tuner", "Tun");

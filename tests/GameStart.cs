@@ -61,7 +61,8 @@ public class GameStart : IDisposable
 	protected void LoginAndReach(string account, string scene)
 	{
 		PlayerSettings settings = new PlayerSettings { serverUrl = server.BaseUrl, resourcesFolder = TablesFolder(), account = account, sid = "sid-" + account, channel = 3 };
-		LaucherUI laucherUI = Login1.Build(settings);
+		// Login1 is built on each load of the scene; a login refused there is pressed again on it.
+		LaucherUI laucherUI = UnityEngine.Object.FindObjectOfType<LaucherUI>() ?? Login1.Build(settings);
 		// A new role's guide and story may start on any reply.
 		Resources.Prefabs["GUI/GuanKaGuoChang/prefab/uiRoot"] = BuildStoryPanel();
 		Resources.Prefabs["GUI/PopPanel/prefab/IdtPanel"] = BuildGuidePanel();
@@ -93,12 +94,23 @@ public class GameStart : IDisposable
 	}
 
 	/// <summary>
-	/// Makes account a role named name over the wire, then starts the game into the manor with the
-	/// scene's MainUI and the common pop-ups of PopPanel.
+	/// Makes account a role named name over the wire and plays its hidden first gate (111001), as the
+	/// game leads a new role through it, then starts the game into the manor.
 	/// </summary>
 	protected MainUI EnterManor(string account, string name)
 	{
 		MakeRole(account, name);
+		Send("{\"c\":700003,\"actId\":111001}");
+		Send("{\"c\":700005,\"gateId\":111001}");
+		return LoginToManor(account);
+	}
+
+	/// <summary>
+	/// Starts the game (Login1 built, as on each load of the scene) for account into the manor, with
+	/// the scene's MainUI and the common pop-ups of PopPanel.
+	/// </summary>
+	protected MainUI LoginToManor(string account)
+	{
 		LoginAndReach(account, "shanZhuang");
 		Resources.Prefabs["GUI/RoleItemTop/prefab/MainUI_LeftTop"] = BuildRoleBar();
 		Resources.Prefabs["GUI/announcement/prefab/announcement"] = BuildAnnouncement();
@@ -219,7 +231,7 @@ public class GameStart : IDisposable
 	}
 
 	/// <summary>The common message pop-up (MsgPanel1, GameData.ShowMsgPanel of a common message): its first manager shows the text.</summary>
-	static GameObject BuildMessagePanel()
+	protected static GameObject BuildMessagePanel()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/PopPanel/prefab/MsgPanel1");
 		MsgPanelManager panel = root.AddComponent<MsgPanelManager>();

@@ -22,6 +22,8 @@ namespace GameServer
 		readonly HashSet<string> chatSessions = new HashSet<string>();
 		/// <summary>The client version the chat poll announces as new, or null.</summary>
 		string newVersion;
+		/// <summary>Whether the server is busy (SetBusy).</summary>
+		bool busy;
 
 		void AddEntry()
 		{
@@ -54,6 +56,42 @@ namespace GameServer
 				current = null;
 				chatSessions.Clear();
 			}
+		}
+
+		/// <summary>
+		/// The server is busy, or no longer: while it is, it closes its game session (the session's next
+		/// request answers rs -602) and refuses logins with rs -600 (full); the client shows "The server
+		/// is busy, please log in again" and logs in again from Login1.
+		/// </summary>
+		public void SetBusy(bool busy)
+		{
+			lock (lockObj)
+			{
+				this.busy = busy;
+			}
+		}
+
+		/// <summary>
+		/// The game session's answer ahead of the command's own, or null when the request goes on: while
+		/// the server is busy the session's request answers rs -602, which ends the session, and a login
+		/// rs -600; a reconnecting login whose sid is not the one its account last logged in with (the
+		/// account has logged in elsewhere since) answers rs -1007, the login failed.
+		/// </summary>
+		JsonObject GameSession(JsonObject request)
+		{
+			Account account;
+			if (Code(request) != 100001)
+			{
+				if (!busy)
+					return null;
+				current = null;
+				return Reply(request, -602);
+			}
+			if (busy)
+				return Reply(request, -600);
+			if (Text(request, "reconnect") == "true" && accounts.TryGetValue(Text(request, "accountId"), out account) && account.sid != Text(request, "sid"))
+				return Reply(request, -1007);
+			return null;
 		}
 
 		/// <summary>From now on each role's next chat poll carries an update notice (chatType 6) naming version.</summary>

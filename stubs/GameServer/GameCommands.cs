@@ -23,6 +23,8 @@ namespace GameServer
 		public class Account
 		{
 			public string accountId;
+			/// <summary>The platform session (sid) the account last logged in with.</summary>
+			public string sid;
 			public RoleInfo role;
 		}
 
@@ -110,19 +112,24 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The server list: one server whose address is base64(base64("127.0.0.1:port")).
+		/// The server list: two servers (S1 and S2, groups 1 and 2), both this stand-in, whose address is
+		/// base64(base64("127.0.0.1:port")).
 		/// </summary>
 		public JsonObject ServerList()
 		{
 			string host = baseUrl.Substring("http://".Length);
 			string once = Convert.ToBase64String(Encoding.UTF8.GetBytes(host));
 			string twice = Convert.ToBase64String(Encoding.UTF8.GetBytes(once));
-			JsonObject server = new JsonObject
+			JsonArray servers = new JsonArray();
+			for (int i = 1; i <= 2; i++)
 			{
-				["icon"] = "", ["sort"] = 1, ["name"] = "S1", ["state"] = 2, ["show"] = true, ["number"] = 0,
-				["server"] = twice, ["type"] = 0, ["group"] = "1", ["gameareaId"] = 1
-			};
-			return new JsonObject { ["data"] = new JsonArray(server) };
+				servers.Add(new JsonObject
+				{
+					["icon"] = "", ["sort"] = i, ["name"] = "S" + i, ["state"] = 2, ["show"] = true, ["number"] = 0,
+					["server"] = twice, ["type"] = 0, ["group"] = i.ToString(), ["gameareaId"] = i
+				});
+			}
+			return new JsonObject { ["data"] = servers };
 		}
 
 		public JsonObject ActivateDevice(JsonObject request)
@@ -139,6 +146,9 @@ namespace GameServer
 				Func<JsonObject, JsonObject> handler;
 				if (c != 100001 && current == null)
 					return Reply(request, -99);
+				reply = GameSession(request);
+				if (reply != null)
+					return reply;
 				switch (c)
 				{
 					case 100001: return Login(request);
@@ -180,7 +190,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// 100001: rs 1001 while the account has no role; rs 1 with home 1 (the city) once it has one.
+		/// 100001: rs 1001 while the account has no role; rs 1 once it has one, with its hidden first gate:
+		/// home 1 (the manor) once the gate is passed, else home 0 with the gate unpassed, which the game
+		/// resumes.
 		/// </summary>
 		JsonObject Login(JsonObject request)
 		{
@@ -192,12 +204,14 @@ namespace GameServer
 				accounts.Add(accountId, account);
 			}
 			current = account;
+			account.sid = Text(request, "sid");
 			JsonObject reply = Reply(request, account.role == null ? 1001 : 1);
 			reply["systemTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 			if (account.role != null)
 			{
-				reply["home"] = 1;
-				reply["hideGates"] = new JsonArray();
+				JsonObject first = account.role.acts[FirstActId];
+				reply["home"] = Int(first, "isPass") == 1 ? 1 : 0;
+				reply["hideGates"] = new JsonArray(first.DeepClone());
 			}
 			return reply;
 		}
@@ -227,6 +241,8 @@ namespace GameServer
 			role.info = NewRole(current.accountId, role);
 			role.heros.Add(NewHero(role, HeroBaseIds[heroIndex], HeroSkills[heroIndex], 1));
 			role.builds.Add(MainBuild());
+			// Ahead of the stage screen's acts, so that the last open act stays one of theirs.
+			role.acts[FirstActId] = FirstAct();
 			NewRoleEntry(role);
 			NewRoleManor(role);
 			NewRoleHeroes(role);
@@ -236,15 +252,18 @@ namespace GameServer
 			NewRoleShop(role);
 			current.role = role;
 			JsonObject reply = Reply(request, 1);
-			reply["hideGates"] = new JsonArray(FirstAct());
+			reply["hideGates"] = new JsonArray(role.acts[FirstActId].DeepClone());
 			return reply;
 		}
+
+		/// <summary>The act of the hidden first gate (GateTemplate 111001), which a new role plays first.</summary>
+		const int FirstActId = 11100;
 
 		static JsonObject FirstAct()
 		{
 			return new JsonObject
 			{
-				["id"] = 111001, ["isPass"] = 0, ["actId"] = 11100, ["gateNum"] = 1,
+				["id"] = 111001, ["isPass"] = 0, ["actId"] = FirstActId, ["gateNum"] = 1,
 				["nowAct"] = 1, ["getBox"] = 0, ["challengeBoss"] = 0
 			};
 		}
