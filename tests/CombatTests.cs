@@ -139,15 +139,12 @@ public class CombatTests : GameStart
 	}
 
 	/// <summary>
-	/// The stage screen of a building, opened on the world map (as WorldShow.EnterBuliding does),
-	/// once its act cells are built.
+	/// The stage screen of the world building id in area, walked to on the world map, once its act
+	/// cells are built.
 	/// </summary>
-	CensorshipMange OpenStageScreen(MainUI main, int buildId)
+	CensorshipMange OpenStageScreen(WorldShow world, int area, string id)
 	{
-		main.ToWrold();
-		Assert.True(Run(() => Application.loadedLevelName == "shijie"), "scene is " + Application.loadedLevelName);
-		GameData.gateBuildId = buildId;
-		StageChooseSystem.getInstance().open(true);
+		WalkTo(world, area, id);
 		CensorshipMange screen = null;
 		Assert.True(Run(() => (screen = Object.FindObjectOfType<CensorshipMange>()) != null && screen.acts != null
 			&& screen.itemGrid.transform.childCount == screen.acts.Length + 2), "the acts were never listed");
@@ -160,14 +157,12 @@ public class CombatTests : GameStart
 	{
 		MainUI main = EnterManor("stager", "Stager");
 		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
-		CensorshipMange screen = OpenStageScreen(main, 28);
+		WorldShow world = EnterWorld(main);
+		CensorshipMange screen = OpenStageScreen(world, 0, "1");
 
-		// Header, the three acts of building 28, footer: cleared, open, locked.
-		GuanKaCllrenderInfo[] cells = screen.itemGrid.GetComponentsInChildren<GuanKaCllrenderInfo>();
-		Assert.Equal(new[] { 2801, 2802, 2803 }, System.Array.ConvertAll(screen.acts, a => a.actId));
-		Assert.Equal("10/10", cells[1].scheduleText.text);
-		Assert.Equal("0/10", cells[2].scheduleText.text);
-		Assert.False(cells[3].isOpen);
+		// Building 1, in the first area: header, its act, cleared, footer.
+		Assert.Equal(new[] { 2801 }, System.Array.ConvertAll(screen.acts, a => a.actId));
+		Assert.Equal("10/10", screen.itemGrid.GetComponentsInChildren<GuanKaCllrenderInfo>()[1].scheduleText.text);
 
 		// The cleared act's chest: claimed once; the second claim is refused and changes nothing.
 		screen.onSelect(1);
@@ -183,16 +178,24 @@ public class CombatTests : GameStart
 		Settle();
 		Assert.Equal(stone + 50, Role("stager").info["qhs"].GetValue<int>());
 
+		// Back on the map, building 2 in the next area: its acts, open and locked.
+		screen.GoBack();
+		screen = OpenStageScreen(world, 1, "2");
+		GuanKaCllrenderInfo[] cells = screen.itemGrid.GetComponentsInChildren<GuanKaCllrenderInfo>();
+		Assert.Equal(new[] { 2802, 2803 }, System.Array.ConvertAll(screen.acts, a => a.actId));
+		Assert.Equal("0/10", cells[1].scheduleText.text);
+		Assert.False(cells[2].isOpen);
+
 		// The locked act is not entered: nothing is sent and the open act stays the current one.
+		screen.onSelect(1);
 		screen.onSelect(2);
-		screen.onSelect(3);
 		screen.SendAct();
 		Settle();
 		Assert.Equal(2802, GameData.nowAceVO.actId);
 		Assert.Equal("shijie", Application.loadedLevelName);
 
 		// The open act is entered: its gates from the first, in the scene of their path.
-		screen.onSelect(2);
+		screen.onSelect(1);
 		screen.SendAct();
 		Assert.True(Run(() => Application.loadedLevelName == "gate1"), "scene is " + Application.loadedLevelName);
 		Assert.Equal(280201, GameData.nowGateVO[0].id);
@@ -567,7 +570,7 @@ public class CombatTests : GameStart
 	{
 		MainUI main = Manor("boss", "Boss");
 		Resources.Prefabs["GUI/StageChoose/prefab/uiRoot"] = BuildStageChoose();
-		CensorshipMange screen = OpenStageScreen(main, 28);
+		CensorshipMange screen = OpenStageScreen(EnterWorld(main), 0, "1");
 		screen.onSelect(1);
 		Assert.Equal("0/3", screen.challengeNum.text);
 		screen.doChallengeBoss();
@@ -760,12 +763,12 @@ public class CombatTests : GameStart
 	[Fact]
 	public void TheTowerSkipsItsFirstWavesFightsTheNextAndSellsABuffOnlyForEnoughSouls()
 	{
-		Manor("climber", "Climber");
+		MainUI main = Manor("climber", "Climber");
 		Resources.Prefabs["GUI/InfiniteBattle/prefab/InfiniteBattle"] = BuildTower();
 		Resources.Prefabs["GUI/PopPanel/prefab/ZXLingJiang1"] = BuildSkipReward();
 		Resources.Prefabs["GUI/PopPanel/prefab/ZXJiaCheng"] = BuildTowerBuffs();
 		int stone = GameData.role.qhs;
-		PressBuildingButton(BtnType.infiniteBattle);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.infiniteBattle);
 		ZhenXieStartInfo start = null;
 		Assert.True(Run(() => (start = Object.FindObjectOfType<ZhenXieStartInfo>()) != null), "no tower");
 		Assert.True(start.panel[3].activeSelf);
@@ -833,10 +836,12 @@ public class CombatTests : GameStart
 	[Fact]
 	public void ADigWithTheCopperHoeAndItsMapMeetsItsBossAndTheSilverHoeWithoutItsMapFindsNothing()
 	{
-		Manor("digger", "Digger");
+		MainUI main = Manor("digger", "Digger");
 		Resources.Prefabs["GUI/Digger/prefab/Digger"] = BuildDigger();
-		UIState.nowBuildID = 28;
-		PressBuildingButton(BtnType.digger);
+		// On the world map, at building 2, the dig button.
+		WorldShow world = EnterWorld(main);
+		SelectBuilding(world, 1, "2");
+		world.diggerBtn.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		DiggerPanelInfo dig = null;
 		Assert.True(Run(() => (dig = Object.FindObjectOfType<DiggerPanelInfo>()) != null), "no dig screen");
 		Settle();
@@ -963,9 +968,9 @@ public class CombatTests : GameStart
 		string servant = Role("servant").id;
 		Send("{\"c\":501003,\"id\":\"" + servant + "\"}");
 		Send("{\"c\":501005,\"id\":\"" + servant + "\"}");
-		Manor("lord", "Lord");
+		MainUI main = Manor("lord", "Lord");
 		Resources.Prefabs["GUI/MenKe/prefab/MenKe"] = BuildRetainers();
-		PressBuildingButton(BtnType.menKe);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.menKe);
 		MenKeManager screen = null;
 		Assert.True(Run(() => (screen = Object.FindObjectOfType<MenKeManager>()) != null && screen.menkePanel[1].role != null), "no retainer shown");
 		MenKeItem place = screen.menkePanel[1];
@@ -1080,11 +1085,11 @@ public class CombatTests : GameStart
 		OtherPlayer("duelist1", "Duelist1");
 		OtherPlayer("duelist2", "Duelist2");
 		OtherPlayer("duelist3", "Duelist3");
-		Manor("challenger", "Challenger");
+		MainUI main = Manor("challenger", "Challenger");
 		Resources.Prefabs["GUI/Duel/prefab/Duel"] = BuildDuel();
 		Resources.Prefabs["GUI/DuelSelect/prefab/DuelSelect"] = BuildDuelSelect();
 		Resources.Prefabs["GUI/MainUI/Panel(决斗结果)"] = BuildDuelResult();
-		PressBuildingButton(BtnType.duel);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.duel);
 		DuelSystemInfo duel = null;
 		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
 		Settle();

@@ -362,6 +362,166 @@ public class GameStart : IDisposable
 		BuildingButton(type).GetComponent<BtnTypeManager>().OpenPrefab();
 	}
 
+	/// <summary>
+	/// The manor's buildings (main, tavern, smithy, bureau, gate, tower, JuXianZhuang: BuildingType 1-7
+	/// at index type - 1) as scene shanZhuang holds them, and the building panel they open.
+	/// </summary>
+	protected static SZUpData[] BuildManor(MainUI main)
+	{
+		main.ButtonMeun = Child(main.gameObject, "ButtonMeun");
+		BuildingPanel();
+		GameObject scene = Resources.Load<GameObject>("buildings");
+		SZBuilding manor = scene.AddComponent<SZBuilding>();
+		manor.szUpDatas = new SZUpData[7];
+		for (int i = 0; i < 7; i++)
+		{
+			manor.szUpDatas[i] = Add<SZUpData>(scene, "build" + (i + 1));
+			manor.szUpDatas[i].bType = (BuildingType)(i + 1);
+			manor.szUpDatas[i].gameObject.AddComponent<BoxCollider>();
+		}
+		manor = (UnityEngine.Object.Instantiate(scene) as GameObject).GetComponent<SZBuilding>();
+		Settle();
+		return manor.szUpDatas;
+	}
+
+	/// <summary>The building panel: upgrade area, levy area, the feature buttons' grid and template.</summary>
+	static void BuildingPanel()
+	{
+		SZBuildingManager panel = Prefab("GUI/SZBuilding/prefab/JianZhuItem").AddComponent<SZBuildingManager>();
+		GameObject root = panel.gameObject;
+		panel.zsItem = new[] { Child(root, "zs0"), Child(root, "zs1"), Child(root, "zs2"), Child(root, "zs3") };
+		panel.zsImage = Many<UISprite>(root, "zsImage", 4);
+		panel.zsUILabel = Many<UILabel>(root, "zsLabel", 6);
+		panel.sjItem = new[] { Child(root, "sj0"), Child(root, "sj1") };
+		panel.sjImage = Many<UISprite>(root, "sjImage", 2);
+		panel.sjLabel = Many<UILabel>(root, "sjLabel", 3);
+		panel.JZName = Add<UISprite>(root, "name");
+		panel.JZitem = Many<UILabel>(root, "item", 2);
+		panel.levelImg = Many<UISprite>(root, "level", 2);
+		panel.btnFunctionName = Many<UIButtonMessage>(root, "button", 2);
+		foreach (UIButtonMessage message in panel.btnFunctionName)
+		{
+			message.target = root;
+		}
+		panel.panel = new GameObject[5];
+		panel.panel[0] = Add<UIGrid>(Child(root, "ListView"), "Panel").gameObject;
+		for (int i = 1; i < 5; i++)
+		{
+			panel.panel[i] = Child(root, "panel" + i);
+		}
+		panel.explain = Child(root, "explain");
+		GameObject button = Child(root, "FunButton");
+		button.SetActive(false);
+		button.AddComponent<UIButtonMessage>();
+		button.AddComponent<BtnTypeManager>();
+		Child(button, "DisSprite");
+		foreach (string look in new[] { "nomoral", "selected" })
+		{
+			GameObject state = Child(button, look);
+			Add<UISprite>(state, "Image");
+			Add<UISprite>(state, "Text");
+		}
+		panel.FunButton = new[] { button };
+	}
+
+	/// <summary>Scene shijie as it holds the world map: terrain, buildings, nine areas, the world screen.</summary>
+	static GameObject BuildWorld()
+	{
+		GameObject root = Resources.Load<GameObject>("shijie");
+		Child(root, "Terrain").AddComponent<Terrain>();
+		Add<Camera>(root, "camera").gameObject.tag = "MainCamera";
+
+		LoadBuildMange builds = Add<LoadBuildMange>(root, "builds");
+		builds.allBuild = Child(builds.gameObject, "allBuild");
+		staticGameObject effects = builds.allBuild.AddComponent<staticGameObject>();
+		GameObject store = Child(root, "effects");
+		store.SetActive(false);
+		effects.objs = new[] { Child(store, "arrow"), Child(store, "unlock"), Child(store, "select") };
+		foreach (string id in new[] { "1", "2", "3" })
+		{
+			Child(Add<CameraLook>(builds.allBuild, id).gameObject, "top");
+		}
+
+		WroldChangeScreen screens = Add<WroldChangeScreen>(root, "screens");
+		screens.xPo = new float[9];
+		screens.yPo = new float[9];
+		screens.zPo = new float[9];
+		screens.PingAll = Children(screens.gameObject, "ping", 9);
+		screens.buildLoad = builds;
+
+		WorldShow show = Add<WorldShow>(root, "ui");
+		GameObject ui = show.gameObject;
+		show.seletc = Child(ui, "select");
+		show.leftAndRigth = Child(ui, "arrows");
+		show.main = Child(ui, "main");
+		show.hoeCount = Many<UILabel2>(ui, "hoe", 3);
+		show.hoeObj = Child(ui, "hoes");
+		show.diggerBtn = Button(ui, "digger", ui, "ShowDiggerPanel");
+		Add<UISprite>(show.diggerBtn, "image");
+		show.diggerIcon = Child(ui, "diggerIcon");
+		WrolMainUI worldMain = ui.AddComponent<WrolMainUI>();
+		worldMain.NewBox = Child(ui, "NewBox");
+		Add<UISprite>(worldMain.NewBox, "newText");
+		return root;
+	}
+
+	/// <summary>
+	/// Presses the manor's building of type building, then the button of type button that its panel
+	/// created from BuildingMethodTemplate.
+	/// </summary>
+	protected static void PressBuildingsButton(SZUpData[] manor, BuildingType building, BtnType button)
+	{
+		manor[(int)building - 1].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		SZBuildingManager panel = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+		BtnTypeManager created = Array.Find(panel.panel[0].GetComponentsInChildren<BtnTypeManager>(), x => x.info.type == button);
+		Assert.True(created != null, building + " offers no " + button);
+		created.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+	}
+
+	/// <summary>
+	/// From the manor into scene shijie as it holds the world map, with the role's figure, its path
+	/// and the buildings' name plates; returns the world screen once it has started.
+	/// </summary>
+	protected static WorldShow EnterWorld(MainUI main)
+	{
+		main.ToWrold();
+		Assert.True(Run(() => Application.loadedLevelName == "shijie"), "scene is " + Application.loadedLevelName);
+		GameObject figure = Prefab("RoleObject/Women");
+		Add<AnimationController>(figure, "body").gameObject.AddComponent<Animation>();
+		Prefab("Tools/worldPathObject").AddComponent<WorldPathObject>();
+		ShowNameUI plate = Prefab("GUI/PublicPrefab/prefab/NameUI").AddComponent<ShowNameUI>();
+		plate.tex = Add<UITexture>(plate.gameObject, "tex");
+		plate.mBg = Add<UITexture>(plate.gameObject, "bg");
+		plate.diggerIcon = Child(plate.gameObject, "digger");
+		WorldShow show = (UnityEngine.Object.Instantiate(BuildWorld()) as GameObject).GetComponentInChildren<WorldShow>();
+		Assert.True(Run(() => show.builds != null), "the world never started");
+		return show;
+	}
+
+	/// <summary>
+	/// On the world map, turns to area and presses the opened building id there (shown once the
+	/// area's buildings are): it is the building the player stands at.
+	/// </summary>
+	protected static void SelectBuilding(WorldShow show, int area, string id)
+	{
+		while (show.screenChange.X > area)
+			show.screenChange.Left();
+		while (show.screenChange.X < area)
+			show.screenChange.Right();
+		CameraLook building = null;
+		Assert.True(Run(() => (building = show.builds.worldBuild.Find(b => b.name == id)) != null), "building " + id + " never shown");
+		building.SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => show.seletc.activeSelf), "building " + id + " never selected");
+	}
+
+	/// <summary>Selects the world building id in area and walks to it: on arrival it opens the building's stage screen.</summary>
+	protected static void WalkTo(WorldShow show, int area, string id)
+	{
+		SelectBuilding(show, area, id);
+		show.Send();
+		Assert.True(Run(() => StageChooseSystem.getInstance().getIsOpen()), "no stage screen at building " + id);
+	}
+
 	/// <summary>The whole number that o holds at key.</summary>
 	protected static int Number(JsonObject o, string key)
 	{

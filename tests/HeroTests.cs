@@ -25,9 +25,9 @@ public class HeroTests : GameStart
 	[Fact]
 	public void AHeroIsPlacedInSlotTwoAndBenchingTheLastPlacedIsRefused()
 	{
-		Enter();
+		MainUI main = Enter();
 		Resources.Prefabs["GUI/JoinFight/prefab/UIPanel016"] = BuildRoster();
-		ToolManager.OpenPrefabUI(BtnType.JoinFight);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.JoinFight);
 		ShowHeroData roster = null;
 		Assert.True(Run(() => (roster = Object.FindObjectOfType<ShowHeroData>()) != null && roster.szsx.text.Length > 0));
 		HeroIconItem[] bench = roster.HerosPanle.GetComponentsInChildren<HeroIconItem>().Where(x => x.heroObj != null).ToArray();
@@ -63,9 +63,9 @@ public class HeroTests : GameStart
 	[Fact]
 	public void TwoBenchHeroesAreFedToThePlacedOne()
 	{
-		Enter();
+		MainUI main = Enter();
 		Resources.Prefabs["GUI/CG/prefab/UIPanel020"] = BuildFeeding();
-		ToolManager.OpenPrefabUI(BtnType.CG);
+		PressBuildingsButton(BuildManor(main), BuildingType.ChuanGongTa, BtnType.CG);
 		CGManager cg = null;
 		Assert.True(Run(() => (cg = Object.FindObjectOfType<CGManager>()) != null));
 		CGHeroItem target = Cells(cg).First(x => x.heroObj.position == 1);
@@ -207,11 +207,11 @@ public class HeroTests : GameStart
 	[Fact]
 	public void HeroWantedDrawsFreeThenPaidThenConvertsAndTheSlotShowsItsCount()
 	{
-		Enter();
+		MainUI main = Enter();
 		Resources.Prefabs["GUI/HeroWanted/prefab/uiRoot"] = BuildWanted();
 		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = BuildHeroShown();
 		int yuanbao = GameData.role.yb;
-		ToolManager.OpenPrefabUI(BtnType.activity);
+		PressBuildingsButton(BuildManor(main), BuildingType.JiuGuan, BtnType.activity);
 		HeroWantedUI ui = null;
 		Assert.True(Run(() => (ui = Object.FindObjectOfType<HeroWantedUI>()) != null && ui.mShowCardTimes[0].text.Length > 0));
 		Assert.Equal("今日2/2次免费", ui.mShowCardTimes[0].text);
@@ -259,11 +259,11 @@ public class HeroTests : GameStart
 	[Fact]
 	public void ASoulGroupRecruitsAHeroAndABreakthroughRaisesSpecialLv()
 	{
-		Enter();
+		MainUI main = Enter();
 		Resources.Prefabs["GUI/Soul/prefab/UIPanel021"] = BuildSouls();
 		Resources.Prefabs["GUI/PopPanel/prefab/HuoDeXK"] = BuildHeroShown();
 		Resources.Prefabs["GUI/MainUI/panel(突破)"] = BuildBreakthrough();
-		ToolManager.OpenPrefabUI(BtnType.Soul);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.Soul);
 		Assert.True(Run(() => SoulCell(90004) != null));
 		Assert.Equal("魂魄达到10可招募", SoulCell(90004).heroItem[5].text);
 		Assert.Equal("魂魄达到10可突破", SoulCell(503).heroItem[5].text);
@@ -343,9 +343,9 @@ public class HeroTests : GameStart
 	[Fact]
 	public void ASkillGoesToLevelTwoWithItsBooks()
 	{
-		Enter();
+		MainUI main = Enter();
 		Resources.Prefabs["GUI/upSkill/prefab/UIPanel036"] = BuildSkillUpgrade();
-		ToolManager.OpenPrefabUI(BtnType.upSkill);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.upSkill);
 		SkillUpgradManager ui = null;
 		Assert.True(Run(() => (ui = Object.FindObjectOfType<SkillUpgradManager>()) != null && Book(ui, "46105") != null));
 		Settle();
@@ -581,13 +581,14 @@ public class HeroTests : GameStart
 		return root;
 	}
 
-	/// <summary>Into the manor, with the scene's buildings (none of them pressed here).</summary>
-	void Enter()
+	/// <summary>Into the manor, with no buildings in the scene (a test that presses one builds them: BuildManor).</summary>
+	MainUI Enter()
 	{
-		EnterManor("hero", "Lin");
+		MainUI main = EnterManor("hero", "Lin");
 		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
 		Settle();
 		heroes = GameData.heros.Length;
+		return main;
 	}
 
 	/// <summary>Sends the player's input (OnPress, OnDrag, OnDrop) to the object of c, as NGUI does.</summary>

@@ -42,20 +42,8 @@ public class ManorTests : GameStart
 	[Fact]
 	public void TheRoleWalksTheWorldMapToABuildingAndReturnsToTheManor()
 	{
-		MainUI main = Enter("walker");
-		main.ToWrold();
-		Assert.True(Run(() => Application.loadedLevelName == "shijie"));
-
-		GameObject figure = Prefab("RoleObject/Women");
-		Add<AnimationController>(figure, "body").gameObject.AddComponent<Animation>();
-		Prefab<WorldPathObject>("Tools/worldPathObject");
-		ShowNameUI plate = Prefab<ShowNameUI>("GUI/PublicPrefab/prefab/NameUI");
-		plate.tex = Add<UITexture>(plate.gameObject, "tex");
-		plate.mBg = Add<UITexture>(plate.gameObject, "bg");
-		plate.diggerIcon = Child(plate.gameObject, "digger");
-		GameObject world = Object.Instantiate(BuildWorld()) as GameObject;
-		WorldShow show = world.GetComponentInChildren<WorldShow>();
-		WroldChangeScreen screens = world.GetComponentInChildren<WroldChangeScreen>();
+		WorldShow show = EnterWorld(Enter("walker"));
+		WroldChangeScreen screens = show.screenChange;
 		// The map opens on the area of the newest building (2, in the second area).
 		Assert.True(Run(() => show.builds != null && show.builds.worldBuild.Count == 2));
 		Assert.Equal(1, screens.X);
@@ -359,113 +347,10 @@ public class ManorTests : GameStart
 		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 	}
 
-	/// <summary>
-	/// The manor's buildings (main, tavern, smithy, bureau) as scene shanZhuang holds them, and the
-	/// building panel they open.
-	/// </summary>
-	static SZUpData[] BuildManor(MainUI main)
-	{
-		main.ButtonMeun = Child(main.gameObject, "ButtonMeun");
-		BuildingPanel();
-		GameObject scene = Resources.Load<GameObject>("buildings");
-		SZBuilding manor = scene.AddComponent<SZBuilding>();
-		manor.szUpDatas = new SZUpData[4];
-		for (int i = 0; i < 4; i++)
-		{
-			manor.szUpDatas[i] = Add<SZUpData>(scene, "build" + (i + 1));
-			manor.szUpDatas[i].bType = (BuildingType)(i + 1);
-			manor.szUpDatas[i].gameObject.AddComponent<BoxCollider>();
-		}
-		manor = (Object.Instantiate(scene) as GameObject).GetComponent<SZBuilding>();
-		Settle();
-		return manor.szUpDatas;
-	}
-
-	/// <summary>The building panel: upgrade area, levy area, the feature buttons' grid and template.</summary>
-	static void BuildingPanel()
-	{
-		SZBuildingManager panel = Prefab<SZBuildingManager>("GUI/SZBuilding/prefab/JianZhuItem");
-		GameObject root = panel.gameObject;
-		panel.zsItem = new[] { Child(root, "zs0"), Child(root, "zs1"), Child(root, "zs2"), Child(root, "zs3") };
-		panel.zsImage = Many<UISprite>(root, "zsImage", 4);
-		panel.zsUILabel = Many<UILabel>(root, "zsLabel", 6);
-		panel.sjItem = new[] { Child(root, "sj0"), Child(root, "sj1") };
-		panel.sjImage = Many<UISprite>(root, "sjImage", 2);
-		panel.sjLabel = Many<UILabel>(root, "sjLabel", 3);
-		panel.JZName = Add<UISprite>(root, "name");
-		panel.JZitem = Many<UILabel>(root, "item", 2);
-		panel.levelImg = Many<UISprite>(root, "level", 2);
-		panel.btnFunctionName = Many<UIButtonMessage>(root, "button", 2);
-		foreach (UIButtonMessage message in panel.btnFunctionName)
-		{
-			message.target = root;
-		}
-		panel.panel = new GameObject[5];
-		panel.panel[0] = Add<UIGrid>(Child(root, "ListView"), "Panel").gameObject;
-		for (int i = 1; i < 5; i++)
-		{
-			panel.panel[i] = Child(root, "panel" + i);
-		}
-		panel.explain = Child(root, "explain");
-		GameObject button = Child(root, "FunButton");
-		button.SetActive(false);
-		button.AddComponent<UIButtonMessage>();
-		button.AddComponent<BtnTypeManager>();
-		Child(button, "DisSprite");
-		foreach (string look in new[] { "nomoral", "selected" })
-		{
-			GameObject state = Child(button, look);
-			Add<UISprite>(state, "Image");
-			Add<UISprite>(state, "Text");
-		}
-		panel.FunButton = new[] { button };
-	}
-
 	/// <summary>The pay note's "sure", once it is shown.</summary>
 	static void ConfirmPayNote()
 	{
 		Assert.True(Run(() => Object.FindObjectOfType<GamePayNoteUI>() != null));
 		Object.FindObjectOfType<GamePayNoteUI>().SendMessage("onSure", SendMessageOptions.RequireReceiver);
-	}
-
-	/// <summary>Scene shijie as it holds the world map: terrain, buildings, nine areas, the world screen.</summary>
-	static GameObject BuildWorld()
-	{
-		GameObject root = Resources.Load<GameObject>("shijie");
-		Child(root, "Terrain").AddComponent<Terrain>();
-		Add<Camera>(root, "camera").gameObject.tag = "MainCamera";
-
-		LoadBuildMange builds = Add<LoadBuildMange>(root, "builds");
-		builds.allBuild = Child(builds.gameObject, "allBuild");
-		staticGameObject effects = builds.allBuild.AddComponent<staticGameObject>();
-		GameObject store = Child(root, "effects");
-		store.SetActive(false);
-		effects.objs = new[] { Child(store, "arrow"), Child(store, "unlock"), Child(store, "select") };
-		foreach (string id in new[] { "1", "2", "3" })
-		{
-			Child(Add<CameraLook>(builds.allBuild, id).gameObject, "top");
-		}
-
-		WroldChangeScreen screens = Add<WroldChangeScreen>(root, "screens");
-		screens.xPo = new float[9];
-		screens.yPo = new float[9];
-		screens.zPo = new float[9];
-		screens.PingAll = Children(screens.gameObject, "ping", 9);
-		screens.buildLoad = builds;
-
-		WorldShow show = Add<WorldShow>(root, "ui");
-		GameObject ui = show.gameObject;
-		show.seletc = Child(ui, "select");
-		show.leftAndRigth = Child(ui, "arrows");
-		show.main = Child(ui, "main");
-		show.hoeCount = Many<UILabel2>(ui, "hoe", 3);
-		show.hoeObj = Child(ui, "hoes");
-		show.diggerBtn = Child(ui, "digger");
-		Add<UISprite>(show.diggerBtn, "image");
-		show.diggerIcon = Child(ui, "diggerIcon");
-		WrolMainUI worldMain = ui.AddComponent<WrolMainUI>();
-		worldMain.NewBox = Child(ui, "NewBox");
-		Add<UISprite>(worldMain.NewBox, "newText");
-		return root;
 	}
 }

@@ -170,14 +170,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// What a new role starts with for these jobs: the acts of building 28 (the first cleared, its
-		/// chest still shut; the second open; the third locked), the first elite pass open, the tower
-		/// unclimbed, a copper hoe with its map and a silver hoe without one, yuanbao for a tower skip
-		/// and a retainer place, and one duel ranking chest.
+		/// What a new role starts with for these jobs: the acts of its world buildings (mapBuild; the
+		/// first cleared, its chest still shut; the second open; the others locked), the first elite
+		/// pass open, the tower unclimbed, digging open (ogf 20) with a copper hoe and its map and a
+		/// silver hoe without one, yuanbao for a tower skip and a retainer place, and one duel ranking
+		/// chest.
 		/// </summary>
 		void NewRoleCombat(RoleInfo role)
 		{
-			List<int> acts = ActsOf(28);
+			List<int> acts = new List<int>();
+			foreach (JsonNode build in role.info["mapBuild"].AsArray())
+			{
+				acts.AddRange(ActsOf(int.Parse(build.ToString())));
+			}
 			foreach (int actId in acts)
 			{
 				int isPass = acts.IndexOf(actId) == 0 ? 1 : acts.IndexOf(actId) == 1 ? 0 : 2;
@@ -200,20 +205,24 @@ namespace GameServer
 				["nowTower"] = 0, ["canAct"] = 1, ["towerSoul"] = 0, ["allTowerSoul"] = 0, ["towerAtt"] = 0, ["towerDef"] = 0, ["towerHp"] = 0
 			};
 			role.duel = new JsonObject { ["morale"] = 0, ["winTimes"] = 0, ["roundWin"] = 0, ["maxWinTimes"] = 0, ["nowScore"] = 0 };
+			AddOnce(role.info["ogf"].AsArray(), 20);
 			GiveItem(role, Hoes[1], 1);
 			GiveItem(role, "2800011", 1);
 			GiveItem(role, Hoes[2], 1);
 			Add(role.info, "yb", SkipPrice + Int(Row("MarketTemplate", "id", "211026"), "exp_price_subpoint"));
 		}
 
-		/// <summary>The acts of a building (GateTemplate buildId), in table order.</summary>
+		/// <summary>
+		/// The acts of a building (GateTemplate buildId), in table order, without the hidden gate of
+		/// role creation.
+		/// </summary>
 		List<int> ActsOf(int buildId)
 		{
 			List<int> acts = new List<int>();
 			foreach (JsonNode row in Table("GateTemplate"))
 			{
 				int actId = Int(row.AsObject(), "actId");
-				if (Int(row.AsObject(), "buildId") == buildId && !acts.Contains(actId))
+				if (Int(row.AsObject(), "buildId") == buildId && Int(row.AsObject(), "id") != FirstGateId && !acts.Contains(actId))
 					acts.Add(actId);
 			}
 			return acts;

@@ -64,6 +64,9 @@ namespace GameServer
 				if (Build(role, type) == null)
 					role.builds.Add(NewBuild(type));
 			}
+			// 7, the JuXianZhuang: its panel holds the heroes' and the fights' buttons (BuildingMethodTemplate).
+			if (Build(role, 7) == null)
+				role.builds.Add(NewBuild(7));
 			Add(role.info, "gd", 4000);
 			Add(role.info, "yb", 100);
 			// Below the caps, a point back every 6 minutes (stamina) and 3 hours (energy), none due yet.
