@@ -500,6 +500,9 @@ public class CombatTests : GameStart
 		return scene;
 	}
 
+	/// <summary>The two big portraits of the last battle's intro: left the role, right its foe.</summary>
+	UITexture[] portraits;
+
 	/// <summary>
 	/// Registers the battle's prefabs; once the intro (scene zj) and then the battle map are loaded,
 	/// builds what each holds.
@@ -508,7 +511,8 @@ public class CombatTests : GameStart
 	{
 		Resources.Prefabs["GUI/BattleResult/prefab/uiRoot"] = BuildBattleResult();
 		Assert.True(Run(() => Application.loadedLevelName == "zj"), "scene is " + Application.loadedLevelName);
-		Object.Instantiate(BuildIntroScene());
+		FlyMange intro = ((GameObject)Object.Instantiate(BuildIntroScene())).GetComponent<FlyMange>();
+		portraits = new[] { intro.leftBig.GetComponent<UITexture>(), intro.rigthBig.GetComponent<UITexture>() };
 		Assert.True(Run(() => Application.loadedLevelName == BattleManager.sBattleMapName), "scene is " + Application.loadedLevelName);
 		return ((GameObject)Object.Instantiate(BuildBattleScene())).GetComponent<BattleManager>();
 	}
@@ -909,6 +913,8 @@ public class CombatTests : GameStart
 		// The raid: a fight against the rival's heroes, for energy; the rival now counts the raider an enemy.
 		card.TiGuan();
 		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.Equal("role10010", portraits[0].aynascMainTexture[1]);
+		Assert.Equal("role10011", portraits[1].aynascMainTexture[1]);
 		Assert.Equal(energy - 2, GameData.role.jl);
 		BattleKicks kicks = (BattleKicks)result.mContents[2];
 		Assert.True(kicks.mWinObj.activeSelf);

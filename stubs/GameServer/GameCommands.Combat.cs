@@ -723,6 +723,7 @@ namespace GameServer
 			JsonObject reply = Reply(request, 1);
 			reply["energy"] = Add(role.info, "jl", -RaidEnergy);
 			int result = Fight(reply, Team(role, 1), Team(target, 11));
+			AgainstRole(reply, target);
 			AddEnemy(target, role);
 			JsonObject gateResult = new JsonObject { ["exp"] = 0, ["stone"] = 0 };
 			bool mine = target.master == role.id;
@@ -758,7 +759,10 @@ namespace GameServer
 			RoleInfo master = RoleById(target.master);
 			int result = 0;
 			if (master != null)
+			{
 				result = Fight(reply, Team(role, 1), Team(master, 11)) == 1 ? 1 : 2;
+				AgainstRole(reply, master);
+			}
 			reply["result"] = result;
 			if (result != 2)
 			{
@@ -949,11 +953,7 @@ namespace GameServer
 			}
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, heroes, Team(rival, 11));
-			reply["actinfo"][0]["battleType"] = 1;
-			reply["zdl2"] = Power(Team(rival, 11)).ToString();
-			reply["mc"] = rival.name;
-			reply["lv"] = Int(rival.info, "lv");
-			reply["resName"] = rival.resName;
+			AgainstRole(reply, rival);
 			JsonObject duel = role.duel;
 			duel["morale"] = 0;
 			if (result == 1)
@@ -1117,6 +1117,19 @@ namespace GameServer
 			reply["result"] = result;
 			reply["score"] = result == 1 ? Math.Max(1, 3 - left.FindAll(f => f.hp == 0).Count) : 0;
 			return result;
+		}
+
+		/// <summary>
+		/// Marks reply's fight as one against another role (battleType 1) and adds what the intro and
+		/// the battle's top bar read of that role: its power (zdl2), name (mc), level and portrait.
+		/// </summary>
+		static void AgainstRole(JsonObject reply, RoleInfo rival)
+		{
+			reply["actinfo"][0]["battleType"] = 1;
+			reply["zdl2"] = Power(Team(rival, 11)).ToString();
+			reply["mc"] = rival.name;
+			reply["lv"] = Int(rival.info, "lv");
+			reply["resName"] = rival.resName;
 		}
 
 		static bool Standing(List<Fighter> team)
