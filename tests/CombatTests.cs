@@ -631,6 +631,13 @@ public class CombatTests : GameStart
 			pass.mUnlockText = Add<UILabel2>(pass.gameObject, "Progress");
 		}
 		ui.mBackcopyItems = Many<BackcopyItem>(ui.mContent[1], "Enemy", 5);
+		foreach (BackcopyItem enemy in ui.mBackcopyItems)
+		{
+			enemy.mName = Add<UILabel2>(enemy.gameObject, "Name");
+			enemy.mPassObj = Child(enemy.gameObject, "Passed");
+			enemy.button = Child(enemy.gameObject, "Fight");
+			enemy.disButton = Child(enemy.gameObject, "Done");
+		}
 		ui.mMoneyText = Add<UILabel2>(root, "Money");
 		ui.mMoneyImg = Child(root, "MoneyImg");
 		ui.mCDText = Add<UILabel2>(root, "CD");
@@ -669,7 +676,7 @@ public class CombatTests : GameStart
 	}
 
 	[Fact]
-	public void AnEliteEnemyIsFoughtItsChestOpenedAndTheReopenedDungeonListsItsPassesOnce()
+	public void AnEliteEnemyIsFoughtItsChestOpenedAndTheReopenedDungeonListsItsPassesOnceAPassIsFoughtThroughResetAndFoughtAgain()
 	{
 		MainUI main = Manor("elite", "Elite");
 		Resources.Prefabs["GUI/Backcopy/prefab/Backcopy"] = BuildBackcopy();
@@ -708,6 +715,36 @@ public class CombatTests : GameStart
 		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
 		Assert.True(ui.mCityChildClickItems[0].mPassObj.activeSelf);
 		Assert.True(ui.mCityChildClickItems[1].mUnlockObj.activeSelf);
+
+		// The second pass (resettable) lists its five enemies; each is fought in turn from the list, and the last clears the pass.
+		ui.mCityChildClickItems[1].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Assert.False(ui.mResetBt.activeSelf);
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		for (int enemy = 0; enemy < 5; enemy++)
+		{
+			Assert.True(ui.mBackcopyItems[enemy].button.activeSelf);
+			Assert.Equal(enemy > 0, ui.mBackcopyItems[0].mPassObj.activeSelf);
+			ui.SendMessage("onContent_2_Enter", SendMessageOptions.RequireReceiver);
+			SkipBattle(EnterBattle()).onRightButton();
+			Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "the dungeon never came back");
+			Settle();
+			Assert.Equal(enemy < 4 ? enemy + 2 : 0, Role("elite").elite[2812]);
+		}
+		Assert.Equal(1, Role("elite").elite[2813]);
+		Assert.True(ui.mCityChildClickItems[1].mPassObj.activeSelf);
+
+		// Reset for its price (resetPoint), it opens on its first enemy, which is fought again.
+		int point = Role("elite").info["yb"].GetValue<int>();
+		Assert.True(ui.mResetBt.activeSelf);
+		Assert.Equal("20", ui.mMoneyText.text);
+		ui.SendMessage("onReset", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => ui.mCityChildClickItems[1].mUnlockObj.activeSelf && !ui.mResetBt.activeSelf), "the pass was never reset");
+		Assert.Equal(point - 20, Role("elite").info["yb"].GetValue<int>());
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		Assert.True(ui.mBackcopyItems[0].button.activeSelf);
+		ui.SendMessage("onContent_2_Enter", SendMessageOptions.RequireReceiver);
+		SkipBattle(EnterBattle());
+		Assert.Equal(2, Role("elite").elite[2812]);
 	}
 
 	#endregion

@@ -471,15 +471,17 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// 701003 {gateId}: an open pass's enemy (PurifiedGateTemplate gateId) against its mobs. A win
-		/// clears the pass for today, opens the next one and leaves its chest to open (701005).
+		/// 701003 {gateId}: the enemy (PurifiedGateTemplate gateId) an open pass is at, by its
+		/// gateSort, against its mobs. A win moves the pass to its next enemy; after its last one the
+		/// pass is cleared for today and the next one opens. An enemy with a chest (iconType) leaves
+		/// it to open (701005).
 		/// </summary>
 		JsonObject EliteFight(JsonObject request)
 		{
 			RoleInfo role = Current;
 			JsonObject gate = Row("PurifiedGateTemplate", "gateId", Text(request, "gateId"));
 			int state;
-			if (gate == null || !role.elite.TryGetValue(Int(gate, "mainGateId"), out state) || state <= 0)
+			if (gate == null || !role.elite.TryGetValue(Int(gate, "mainGateId"), out state) || state != Int(gate, "gateSort"))
 				return Reply(request, 0);
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, Team(role, 1), Mobs(Int(gate, "gateId")));
@@ -487,10 +489,14 @@ namespace GameServer
 			if (result == 1)
 			{
 				int mainGate = Int(gate, "mainGateId");
-				role.elite[mainGate] = 0;
-				if (role.elite.ContainsKey(mainGate + 1) && role.elite[mainGate + 1] == -1)
-					role.elite[mainGate + 1] = 1;
-				if (!role.eliteChests.Contains(Int(gate, "gateId")))
+				role.elite[mainGate] = state + 1;
+				if (Find(Table("PurifiedGateTemplate"), row => Int(row, "mainGateId") == mainGate && Int(row, "gateSort") == state + 1) == null)
+				{
+					role.elite[mainGate] = 0;
+					if (role.elite.ContainsKey(mainGate + 1) && role.elite[mainGate + 1] == -1)
+						role.elite[mainGate + 1] = 1;
+				}
+				if (Text(gate, "iconType").Length > 0 && !role.eliteChests.Contains(Int(gate, "gateId")))
 					role.eliteChests.Add(Int(gate, "gateId"));
 				gateResult["gold"] = Int(gate, "exp_reward_givegold");
 				gateResult["exp"] = Int(gate, "exp_reward_giveexp");
