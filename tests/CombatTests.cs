@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -1072,17 +1073,31 @@ public class CombatTests : GameStart
 	}
 
 	/// <summary>
-	/// The duel screen (BtnType duel): the streak, the tokens and the ranking chest's button.
+	/// The duel screen (BtnType duel): the streak, the tokens, the ranking chest's button, the
+	/// rewards' list with its header and row templates, and the ranking with the role's own bracket
+	/// and its row templates.
 	/// </summary>
 	static GameObject BuildDuel()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Duel/prefab/Duel");
 		DuelSystemInfo duel = root.AddComponent<DuelSystemInfo>();
-		duel.panel = Children(root, "Panel", 1);
+		duel.panel = Children(root, "Panel", 5);
 		duel.panel[0].SetActive(false);
+		Add<UILabel2>(duel.panel[2], "name");
+		Add<UILabel2>(duel.panel[3], "Text");
+		Add<UILabel2>(duel.panel[3], "number");
 		duel.tokenPanel = Children(root, "Token", 3);
 		duel.labTxt = Add<UILabel2>(root, "Streak");
 		duel.firstItem = Add<PaiHangInfo>(root, "First");
+		duel.firstItem.roleIcon = Add<UITexture>(duel.firstItem.gameObject, "Icon");
+		duel.firstItem.labText = Many<UILabel2>(duel.firstItem.gameObject, "Text", 8);
+		duel.rankingItem = Children(root, "Ranking", 3);
+		for (int i = 1; i < 3; i++)
+		{
+			PaiHangItem row = duel.rankingItem[i].AddComponent<PaiHangItem>();
+			row.labText = Many<UILabel2>(row.gameObject, "Text", 4);
+			row.sprite = Add<UISprite>(row.gameObject, "Badge");
+		}
 		duel.RewardText = Add<UISprite>(root, "RewardText");
 		return root;
 	}
@@ -1123,6 +1138,10 @@ public class CombatTests : GameStart
 		OtherPlayer("duelist1", "Duelist1");
 		OtherPlayer("duelist2", "Duelist2");
 		OtherPlayer("duelist3", "Duelist3");
+		// Before this start Duelist1 won a duel against Duelist2 (over the wire): it leads the ranking.
+		Send("{\"c\":100001,\"accountId\":\"duelist1\"}");
+		Send("{\"c\":702003,\"roleId\":\"" + Role("duelist2").id + "\"}");
+		Assert.Equal(10, Role("duelist1").duel["nowScore"].GetValue<int>());
 		Manor("challenger", "Challenger");
 		Resources.Prefabs["GUI/Duel/prefab/Duel"] = BuildDuel();
 		Resources.Prefabs["GUI/DuelSelect/prefab/DuelSelect"] = BuildDuelSelect();
@@ -1132,10 +1151,21 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
 		Settle();
 
-		// The ranking chest: claimed once; pressed again, it only shows the rewards.
-		int gold = GameData.role.gd;
+		// The rewards of FightingWinReward by streak and by place; the ranking by the roles' duels, the challenger fourth.
+		string[] rewards = duel.panel[1].GetComponentsInChildren<UILabel2>().Select(label => label.text).ToArray();
+		Assert.Contains("连胜次数：3", rewards);
+		Assert.Contains("0-30级排名奖励：", rewards);
+		Assert.Contains("排名：4以下", rewards);
+		Assert.Equal(new[] { "Duelist1", "Duelist2", "Duelist3", "Challenger" }, duel.panel[4].GetComponentsInChildren<PaiHangItem>().Select(row => row.labText[1].text));
+		Assert.Equal("Duelist1", duel.firstItem.labText[0].text);
+		Assert.Equal("10", duel.firstItem.labText[2].text);
+		Assert.Equal("4", duel.firstItem.labText[5].text);
+
+		// The ranking chest pays the row of the fourth place: claimed once; pressed again, it only shows the rewards.
+		int gold = GameData.role.gd, stone = GameData.role.qhs;
 		duel.ShowAwardPanel();
-		Assert.True(Run(() => GameData.role.gd == gold + 500), "no ranking chest");
+		Assert.True(Run(() => GameData.role.gd == gold + 400), "no ranking chest");
+		Assert.Equal(stone + 10, GameData.role.qhs);
 		Assert.Equal("NewUI_v001_hd_ck", duel.RewardText.spriteName);
 		duel.ShowAwardPanel();
 		Assert.True(duel.panel[0].activeSelf);
@@ -1165,6 +1195,7 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => DuelResult.duelResult != null), "no duel result");
 		Assert.True(DuelResult.duelResult.panel[1].activeSelf);
 		Assert.True(Run(() => GameData.role.gd == gold + 200), "the duel's reward never came");
+		Assert.Equal(1, Held("challenger", "2800003"));
 
 		// Claimed again from the result: refused, nothing more.
 		DuelResult.duelResult.GetReward();

@@ -151,20 +151,13 @@ namespace GameServer
 			});
 			On(702001, DuelRivals);
 			On(702003, Duel);
-			On(702007, request => DuelReward(request, ref Current.duelReward, 200, 5));
+			On(702007, request => DuelReward(request, ref Current.duelReward,
+				Find(Table("FightingWinReward"), row => Int(row, "type") == 0 && Int(row, "winTimes") == Int(Current.duel, "maxWinTimes"))));
 			On(702009, Morale);
-			On(702013, request => DuelReward(request, ref Current.rankChest, 500, 20));
-			On(702015, request =>
-			{
-				JsonObject reply = Reply(request, 1);
-				reply["type"] = 1;
-				reply["nowScore"] = Int(Current.duel, "nowScore");
-				reply["nowLoc"] = 0;
-				reply["loc"] = 0;
-				reply["getBox"] = Current.rankChest ? 1 : 0;
-				reply["rankList"] = new JsonArray();
-				return reply;
-			});
+			On(702013, request => DuelReward(request, ref Current.rankChest, Find(Table("FightingWinReward"), row =>
+				Int(row, "type") == Bracket(Current) + 1 && Int(row, "winTimesRankStart") <= DuelRank(Current)
+				&& (Int(row, "winTimesRankEnd") <= 0 || DuelRank(Current) <= Int(row, "winTimesRankEnd")))));
+			On(702015, DuelRanking);
 			purchases[211026] = RetainerPlace;
 			purchases[211027] = RetainerPlace;
 		}
@@ -702,7 +695,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>The roles other than role, in the order they were made.</summary>
+		/// <summary>The roles other than role (every role for null), in the order they were made.</summary>
 		List<RoleInfo> Others(RoleInfo role)
 		{
 			List<RoleInfo> others = new List<RoleInfo>();
@@ -984,20 +977,80 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// 702007 (a duel's reward) and 702013 (the ranking chest): gold and stone, once each.
+		/// 702007 (a duel's reward: the FightingWinReward type-0 row of the role's longest streak, as
+		/// the result shows it) and 702013 (the ranking chest: the row of the role's bracket and
+		/// place), once each: the row's gold, yuanbao, stone, practice and items. Refused without a
+		/// row.
 		/// </summary>
-		JsonObject DuelReward(JsonObject request, ref bool waiting, int gold, int stone)
+		JsonObject DuelReward(JsonObject request, ref bool waiting, JsonObject reward)
 		{
 			RoleInfo role = Current;
-			if (!waiting)
+			if (!waiting || reward == null)
 				return Reply(request, 0);
 			waiting = false;
 			JsonObject reply = Reply(request, 1);
-			reply["gold"] = Add(role.info, "gd", gold);
-			reply["stone"] = Add(role.info, "qhs", stone);
-			reply["practice"] = Int(role.info, "xw");
-			reply["point"] = Int(role.info, "yb");
-			reply["items"] = new JsonArray();
+			reply["gold"] = Add(role.info, "gd", Int(reward, "exp_reward_givegold"));
+			reply["stone"] = Add(role.info, "qhs", Int(reward, "exp_reward_givestone"));
+			reply["practice"] = Add(role.info, "xw", Int(reward, "exp_reward_givepractice"));
+			reply["point"] = Add(role.info, "yb", Int(reward, "exp_reward_givepoint"));
+			JsonArray items = new JsonArray();
+			for (int i = 1; i <= 6; i++)
+			{
+				if (Int(reward, "exp_reward_giveitem" + i) > 0)
+					items.Add(GiveItem(role, Text(reward, "exp_reward_giveitem" + i), Math.Max(1, Int(reward, "exp_reward_giveitem_num" + i))).DeepClone());
+			}
+			reply["items"] = items;
+			return reply;
+		}
+
+		/// <summary>The role's ranking bracket by level (DuelSystemInfo.typeTitle): 1 up to 30, 2 up to 45, 3 up to 60, else 4.</summary>
+		static int Bracket(RoleInfo role)
+		{
+			int lv = Int(role.info, "lv");
+			return lv <= 30 ? 1 : lv <= 45 ? 2 : lv <= 60 ? 3 : 4;
+		}
+
+		/// <summary>
+		/// The role's place in its bracket, from 1: after every role of the bracket with a higher duel
+		/// score, and on a tie after those made before it.
+		/// </summary>
+		int DuelRank(RoleInfo role)
+		{
+			int rank = 1;
+			foreach (RoleInfo other in Others(role))
+			{
+				int score = Int(other.duel, "nowScore") - Int(role.duel, "nowScore");
+				if (Bracket(other) == Bracket(role) && (score > 0 || score == 0 && string.CompareOrdinal(other.id, role.id) < 0))
+					rank++;
+			}
+			return rank;
+		}
+
+		/// <summary>
+		/// 702015: the ranking: every role by bracket and place with its level and duel score; the
+		/// role's own bracket, score and place (the chest pays for that place), and its chest.
+		/// </summary>
+		JsonObject DuelRanking(JsonObject request)
+		{
+			RoleInfo role = Current;
+			List<RoleInfo> ranked = Others(null);
+			ranked.Sort((a, b) => (Bracket(a) * 10000 + DuelRank(a)).CompareTo(Bracket(b) * 10000 + DuelRank(b)));
+			JsonArray rankList = new JsonArray();
+			foreach (RoleInfo other in ranked)
+			{
+				rankList.Add(new JsonObject
+				{
+					["id"] = other.id, ["type"] = Bracket(other), ["loc"] = DuelRank(other), ["name"] = other.name,
+					["fightLevel"] = Int(other.info, "lv"), ["score"] = Int(other.duel, "nowScore"), ["sex"] = other.sex
+				});
+			}
+			JsonObject reply = Reply(request, 1);
+			reply["type"] = Bracket(role);
+			reply["nowScore"] = Int(role.duel, "nowScore");
+			reply["nowLoc"] = DuelRank(role);
+			reply["loc"] = DuelRank(role);
+			reply["getBox"] = role.rankChest ? 1 : 0;
+			reply["rankList"] = rankList;
 			return reply;
 		}
 
