@@ -125,10 +125,11 @@ public class ManorTests : GameStart
 
 	/// <summary>
 	/// Job 9: tavern, smithy and bureau each levy (gold, stone, prestige), cool down, are hurried for
-	/// yuanbao after the pay note and levy again.
+	/// yuanbao after the pay note and levy again; the tavern's forced levy after its fifth is bought,
+	/// and one past it refused.
 	/// </summary>
 	[Fact]
-	public void EachProducingBuildingLeviesCoolsDownIsHurriedAndLeviesAgain()
+	public void EachProducingBuildingLeviesCoolsDownIsHurriedAndLeviesAgainAndTheTavernsForcedLevyIsBoughtOnce()
 	{
 		MainUI main = Enter("levier");
 		SZUpData[] builds = BuildManor(main);
@@ -166,6 +167,41 @@ public class ManorTests : GameStart
 			Assert.Equal(before + 2 * amount, Number(role.info, key));
 			Assert.Equal(2, GameData.MyBuilds[(BuildingType)type].reapTimes);
 		}
+
+		// The tavern levies to its fifth, each cooldown hurried; then the panel offers a forced levy
+		// for yuanbao, which is bought; past it the server refuses.
+		builds[1].SendMessage("OnMouseDown", SendMessageOptions.RequireReceiver);
+		SZBuildingManager tavern = SZBuildingManager.DownPanel.GetComponent<SZBuildingManager>();
+		for (int levies = 2; levies <= 5; levies++)
+		{
+			Press(tavern.btnFunctionName[1]);
+			ConfirmPayNote();
+			Assert.True(Run(() => tavern.btnFunctionName[1].functionName == "Collect"));
+			if (levies < 5)
+			{
+				Press(tavern.btnFunctionName[1]);
+				Assert.True(Run(() => GameData.MyBuilds[BuildingType.JiuGuan].reapTimes == levies + 1));
+			}
+		}
+		Settle();
+		Assert.True(tavern.zsItem[2].activeSelf);
+		Assert.Equal("10", tavern.zsUILabel[4].text);
+		// 400 gold with the role's bonus of 25%.
+		Assert.Equal("500", tavern.zsUILabel[5].text);
+		int gold = Number(role.info, "gd"), yuanbao = Number(role.info, "yb");
+		Press(tavern.btnFunctionName[1]);
+		ConfirmPayNote();
+		Assert.True(Run(() => GameData.MyBuilds[BuildingType.JiuGuan].reapTimes == 6), "the forced levy was never made");
+		Settle();
+		Assert.Equal(gold + 500, Number(role.info, "gd"));
+		Assert.Equal(yuanbao - 10, Number(role.info, "yb"));
+		Assert.Equal(yuanbao - 10, GameData.role.yb);
+		Assert.True(tavern.zsItem[3].activeSelf);
+		Press(tavern.btnFunctionName[1]);
+		Assert.True(Run(() => Object.FindObjectOfType<GlobalPopWinManager>() != null));
+		Assert.Contains("No levies left", Object.FindObjectOfType<GlobalPopWinManager>().labText.text);
+		Assert.Equal("6", Build(role, 2)["reapTimes"].ToString());
+		Assert.Equal(gold + 500, Number(role.info, "gd"));
 		Assert.Empty(errors);
 	}
 

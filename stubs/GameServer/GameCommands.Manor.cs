@@ -9,7 +9,11 @@ namespace GameServer
 	{
 		/// <summary>The producing buildings by type, and the role value each one's levy raises: tavern gold, smithy stone, bureau prestige.</summary>
 		static readonly Dictionary<int, string> LevyKeys = new Dictionary<int, string> { [2] = "gd", [3] = "qhs", [4] = "xw" };
-		/// <summary>Free levies a producing building gives before its count is spent.</summary>
+		/// <summary>The role's levy bonus (ten-thousandths) of the tavern and the bureau, as the panel applies it.</summary>
+		static readonly Dictionary<int, string> LevyBonusKeys = new Dictionary<int, string> { [2] = "reapGoldE", [4] = "reapPresE" };
+		/// <summary>The VipTemplate column of each producing building's forced levies.</summary>
+		static readonly Dictionary<int, string> ForcedLevyKeys = new Dictionary<int, string> { [2] = "reapTimesA", [3] = "reapTimesB", [4] = "reapTimesC" };
+		/// <summary>Free levies a producing building gives before its count is spent; forced levies follow.</summary>
 		const int FreeLevies = 5;
 		/// <summary>Stamina a meal gives.</summary>
 		const int MealStamina = 30;
@@ -77,6 +81,9 @@ namespace GameServer
 				Add(role.info, "lastjl", 3 * 60 * 60);
 			if (Int(role.info, "fexp") == 0)
 				Add(role.info, "fexp", 100);
+			// Levy bonuses: gold +25%, prestige +10%.
+			role.info["reapGoldE"] = 2500;
+			role.info["reapPresE"] = 1000;
 		}
 
 		static void AddOnce(JsonArray list, JsonNode value)
@@ -222,8 +229,11 @@ namespace GameServer
 
 		/// <summary>
 		/// 201007 {type}: a producing building gives its row's reapNum entry for the levies made so far
-		/// (tavern gold, smithy stone, bureau prestige), then cools down for its reapCd entry. Refused
-		/// while cooling down and once the free levies are spent.
+		/// (tavern gold, smithy stone, bureau prestige), raised by the role's levy bonus, then cools
+		/// down for its reapCd entry. Past the free levies come the forced ones the panel offers: the
+		/// first always, up to the VIP's count, at most the row's forceReapTimes; each costs its
+		/// forceReapPoint entry in yuanbao and has no cooldown. Refused while cooling down, without the
+		/// yuanbao, and past the forced levies.
 		/// </summary>
 		JsonObject Levy(JsonObject request)
 		{
@@ -233,16 +243,26 @@ namespace GameServer
 				return Reply(request, 0);
 			if (Int(build, "reapCdEnd") > 0)
 				return Refuse(request, StillCoolingDown);
+			int type = Int(build, "type");
 			int times = Int(build, "reapTimes");
-			if (times >= FreeLevies)
+			int forced = times - FreeLevies;
+			JsonObject row = Row(type, Int(build, "level"));
+			int vipLevies = Int(Row("VipTemplate", "vip", Text(role.info, "vip")), ForcedLevyKeys[type]);
+			if (forced >= Math.Min(Int(row, "forceReapTimes"), Math.Max(1, vipLevies)))
 				return Refuse(request, NoLevyLeft);
-			JsonObject row = Row(Int(build, "type"), Int(build, "level"));
-			Add(role.info, LevyKeys[Int(build, "type")], ListAt(row, "reapNum", times));
-			int cd = ListAt(row, "reapCd", times);
+			int point = forced < 0 ? 0 : ListAt(row, "forceReapPoint", forced);
+			if (Int(role.info, "yb") < point)
+				return Refuse(request, NoYuanbao);
+			string bonus;
+			float factor = LevyBonusKeys.TryGetValue(type, out bonus) ? (10000f + Int(role.info, bonus)) / 10000f : 1f;
+			Add(role.info, LevyKeys[type], (int)(ListAt(row, "reapNum", times) * factor));
+			Add(role.info, "yb", -point);
+			int cd = forced < 0 ? ListAt(row, "reapCd", times) : 0;
 			build["reapTimes"] = times + 1;
 			StartTimer(role, build, "reapCdEnd", cd);
 			JsonObject reply = Reply(request, 1);
 			reply["info"] = (times + 1) + ";" + cd;
+			reply["point"] = Int(role.info, "yb");
 			reply["gold"] = Int(role.info, "gd");
 			reply["stone"] = Int(role.info, "qhs");
 			reply["prestige"] = Int(role.info, "xw");
