@@ -42,7 +42,7 @@ public class ShopTests : GameStart
 	}
 
 	[Fact]
-	public void AGiftIsBoughtATooDearOneRefusedWithTheRechargePopupAndLevelAndLimitedGiftsClaimed()
+	public void AGiftIsBoughtATooDearOneRefusedWithTheRechargePopupALevelGiftClaimedAndGiftsAskingARechargeOrASecondDayNotReached()
 	{
 		Manor("gift01", "Giver");
 		RegisterShopScreens();
@@ -74,11 +74,17 @@ public class ShopTests : GameStart
 		Press(Present("Level 1 gift").mButtnBuy);
 		Assert.True(Run(() => GameData.role.gd == gold + 1500), "the level gift was never claimed");
 
+		// The Festival gift asks for a recharge (needRmb 6) and the second login gift for a second day
+		// logged in on: neither is reached.
 		Press(frame.mLeftButton[2].gameObject);
 		Assert.True(Run(() => Present("Festival gift") != null), "the limited gifts never listed");
-		Press(Present("Festival gift").mButtnBuy);
-		Assert.True(Run(() => GameData.role.yb == point - 80), "the limited gift was never claimed");
-		Assert.Equal(new[] { "41201", "41101", "41301" }, server.Commands.RoleOf("gift01").info["sysRws"].AsArray().Select(n => n.ToString()));
+		Assert.False(Present("Festival gift").mButtnBuy.activeSelf);
+		Assert.True(Present("Festival gift").mButtonH.activeSelf);
+		Press(frame.mLeftButton[0].gameObject);
+		Assert.True(Run(() => Present("Second day login gift") != null), "the login gifts never listed");
+		Assert.True(Present("Daily login gift").mButtnBuy.activeSelf);
+		Assert.False(Present("Second day login gift").mButtnBuy.activeSelf);
+		Assert.Equal(new[] { "41201", "41101" }, server.Commands.RoleOf("gift01").info["sysRws"].AsArray().Select(n => n.ToString()));
 	}
 
 	[Fact]
@@ -141,7 +147,7 @@ public class ShopTests : GameStart
 	}
 
 	[Fact]
-	public void ARechargeEndsUnpaidWithTheSdkStandInAndAPaidOneCreditsOnceRaisesVipAndItsRewardIsClaimed()
+	public void ARechargeUnpaidOrOfAnUnpaidTradeCreditsNothingAPaidOneRaisesVipItsRewardIsClaimedAndTheFestivalGiftReached()
 	{
 		MainUI main = Manor("pay01", "Payer");
 		RegisterShopScreens();
@@ -158,7 +164,16 @@ public class ShopTests : GameStart
 		Assert.Equal(point, (int)role.info["yb"]);
 		Assert.Equal(0, (int)role.info["pointAdd"]);
 
+		// The SDK answers paid, but no trade counts as paid with the pay server: its notify is refused.
 		sdk.AnswerNextPaymentPaidForTest();
+		Press(PayButton(6));
+		Assert.True(Run(() => Notices().Count(n => n.Contains("返回失败")) == 2), "the notify of an unpaid trade was not refused");
+		Assert.Equal(point, GameData.role.yb);
+		Assert.Equal(point, (int)role.info["yb"]);
+		Assert.Equal(0, (int)role.info["pointAdd"]);
+
+		sdk.AnswerNextPaymentPaidForTest();
+		server.Commands.AnswerNextTradePaidForTest();
 		Press(PayButton(6));
 		Assert.True(Run(() => GameData.role.vip == 1), "the paid recharge never raised VIP");
 		Assert.Equal(point + 60, GameData.role.yb);
@@ -168,16 +183,22 @@ public class ShopTests : GameStart
 		PayManager page = Object.FindObjectOfType<PayManager>();
 		Assert.Equal("41012", page.currRewardSystem.id);
 
-		SDKPayManager.getInstance().gameObject.SendMessage("onPayResult", "1|sdk-2", SendMessageOptions.RequireReceiver);
-		Assert.True(Run(() => Notices().Count(n => n.Contains("返回失败")) == 2), "a second report of the paid order was not refused");
-		Assert.Equal(point + 60, (int)role.info["yb"]);
-
 		page.UpPage();
 		Assert.Equal("41011", page.currRewardSystem.id);
 		Assert.True(page.panel[10].activeSelf);
 		Press(page.panel[10]);
 		Assert.True(Run(() => GameData.role.gd == gold + 2000), "the VIP reward was never claimed");
 		Assert.Contains("41011", role.info["sysRws"].AsArray().Select(n => n.ToString()));
+
+		// Recharged, the role reaches the Festival gift (needRmb 6) and claims it.
+		main.ShowGift();
+		ShopPageManager frame = null;
+		Assert.True(Run(() => (frame = Object.FindObjectOfType<ShopPageManager>()) != null && Object.FindObjectOfType<PresentManager>() != null), "the gifts never opened");
+		Press(frame.mLeftButton[2].gameObject);
+		Assert.True(Run(() => Present("Festival gift") != null && Present("Festival gift").mButtnBuy.activeSelf), "the Festival gift was never reached");
+		Press(Present("Festival gift").mButtnBuy);
+		Assert.True(Run(() => GameData.role.yb == point + 80), "the Festival gift was never claimed");
+		Assert.Contains("41301", role.info["sysRws"].AsArray().Select(n => n.ToString()));
 	}
 
 	/// <summary>Enters the manor; the scene's MainUI holds its buildings' SZUpData (none are pressed here).</summary>

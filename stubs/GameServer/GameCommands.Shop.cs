@@ -33,6 +33,8 @@ namespace GameServer
 		{
 			/// <summary>The tasks whose reward the role has taken.</summary>
 			public List<int> claimedTasks = new List<int>();
+			/// <summary>The days (UTC) the role logged in on.</summary>
+			public HashSet<DateTime> loginDays = new HashSet<DateTime>();
 		}
 
 		/// <summary>A recharge order of the pay server: pending until its payment is reported once.</summary>
@@ -40,10 +42,25 @@ namespace GameServer
 		{
 			public RoleInfo role;
 			public int count;
+			public int rmb;
 			public bool paid;
 		}
 
 		readonly Dictionary<string, PayOrder> payOrders = new Dictionary<string, PayOrder>();
+		/// <summary>Whether the next trade a notify reports counts as paid (only a test's call sets it).</summary>
+		bool answerTradePaid;
+
+		/// <summary>
+		/// Test only: the next trade a notify reports counts as paid. The stand-in has no provider to
+		/// check a trade with, so without this call every notify is refused.
+		/// </summary>
+		public void AnswerNextTradePaidForTest()
+		{
+			lock (lockObj)
+			{
+				answerTradePaid = true;
+			}
+		}
 
 		void AddShop()
 		{
@@ -76,6 +93,7 @@ namespace GameServer
 		/// <summary>What a new role starts with for these jobs: yuanbao to spend and the gift buttons open.</summary>
 		void NewRoleShop(RoleInfo role)
 		{
+			role.loginDays.Add(DateTime.UtcNow.Date);
 			Add(role.info, "yb", 500);
 			JsonArray ogf = role.info["ogf"].AsArray();
 			foreach (int id in GiftFunctionIds)
@@ -158,12 +176,22 @@ namespace GameServer
 			return false;
 		}
 
-		/// <summary>The reward's conditions: role level, VIP points and recharged yuanbao (a first recharge asks for 1).</summary>
-		static bool GiftReached(RoleInfo role, JsonObject gift)
+		/// <summary>
+		/// The reward's conditions: role level, VIP points, recharged yuanbao (a first recharge asks for
+		/// 1), recharged money (needRmb, the Recharge rmb of the paid orders) and days logged in on.
+		/// </summary>
+		bool GiftReached(RoleInfo role, JsonObject gift)
 		{
+			int rmb = 0;
+			foreach (PayOrder order in payOrders.Values)
+			{
+				if (order.role == role && order.paid)
+					rmb += order.rmb;
+			}
 			return Int(role.info, "lv") >= Int(gift, "exp_cond_checkrolelevel")
 				&& Int(role.info, "vipPoint") >= Int(gift, "exp_cond_checkvippoint")
-				&& Int(role.info, "pointAdd") >= Int(gift, "exp_cond_checkcountpoint");
+				&& Int(role.info, "pointAdd") >= Int(gift, "exp_cond_checkcountpoint")
+				&& rmb >= Int(gift, "needRmb") && role.loginDays.Count >= Int(gift, "exp_cond_checklogintime");
 		}
 
 		/// <summary>
@@ -207,9 +235,10 @@ namespace GameServer
 
 		/// <summary>
 		/// The pay server. createTrade {count, accountId, …}: a pending order for the Recharge tier of
-		/// count, answered "orderId,rmb,tierId". notify {tradeId, orderId}: a known pending order is
-		/// paid once: yuanbao (count and the tier's present), recharged total and VIP points grow by
-		/// it and the VIP level follows the SystemRewardTemplate type-1 tiers.
+		/// count, answered "orderId,rmb,tierId". notify {tradeId, orderId}: a known pending order whose
+		/// trade counts as paid (AnswerNextTradePaidForTest) is paid once: yuanbao (count and the tier's
+		/// present), recharged total and VIP points grow by it and the VIP level follows the
+		/// SystemRewardTemplate type-1 tiers. Any other notify is refused.
 		/// </summary>
 		public JsonObject Pay(JsonObject request)
 		{
@@ -219,7 +248,9 @@ namespace GameServer
 				if (request["tradeId"] != null)
 				{
 					PayOrder order;
-					if (!payOrders.TryGetValue(Text(request, "orderId"), out order) || order.paid || Text(request, "tradeId").Length == 0)
+					bool tradePaid = answerTradePaid;
+					answerTradePaid = false;
+					if (!tradePaid || !payOrders.TryGetValue(Text(request, "orderId"), out order) || order.paid || Text(request, "tradeId").Length == 0)
 						return Reply(request, 0);
 					order.paid = true;
 					JsonObject tier = Row("Recharge", "point", order.count.ToString());
@@ -239,7 +270,7 @@ namespace GameServer
 				if (!accounts.TryGetValue(Text(request, "accountId"), out account) || account.role == null || recharge == null)
 					return Reply(request, 0);
 				string orderId = "order-" + (payOrders.Count + 1);
-				payOrders.Add(orderId, new PayOrder { role = account.role, count = Int(recharge, "point") });
+				payOrders.Add(orderId, new PayOrder { role = account.role, count = Int(recharge, "point"), rmb = Int(recharge, "rmb") });
 				reply = Reply(request, 1);
 				reply["tradeInfo"] = orderId + "," + Text(recharge, "rmb") + "," + Text(recharge, "id");
 				return reply;

@@ -196,6 +196,7 @@ namespace GameServer
 			reply["systemTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 			if (account.role != null)
 			{
+				account.role.loginDays.Add(DateTime.UtcNow.Date);
 				reply["home"] = 1;
 				reply["hideGates"] = new JsonArray();
 			}
