@@ -717,7 +717,8 @@ public class CombatTests : GameStart
 		Assert.True(ui.mCityChildClickItems[0].mPassObj.activeSelf);
 		Assert.True(ui.mCityChildClickItems[1].mUnlockObj.activeSelf);
 
-		// The second pass (resettable) lists its five enemies; each is fought in turn from the list, and the last clears the pass.
+		// The second pass (resettable) lists its five enemies; each is fought in turn from the list,
+		// and the last clears the pass.
 		ui.mCityChildClickItems[1].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Assert.False(ui.mResetBt.activeSelf);
 		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
@@ -1151,7 +1152,8 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
 		Settle();
 
-		// The rewards of FightingWinReward by streak and by place; the ranking by the roles' duels, the challenger fourth.
+		// The rewards of FightingWinReward by streak and by place; the ranking by the roles' duels,
+		// the challenger fourth.
 		string[] rewards = duel.panel[1].GetComponentsInChildren<UILabel2>().Select(label => label.text).ToArray();
 		Assert.Contains("连胜次数：3", rewards);
 		Assert.Contains("0-30级排名奖励：", rewards);
@@ -1161,7 +1163,8 @@ public class CombatTests : GameStart
 		Assert.Equal("10", duel.firstItem.labText[2].text);
 		Assert.Equal("4", duel.firstItem.labText[5].text);
 
-		// The ranking chest pays the row of the fourth place: claimed once; pressed again, it only shows the rewards.
+		// The ranking chest pays the row of the fourth place: claimed once; pressed again, it only
+		// shows the rewards.
 		int gold = GameData.role.gd, stone = GameData.role.qhs;
 		duel.ShowAwardPanel();
 		Assert.True(Run(() => GameData.role.gd == gold + 400), "no ranking chest");

@@ -154,9 +154,7 @@ namespace GameServer
 			On(702007, request => DuelReward(request, ref Current.duelReward,
 				Find(Table("FightingWinReward"), row => Int(row, "type") == 0 && Int(row, "winTimes") == Int(Current.duel, "maxWinTimes"))));
 			On(702009, Morale);
-			On(702013, request => DuelReward(request, ref Current.rankChest, Find(Table("FightingWinReward"), row =>
-				Int(row, "type") == Bracket(Current) + 1 && Int(row, "winTimesRankStart") <= DuelRank(Current)
-				&& (Int(row, "winTimesRankEnd") <= 0 || DuelRank(Current) <= Int(row, "winTimesRankEnd")))));
+			On(702013, request => DuelReward(request, ref Current.rankChest, RankReward(Current)));
 			On(702015, DuelRanking);
 			purchases[211026] = RetainerPlace;
 			purchases[211027] = RetainerPlace;
@@ -1024,6 +1022,17 @@ namespace GameServer
 					rank++;
 			}
 			return rank;
+		}
+
+		/// <summary>
+		/// The FightingWinReward row of the role's ranking chest: its bracket's (type bracket + 1)
+		/// whose places hold the role's (an end of 0 leaves them open).
+		/// </summary>
+		JsonObject RankReward(RoleInfo role)
+		{
+			int rank = DuelRank(role);
+			return Find(Table("FightingWinReward"), row => Int(row, "type") == Bracket(role) + 1 && Int(row, "winTimesRankStart") <= rank
+				&& (Int(row, "winTimesRankEnd") <= 0 || rank <= Int(row, "winTimesRankEnd")));
 		}
 
 		/// <summary>
