@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -503,6 +504,9 @@ public class CombatTests : GameStart
 		return scene;
 	}
 
+	/// <summary>The two big portraits of the last battle's intro: left the role, right its foe.</summary>
+	UITexture[] portraits;
+
 	/// <summary>
 	/// Registers the battle's prefabs; once the intro (scene zj) and then the battle map are loaded,
 	/// builds what each holds.
@@ -511,7 +515,8 @@ public class CombatTests : GameStart
 	{
 		Resources.Prefabs["GUI/BattleResult/prefab/uiRoot"] = BuildBattleResult();
 		Assert.True(Run(() => Application.loadedLevelName == "zj"), "scene is " + Application.loadedLevelName);
-		Object.Instantiate(BuildIntroScene());
+		FlyMange intro = ((GameObject)Object.Instantiate(BuildIntroScene())).GetComponent<FlyMange>();
+		portraits = new[] { intro.leftBig.GetComponent<UITexture>(), intro.rigthBig.GetComponent<UITexture>() };
 		Assert.True(Run(() => Application.loadedLevelName == BattleManager.sBattleMapName), "scene is " + Application.loadedLevelName);
 		return ((GameObject)Object.Instantiate(BuildBattleScene())).GetComponent<BattleManager>();
 	}
@@ -630,6 +635,13 @@ public class CombatTests : GameStart
 			pass.mUnlockText = Add<UILabel2>(pass.gameObject, "Progress");
 		}
 		ui.mBackcopyItems = Many<BackcopyItem>(ui.mContent[1], "Enemy", 5);
+		foreach (BackcopyItem enemy in ui.mBackcopyItems)
+		{
+			enemy.mName = Add<UILabel2>(enemy.gameObject, "Name");
+			enemy.mPassObj = Child(enemy.gameObject, "Passed");
+			enemy.button = Child(enemy.gameObject, "Fight");
+			enemy.disButton = Child(enemy.gameObject, "Done");
+		}
 		ui.mMoneyText = Add<UILabel2>(root, "Money");
 		ui.mMoneyImg = Child(root, "MoneyImg");
 		ui.mCDText = Add<UILabel2>(root, "CD");
@@ -668,7 +680,7 @@ public class CombatTests : GameStart
 	}
 
 	[Fact]
-	public void AnEliteEnemyIsFoughtItsChestOpenedAndTheReopenedDungeonListsItsPassesOnce()
+	public void AnEliteEnemyIsFoughtItsChestOpenedAndTheReopenedDungeonListsItsPassesOnceAPassIsFoughtThroughResetAndFoughtAgain()
 	{
 		MainUI main = Manor("elite", "Elite");
 		Resources.Prefabs["GUI/Backcopy/prefab/Backcopy"] = BuildBackcopy();
@@ -707,6 +719,37 @@ public class CombatTests : GameStart
 		Assert.Equal(4, Assert.Single(GameData.fbData).temps.Count);
 		Assert.True(ui.mCityChildClickItems[0].mPassObj.activeSelf);
 		Assert.True(ui.mCityChildClickItems[1].mUnlockObj.activeSelf);
+
+		// The second pass (resettable) lists its five enemies; each is fought in turn from the list,
+		// and the last clears the pass.
+		ui.mCityChildClickItems[1].SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+		Assert.False(ui.mResetBt.activeSelf);
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		for (int enemy = 0; enemy < 5; enemy++)
+		{
+			Assert.True(ui.mBackcopyItems[enemy].button.activeSelf);
+			Assert.Equal(enemy > 0, ui.mBackcopyItems[0].mPassObj.activeSelf);
+			ui.SendMessage("onContent_2_Enter", SendMessageOptions.RequireReceiver);
+			SkipBattle(EnterBattle()).onRightButton();
+			Assert.True(Run(() => (ui = Object.FindObjectOfType<BackcopyUI>()) != null && ui.mCityItems.Count == 1), "the dungeon never came back");
+			Settle();
+			Assert.Equal(enemy < 4 ? enemy + 2 : 0, Role("elite").elite[2812]);
+		}
+		Assert.Equal(1, Role("elite").elite[2813]);
+		Assert.True(ui.mCityChildClickItems[1].mPassObj.activeSelf);
+
+		// Reset for its price (resetPoint), it opens on its first enemy, which is fought again.
+		int point = Role("elite").info["yb"].GetValue<int>();
+		Assert.True(ui.mResetBt.activeSelf);
+		Assert.Equal("20", ui.mMoneyText.text);
+		ui.SendMessage("onReset", SendMessageOptions.RequireReceiver);
+		Assert.True(Run(() => ui.mCityChildClickItems[1].mUnlockObj.activeSelf && !ui.mResetBt.activeSelf), "the pass was never reset");
+		Assert.Equal(point - 20, Role("elite").info["yb"].GetValue<int>());
+		ui.SendMessage("onEnter", SendMessageOptions.RequireReceiver);
+		Assert.True(ui.mBackcopyItems[0].button.activeSelf);
+		ui.SendMessage("onContent_2_Enter", SendMessageOptions.RequireReceiver);
+		SkipBattle(EnterBattle());
+		Assert.Equal(2, Role("elite").elite[2812]);
 	}
 
 	#endregion
@@ -914,6 +957,8 @@ public class CombatTests : GameStart
 		// The raid: a fight against the rival's heroes, for energy; the rival now counts the raider an enemy.
 		card.TiGuan();
 		BattleResultUI result = SkipBattle(EnterBattle());
+		Assert.Equal("role10010", portraits[0].aynascMainTexture[1]);
+		Assert.Equal("role10011", portraits[1].aynascMainTexture[1]);
 		Assert.Equal(energy - 2, GameData.role.jl);
 		BattleKicks kicks = (BattleKicks)result.mContents[2];
 		Assert.True(kicks.mWinObj.activeSelf);
@@ -1034,17 +1079,31 @@ public class CombatTests : GameStart
 	}
 
 	/// <summary>
-	/// The duel screen (BtnType duel): the streak, the tokens and the ranking chest's button.
+	/// The duel screen (BtnType duel): the streak, the tokens, the ranking chest's button, the
+	/// rewards' list with its header and row templates, and the ranking with the role's own bracket
+	/// and its row templates.
 	/// </summary>
 	static GameObject BuildDuel()
 	{
 		GameObject root = Resources.Load<GameObject>("GUI/Duel/prefab/Duel");
 		DuelSystemInfo duel = root.AddComponent<DuelSystemInfo>();
-		duel.panel = Children(root, "Panel", 1);
+		duel.panel = Children(root, "Panel", 5);
 		duel.panel[0].SetActive(false);
+		Add<UILabel2>(duel.panel[2], "name");
+		Add<UILabel2>(duel.panel[3], "Text");
+		Add<UILabel2>(duel.panel[3], "number");
 		duel.tokenPanel = Children(root, "Token", 3);
 		duel.labTxt = Add<UILabel2>(root, "Streak");
 		duel.firstItem = Add<PaiHangInfo>(root, "First");
+		duel.firstItem.roleIcon = Add<UITexture>(duel.firstItem.gameObject, "Icon");
+		duel.firstItem.labText = Many<UILabel2>(duel.firstItem.gameObject, "Text", 8);
+		duel.rankingItem = Children(root, "Ranking", 3);
+		for (int i = 1; i < 3; i++)
+		{
+			PaiHangItem row = duel.rankingItem[i].AddComponent<PaiHangItem>();
+			row.labText = Many<UILabel2>(row.gameObject, "Text", 4);
+			row.sprite = Add<UISprite>(row.gameObject, "Badge");
+		}
 		duel.RewardText = Add<UISprite>(root, "RewardText");
 		return root;
 	}
@@ -1085,6 +1144,10 @@ public class CombatTests : GameStart
 		OtherPlayer("duelist1", "Duelist1");
 		OtherPlayer("duelist2", "Duelist2");
 		OtherPlayer("duelist3", "Duelist3");
+		// Before this start Duelist1 won a duel against Duelist2 (over the wire): it leads the ranking.
+		Send("{\"c\":100001,\"accountId\":\"duelist1\"}");
+		Send("{\"c\":702003,\"roleId\":\"" + Role("duelist2").id + "\"}");
+		Assert.Equal(10, Role("duelist1").duel["nowScore"].GetValue<int>());
 		MainUI main = Manor("challenger", "Challenger");
 		Resources.Prefabs["GUI/Duel/prefab/Duel"] = BuildDuel();
 		Resources.Prefabs["GUI/DuelSelect/prefab/DuelSelect"] = BuildDuelSelect();
@@ -1094,10 +1157,23 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
 		Settle();
 
-		// The ranking chest: claimed once; pressed again, it only shows the rewards.
-		int gold = GameData.role.gd;
+		// The rewards of FightingWinReward by streak and by place; the ranking by the roles' duels,
+		// the challenger fourth.
+		string[] rewards = duel.panel[1].GetComponentsInChildren<UILabel2>().Select(label => label.text).ToArray();
+		Assert.Contains("连胜次数：3", rewards);
+		Assert.Contains("0-30级排名奖励：", rewards);
+		Assert.Contains("排名：4以下", rewards);
+		Assert.Equal(new[] { "Duelist1", "Duelist2", "Duelist3", "Challenger" }, duel.panel[4].GetComponentsInChildren<PaiHangItem>().Select(row => row.labText[1].text));
+		Assert.Equal("Duelist1", duel.firstItem.labText[0].text);
+		Assert.Equal("10", duel.firstItem.labText[2].text);
+		Assert.Equal("4", duel.firstItem.labText[5].text);
+
+		// The ranking chest pays the row of the fourth place: claimed once; pressed again, it only
+		// shows the rewards.
+		int gold = GameData.role.gd, stone = GameData.role.qhs;
 		duel.ShowAwardPanel();
-		Assert.True(Run(() => GameData.role.gd == gold + 500), "no ranking chest");
+		Assert.True(Run(() => GameData.role.gd == gold + 400), "no ranking chest");
+		Assert.Equal(stone + 10, GameData.role.qhs);
 		Assert.Equal("NewUI_v001_hd_ck", duel.RewardText.spriteName);
 		duel.ShowAwardPanel();
 		Assert.True(duel.panel[0].activeSelf);
@@ -1127,6 +1203,7 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => DuelResult.duelResult != null), "no duel result");
 		Assert.True(DuelResult.duelResult.panel[1].activeSelf);
 		Assert.True(Run(() => GameData.role.gd == gold + 200), "the duel's reward never came");
+		Assert.Equal(1, Held("challenger", "2800003"));
 
 		// Claimed again from the result: refused, nothing more.
 		DuelResult.duelResult.GetReward();

@@ -151,20 +151,11 @@ namespace GameServer
 			});
 			On(702001, DuelRivals);
 			On(702003, Duel);
-			On(702007, request => DuelReward(request, ref Current.duelReward, 200, 5));
+			On(702007, request => DuelReward(request, ref Current.duelReward,
+				Find(Table("FightingWinReward"), row => Int(row, "type") == 0 && Int(row, "winTimes") == Int(Current.duel, "maxWinTimes"))));
 			On(702009, Morale);
-			On(702013, request => DuelReward(request, ref Current.rankChest, 500, 20));
-			On(702015, request =>
-			{
-				JsonObject reply = Reply(request, 1);
-				reply["type"] = 1;
-				reply["nowScore"] = Int(Current.duel, "nowScore");
-				reply["nowLoc"] = 0;
-				reply["loc"] = 0;
-				reply["getBox"] = Current.rankChest ? 1 : 0;
-				reply["rankList"] = new JsonArray();
-				return reply;
-			});
+			On(702013, request => DuelReward(request, ref Current.rankChest, RankReward(Current)));
+			On(702015, DuelRanking);
 			purchases[211026] = RetainerPlace;
 			purchases[211027] = RetainerPlace;
 		}
@@ -480,15 +471,17 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// 701003 {gateId}: an open pass's enemy (PurifiedGateTemplate gateId) against its mobs. A win
-		/// clears the pass for today, opens the next one and leaves its chest to open (701005).
+		/// 701003 {gateId}: the enemy (PurifiedGateTemplate gateId) an open pass is at, by its
+		/// gateSort, against its mobs. A win moves the pass to its next enemy; after its last one the
+		/// pass is cleared for today and the next one opens. An enemy with a chest (iconType) leaves
+		/// it to open (701005).
 		/// </summary>
 		JsonObject EliteFight(JsonObject request)
 		{
 			RoleInfo role = Current;
 			JsonObject gate = Row("PurifiedGateTemplate", "gateId", Text(request, "gateId"));
 			int state;
-			if (gate == null || !role.elite.TryGetValue(Int(gate, "mainGateId"), out state) || state <= 0)
+			if (gate == null || !role.elite.TryGetValue(Int(gate, "mainGateId"), out state) || state != Int(gate, "gateSort"))
 				return Reply(request, 0);
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, Team(role, 1), Mobs(Int(gate, "gateId")));
@@ -496,10 +489,14 @@ namespace GameServer
 			if (result == 1)
 			{
 				int mainGate = Int(gate, "mainGateId");
-				role.elite[mainGate] = 0;
-				if (role.elite.ContainsKey(mainGate + 1) && role.elite[mainGate + 1] == -1)
-					role.elite[mainGate + 1] = 1;
-				if (!role.eliteChests.Contains(Int(gate, "gateId")))
+				role.elite[mainGate] = state + 1;
+				if (Find(Table("PurifiedGateTemplate"), row => Int(row, "mainGateId") == mainGate && Int(row, "gateSort") == state + 1) == null)
+				{
+					role.elite[mainGate] = 0;
+					if (role.elite.ContainsKey(mainGate + 1) && role.elite[mainGate + 1] == -1)
+						role.elite[mainGate + 1] = 1;
+				}
+				if (Text(gate, "iconType").Length > 0 && !role.eliteChests.Contains(Int(gate, "gateId")))
 					role.eliteChests.Add(Int(gate, "gateId"));
 				gateResult["gold"] = Int(gate, "exp_reward_givegold");
 				gateResult["exp"] = Int(gate, "exp_reward_giveexp");
@@ -705,7 +702,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>The roles other than role, in the order they were made.</summary>
+		/// <summary>The roles other than role (every role for null), in the order they were made.</summary>
 		List<RoleInfo> Others(RoleInfo role)
 		{
 			List<RoleInfo> others = new List<RoleInfo>();
@@ -732,6 +729,7 @@ namespace GameServer
 			JsonObject reply = Reply(request, 1);
 			reply["energy"] = Add(role.info, "jl", -RaidEnergy);
 			int result = Fight(reply, Team(role, 1), Team(target, 11));
+			AgainstRole(reply, target);
 			AddEnemy(target, role);
 			JsonObject gateResult = new JsonObject { ["exp"] = 0, ["stone"] = 0 };
 			bool mine = target.master == role.id;
@@ -767,7 +765,10 @@ namespace GameServer
 			RoleInfo master = RoleById(target.master);
 			int result = 0;
 			if (master != null)
+			{
 				result = Fight(reply, Team(role, 1), Team(master, 11)) == 1 ? 1 : 2;
+				AgainstRole(reply, master);
+			}
 			reply["result"] = result;
 			if (result != 2)
 			{
@@ -958,11 +959,7 @@ namespace GameServer
 			}
 			JsonObject reply = Reply(request, 1);
 			int result = Fight(reply, heroes, Team(rival, 11));
-			reply["actinfo"][0]["battleType"] = 1;
-			reply["zdl2"] = Power(Team(rival, 11)).ToString();
-			reply["mc"] = rival.name;
-			reply["lv"] = Int(rival.info, "lv");
-			reply["resName"] = rival.resName;
+			AgainstRole(reply, rival);
 			JsonObject duel = role.duel;
 			duel["morale"] = 0;
 			if (result == 1)
@@ -987,20 +984,91 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// 702007 (a duel's reward) and 702013 (the ranking chest): gold and stone, once each.
+		/// 702007 (a duel's reward: the FightingWinReward type-0 row of the role's longest streak, as
+		/// the result shows it) and 702013 (the ranking chest: the row of the role's bracket and
+		/// place), once each: the row's gold, yuanbao, stone, practice and items. Refused without a
+		/// row.
 		/// </summary>
-		JsonObject DuelReward(JsonObject request, ref bool waiting, int gold, int stone)
+		JsonObject DuelReward(JsonObject request, ref bool waiting, JsonObject reward)
 		{
 			RoleInfo role = Current;
-			if (!waiting)
+			if (!waiting || reward == null)
 				return Reply(request, 0);
 			waiting = false;
 			JsonObject reply = Reply(request, 1);
-			reply["gold"] = Add(role.info, "gd", gold);
-			reply["stone"] = Add(role.info, "qhs", stone);
-			reply["practice"] = Int(role.info, "xw");
-			reply["point"] = Int(role.info, "yb");
-			reply["items"] = new JsonArray();
+			reply["gold"] = Add(role.info, "gd", Int(reward, "exp_reward_givegold"));
+			reply["stone"] = Add(role.info, "qhs", Int(reward, "exp_reward_givestone"));
+			reply["practice"] = Add(role.info, "xw", Int(reward, "exp_reward_givepractice"));
+			reply["point"] = Add(role.info, "yb", Int(reward, "exp_reward_givepoint"));
+			JsonArray items = new JsonArray();
+			for (int i = 1; i <= 6; i++)
+			{
+				if (Int(reward, "exp_reward_giveitem" + i) > 0)
+					items.Add(GiveItem(role, Text(reward, "exp_reward_giveitem" + i), Math.Max(1, Int(reward, "exp_reward_giveitem_num" + i))).DeepClone());
+			}
+			reply["items"] = items;
+			return reply;
+		}
+
+		/// <summary>The role's ranking bracket by level (DuelSystemInfo.typeTitle): 1 up to 30, 2 up to 45, 3 up to 60, else 4.</summary>
+		static int Bracket(RoleInfo role)
+		{
+			int lv = Int(role.info, "lv");
+			return lv <= 30 ? 1 : lv <= 45 ? 2 : lv <= 60 ? 3 : 4;
+		}
+
+		/// <summary>
+		/// The role's place in its bracket, from 1: after every role of the bracket with a higher duel
+		/// score, and on a tie after those made before it.
+		/// </summary>
+		int DuelRank(RoleInfo role)
+		{
+			int rank = 1;
+			foreach (RoleInfo other in Others(role))
+			{
+				int score = Int(other.duel, "nowScore") - Int(role.duel, "nowScore");
+				if (Bracket(other) == Bracket(role) && (score > 0 || score == 0 && string.CompareOrdinal(other.id, role.id) < 0))
+					rank++;
+			}
+			return rank;
+		}
+
+		/// <summary>
+		/// The FightingWinReward row of the role's ranking chest: its bracket's (type bracket + 1)
+		/// whose places hold the role's (an end of 0 leaves them open).
+		/// </summary>
+		JsonObject RankReward(RoleInfo role)
+		{
+			int rank = DuelRank(role);
+			return Find(Table("FightingWinReward"), row => Int(row, "type") == Bracket(role) + 1 && Int(row, "winTimesRankStart") <= rank
+				&& (Int(row, "winTimesRankEnd") <= 0 || rank <= Int(row, "winTimesRankEnd")));
+		}
+
+		/// <summary>
+		/// 702015: the ranking: every role by bracket and place with its level and duel score; the
+		/// role's own bracket, score and place (the chest pays for that place), and its chest.
+		/// </summary>
+		JsonObject DuelRanking(JsonObject request)
+		{
+			RoleInfo role = Current;
+			List<RoleInfo> ranked = Others(null);
+			ranked.Sort((a, b) => (Bracket(a) * 10000 + DuelRank(a)).CompareTo(Bracket(b) * 10000 + DuelRank(b)));
+			JsonArray rankList = new JsonArray();
+			foreach (RoleInfo other in ranked)
+			{
+				rankList.Add(new JsonObject
+				{
+					["id"] = other.id, ["type"] = Bracket(other), ["loc"] = DuelRank(other), ["name"] = other.name,
+					["fightLevel"] = Int(other.info, "lv"), ["score"] = Int(other.duel, "nowScore"), ["sex"] = other.sex
+				});
+			}
+			JsonObject reply = Reply(request, 1);
+			reply["type"] = Bracket(role);
+			reply["nowScore"] = Int(role.duel, "nowScore");
+			reply["nowLoc"] = DuelRank(role);
+			reply["loc"] = DuelRank(role);
+			reply["getBox"] = role.rankChest ? 1 : 0;
+			reply["rankList"] = rankList;
 			return reply;
 		}
 
@@ -1126,6 +1194,19 @@ namespace GameServer
 			reply["result"] = result;
 			reply["score"] = result == 1 ? Math.Max(1, 3 - left.FindAll(f => f.hp == 0).Count) : 0;
 			return result;
+		}
+
+		/// <summary>
+		/// Marks reply's fight as one against another role (battleType 1) and adds what the intro and
+		/// the battle's top bar read of that role: its power (zdl2), name (mc), level and portrait.
+		/// </summary>
+		static void AgainstRole(JsonObject reply, RoleInfo rival)
+		{
+			reply["actinfo"][0]["battleType"] = 1;
+			reply["zdl2"] = Power(Team(rival, 11)).ToString();
+			reply["mc"] = rival.name;
+			reply["lv"] = Int(rival.info, "lv");
+			reply["resName"] = rival.resName;
 		}
 
 		static bool Standing(List<Fighter> team)

@@ -207,6 +207,7 @@ namespace GameServer
 			reply["systemTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 			if (account.role != null)
 			{
+				account.role.loginDays.Add(DateTime.UtcNow.Date);
 				JsonObject first = account.role.acts[FirstActId];
 				reply["home"] = Int(first, "isPass") == 1 ? 1 : 0;
 				reply["hideGates"] = new JsonArray(first.DeepClone());
