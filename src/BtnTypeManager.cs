@@ -146,7 +146,7 @@ public class BtnTypeManager : MonoBehaviour {
                     case BtnType.casting:
                         // Unlike the forging case, there is no null check here, so a missing
                         // instance throws.
-                        MeltingSystem ams1 = MeltingSystem.getInstance();
+                        WorkshopSystem ams1 = WorkshopSystem.getInstance();
                         if (ams1.getIsOpen())
                         {
                             SZBuildingManager.IsShowExplain = true;
@@ -155,7 +155,7 @@ public class BtnTypeManager : MonoBehaviour {
                         }
                         else
                         {
-                            ams1.open();
+                            ams1.openByPage(1);
                             ToolManager.currPanelBtnType = info.type;
                         }
                         break;

@@ -172,9 +172,9 @@ public class ItemTests : GameStart
 	[Fact]
 	public void TheWornSwordEvolves()
 	{
-		Manor("evolver");
+		MainUI main = Manor("evolver");
 		GameCommands.RoleInfo role = server.Commands.RoleOf("evolver");
-		WorkShopShenJiangInfo evolve = OpenEvolve();
+		WorkShopShenJiangInfo evolve = OpenEvolve(main);
 		Assert.Equal("1101101", evolve.CurrGoods.goods.baseId);
 		Assert.True(evolve.panel[3].activeSelf);
 
@@ -195,9 +195,9 @@ public class ItemTests : GameStart
 	[Fact]
 	public void TheSpareSwordInTheBagEvolves()
 	{
-		Manor("bagsmith");
+		MainUI main = Manor("bagsmith");
 		GameCommands.RoleInfo role = server.Commands.RoleOf("bagsmith");
-		WorkShopShenJiangInfo evolve = OpenEvolve();
+		WorkShopShenJiangInfo evolve = OpenEvolve(main);
 		int better = GameData.BBGoods.Count(x => x.baseId == "1102101");
 		GoodsItem spare = evolve.panel[0].GetComponentsInChildren<GoodsItem>().First(x => x.goods.location == 2);
 		string id = spare.goods.id;
@@ -213,11 +213,11 @@ public class ItemTests : GameStart
 		Assert.Equal(better + 1, role.items.Count(x => x["baseId"].ToString() == "1102101" && Number(x.AsObject(), "location") == 2 && x["heroId"].ToString() == ""));
 	}
 
-	/// <summary>The workshop opened and its evolve tab shown, once the tab's list has picked its first item.</summary>
-	static WorkShopShenJiangInfo OpenEvolve()
+	/// <summary>The workshop opened from the JuXianZhuang and its evolve tab shown, once the tab's list has picked its first item.</summary>
+	static WorkShopShenJiangInfo OpenEvolve(MainUI main)
 	{
 		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
-		ToolManager.OpenPrefabUI(BtnType.casting);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.casting);
 		GameObject tab = Find<WorkshopUI>().transform.FindChild("evolve").gameObject;
 		tab.SetActive(true);
 		WorkShopShenJiangInfo evolve = tab.GetComponent<WorkShopShenJiangInfo>();
@@ -228,9 +228,10 @@ public class ItemTests : GameStart
 	[Fact]
 	public void ThreeGreenPiecesMelt()
 	{
-		Manor("melter");
+		MainUI main = Manor("melter");
 		Resources.Prefabs["GUI/MeltingPanel/prefab/MeltingPanel"] = BuildMelting();
-		MeltingShowUI melting = Open<MeltingShowUI>(BtnType.forging);
+		PressBuildingsButton(BuildManor(main), BuildingType.TieJiangPu, BtnType.forging);
+		MeltingShowUI melting = Find<MeltingShowUI>();
 		MeltingGoosItem[] cells = null;
 		Assert.True(Run(() => (cells = melting.panel.GetComponentsInChildren<MeltingGoosItem>().Where(x => x.goods != null).ToArray()).Length == 3));
 
@@ -249,9 +250,9 @@ public class ItemTests : GameStart
 	[Fact]
 	public void WorkshopPiecesAreExchangedAndASwordMade()
 	{
-		Manor("crafter");
+		MainUI main = Manor("crafter");
 		Resources.Prefabs["GUI/WorkShop/prefab/uiRoot"] = BuildWorkshop();
-		ToolManager.OpenPrefabUI(BtnType.casting);
+		PressBuildingsButton(BuildManor(main), BuildingType.JuXianZhuang, BtnType.casting);
 		WorkshopUI workshop = Find<WorkshopUI>();
 		UIWorkshopItem product = null;
 		Assert.True(Run(() => (product = workshop.mEquipGrid.GetComponentInChildren<UIWorkshopItem>()) != null));
@@ -282,14 +283,13 @@ public class ItemTests : GameStart
 	[Fact]
 	public void BooksAreCombinedAndCollectedAndAPageIsRobbed()
 	{
-		Manor("reader");
+		MainUI main = Manor("reader");
 		Resources.Prefabs["GUI/Books/prefab/books"] = BuildBooks();
 		Resources.Prefabs["GUI/Books/prefab/compoundBooks/robBooks"] = BuildRob();
 		GameCommands.RoleInfo role = server.Commands.RoleOf("reader");
 		BooksPartManager.CurrSelectBookId = null;
-		NavLoading.NavToScene("CJG", false);
-		Assert.True(Run(() => Application.loadedLevelName == "CJG"));
-		BooksPartManager books = Open<BooksPartManager>(BtnType.books);
+		PressBuildingsButton(BuildManor(main), BuildingType.ChuanGongTa, BtnType.books);
+		BooksPartManager books = Find<BooksPartManager>();
 
 		Press(Book(books, "1401201"));
 		Assert.True(books.btns[1].activeSelf);
@@ -322,9 +322,11 @@ public class ItemTests : GameStart
 	}
 
 	/// <summary>Enters the manor with a new role; the manor's buildings (MainUI.szUpDatas) are none here.</summary>
-	void Manor(string account)
+	MainUI Manor(string account)
 	{
-		EnterManor(account, account).szUpDatas = new SZUpData[0];
+		MainUI main = EnterManor(account, account);
+		main.szUpDatas = new SZUpData[0];
+		return main;
 	}
 
 	/// <summary>The melting and workshop systems are singletons of the process: a test that opened one closes it.</summary>
