@@ -258,7 +258,7 @@ namespace GameServer
 		}
 
 		/// <summary>The act of the hidden first gate (GateTemplate 111001), which a new role plays first.</summary>
-		const int FirstActId = 11100;
+		const int FirstActId = 111001;
 
 		static JsonObject FirstAct()
 		{
