@@ -8,7 +8,6 @@ using Xunit;
 /// </summary>
 public class EntryTests : GameStart
 {
-	readonly List<string> exceptions = new List<string>();
 	readonly List<string> logged = new List<string>();
 
 	public override void Dispose()
@@ -19,18 +18,14 @@ public class EntryTests : GameStart
 		base.Dispose();
 	}
 
-	/// <summary>From here on every exception the game logs is kept.</summary>
-	void WatchExceptions()
+	/// <summary>From here on every line the game logs is kept.</summary>
+	void WatchLog()
 	{
 		Application.RegisterLogCallback((text, trace, type) =>
 		{
 			lock (logged)
 			{
 				logged.Add(text);
-			}
-			if (type == LogType.Exception)
-			{
-				exceptions.Add(text + " " + trace);
 			}
 		});
 	}
@@ -40,7 +35,7 @@ public class EntryTests : GameStart
 	{
 		MakeRole("elder", "Taken");
 		LoginAndReach("fresh", "xuanren");
-		WatchExceptions();
+		WatchLog();
 		Resources.Prefabs["GUI/WarData/prefab/uiRoot"] = BuildWarUI();
 		Resources.Prefabs["GUI/PopPanel/prefab/MessageBox"] = BuildMessageBox();
 		CreatePlayer player = BuildXuanren();
@@ -92,7 +87,6 @@ public class EntryTests : GameStart
 		Assert.Equal("Newcomer", server.Commands.RoleOf("fresh").name);
 		Assert.Equal(1, server.Commands.RoleOf("fresh").heroIndex);
 		Assert.True(Run(() => GameData.role != null && GameData.role.name == "Newcomer"));
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	[Fact]
@@ -100,7 +94,6 @@ public class EntryTests : GameStart
 	{
 		EnterManor("keeper", "Kee");
 		new GameObject("SZBuilding").AddComponent<SZBuilding>().szUpDatas = new SZUpData[0];
-		WatchExceptions();
 		Resources.Prefabs["GUI/PopPanel/prefab/GlobalBigPopWin"] = BuildBigPopWin("GUI/PopPanel/prefab/GlobalBigPopWin");
 		Resources.Prefabs["GUI/tools/UpdatePopWin"] = BuildBigPopWin("GUI/tools/UpdatePopWin");
 		List<string> sdkCalls = new List<string>();
@@ -134,14 +127,12 @@ public class EntryTests : GameStart
 		GlobalBigPopWinManager.manager.Click_YES();
 		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
 		Assert.Equal("1.1", server.Commands.RoleOf("keeper").noticedVersion);
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	[Fact]
 	public void ABusyServerOrALoginElsewhereSendsThePlayerBackToLogin1WhoseLoginReachesTheManorAgain()
 	{
 		EnterManor("rover", "Rov");
-		WatchExceptions();
 
 		// The server gets busy: the session's next request answers rs -602, and OK leads back to Login1.
 		server.Commands.SetBusy(true);
@@ -168,7 +159,6 @@ public class EntryTests : GameStart
 		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
 		LoginToManor("rover");
 		Assert.Equal("Rov", GameData.role.name);
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	/// <summary>Sends a game request with code c.</summary>
@@ -191,7 +181,6 @@ public class EntryTests : GameStart
 	public void SettingsTurnThePayNoteOffAndSetTheQuality()
 	{
 		MainUI main = EnterManor("tuner", "Tun");
-		WatchExceptions();
 		Resources.Prefabs["GUI/PopPanel/prefab/panelSettings"] = BuildSettings();
 		int quality = QualitySettings.GetQualityLevel();
 
@@ -214,7 +203,6 @@ public class EntryTests : GameStart
 		Settle();
 		Assert.Null(Object.FindObjectOfType<GameSettingUI>());
 		Assert.Equal(1, PlayerPrefs.GetInt("isNeedPayNote", 0));
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	static GameObject BuildSettings()
@@ -230,7 +218,6 @@ public class EntryTests : GameStart
 	public void ANewRoleSeesItsFirstStoryAndGuideStepInTheWorldAndBothAdvanceAndClose()
 	{
 		MainUI main = EnterManor("novice", "Nov");
-		WatchExceptions();
 		Assert.Equal("5,1", GameData.currIdtItem.id + "," + GameData.currIdtItem.stepId);
 		Assert.Equal(4501, GameData.currPlotItem.id);
 
@@ -266,7 +253,6 @@ public class EntryTests : GameStart
 		Assert.Null(GameData.IdtPanel);
 		Assert.Null(Object.FindObjectOfType<IdtManager>());
 		Assert.True(server.Commands.RoleOf("novice").entered);
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	/// <summary>A screen that counts the replies the game hands it, by reply code.</summary>

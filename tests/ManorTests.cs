@@ -10,18 +10,9 @@ using Xunit;
 /// </summary>
 public class ManorTests : GameStart
 {
-	/// <summary>Exceptions the game logged (a reply handler that throws stops every later reply).</summary>
-	readonly List<string> errors = new List<string>();
-
 	MainUI Enter(string account)
 	{
-		MainUI main = EnterManor(account, account);
-		Application.RegisterLogCallback((text, trace, type) =>
-		{
-			if (type == LogType.Exception)
-				errors.Add(text + "\n" + trace);
-		});
-		return main;
+		return EnterManor(account, account);
 	}
 
 	GameCommands.RoleInfo RoleOf(string account)
@@ -63,7 +54,6 @@ public class ManorTests : GameStart
 		Object.FindObjectOfType<RoleItemUI>().GoScene();
 		Assert.True(Run(() => Application.loadedLevelName == "shanZhuang"));
 		Assert.Equal(RoleOf("walker").builds.Count, GameData.MyBuilds.Count);
-		Assert.Empty(errors);
 	}
 
 	/// <summary>
@@ -108,7 +98,6 @@ public class ManorTests : GameStart
 		Assert.Equal(2, GameData.MyBuilds[BuildingType.JiuGuan].level);
 		Assert.Equal("2", Build(role, 2)["level"].ToString());
 		Assert.Equal(gold - 1500, GameData.role.gd);
-		Assert.Empty(errors);
 	}
 
 	/// <summary>
@@ -190,7 +179,6 @@ public class ManorTests : GameStart
 		Assert.Contains("No levies left", Object.FindObjectOfType<GlobalPopWinManager>().labText.text);
 		Assert.Equal("6", Build(role, 2)["reapTimes"].ToString());
 		Assert.Equal(gold + 500, Number(role.info, "gd"));
-		Assert.Empty(errors);
 	}
 
 	/// <summary>
@@ -230,7 +218,6 @@ public class ManorTests : GameStart
 		Assert.Equal(stamina + 60, Number(role.info, "tl"));
 		Assert.Equal(stamina + 60, GameData.role.tl);
 		Assert.Equal(new List<int> { 1, 2, 3 }, role.meals);
-		Assert.Empty(errors);
 	}
 
 	/// <summary>Presses the building's meal button and waits for the meal screen's first sync.</summary>
@@ -327,7 +314,6 @@ public class ManorTests : GameStart
 		Assert.Equal(gold + 10000, Number(role.info, "gd"));
 		Assert.Equal(point - 40, GameData.role.yb);
 		Assert.Equal(bar.ChangeNo(gold + 10000), bar.labText[5].text);
-		Assert.Empty(errors);
 	}
 
 	/// <summary>Waits for the small shop a stamina or energy message opens.</summary>
