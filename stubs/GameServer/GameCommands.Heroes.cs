@@ -104,8 +104,8 @@ namespace GameServer
 		JsonObject TemplateHero(RoleInfo role, int baseId)
 		{
 			JsonObject row = Row("HeroTemplate", "baseId", baseId.ToString());
-			JsonObject hero = NewHero(role, baseId, new[] { Text(row, "normalSkill"), Text(row, "rageSkill") }, 0);
-			foreach (string key in new[] { "name", "qual", "att", "def", "hp", "maxHp", "speed" })
+			JsonObject hero = NewHero(role, baseId);
+			foreach (string key in new[] { "name", "qual", "att", "def", "hp", "maxHp", "speed", "normalSkill", "rageSkill" })
 			{
 				hero[key] = row[key].DeepClone();
 			}

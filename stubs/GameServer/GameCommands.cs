@@ -269,15 +269,13 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>A hero of baseId at level 1, at position (0 on the bench).</summary>
-		static JsonObject NewHero(RoleInfo role, int baseId, string[] skills, int position)
+		/// <summary>A hero of baseId at level 1 on the bench; TemplateHero gives it its template's name, stats and skills.</summary>
+		static JsonObject NewHero(RoleInfo role, int baseId)
 		{
 			return new JsonObject
 			{
-				["id"] = role.NextId(), ["roleId"] = role.id, ["baseId"] = baseId, ["name"] = "hero",
-				["att"] = 10, ["hp"] = 100, ["maxHp"] = 100, ["def"] = 10, ["speed"] = 10, ["qual"] = 1,
-				["level"] = 1, ["exp"] = 0, ["position"] = position, ["feture1"] = "", ["feture2"] = "", ["feture3"] = "",
-				["feture4"] = "", ["feture5"] = "", ["normalSkill"] = skills[0], ["rageSkill"] = skills[1]
+				["id"] = role.NextId(), ["roleId"] = role.id, ["baseId"] = baseId, ["level"] = 1, ["exp"] = 0, ["position"] = 0,
+				["feture1"] = "", ["feture2"] = "", ["feture3"] = "", ["feture4"] = "", ["feture5"] = ""
 			};
 		}
 

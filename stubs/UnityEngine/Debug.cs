@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Debug (logs to the console and to the callback of Application.RegisterLogCallback).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -17,7 +18,7 @@ namespace UnityEngine
 		static readonly object consoleLock = new object();
 
 		/// <summary>The exceptions logged so far (stand-in's own, for a host that checks that none was logged).</summary>
-		public static readonly System.Collections.Generic.List<Exception> Exceptions = new System.Collections.Generic.List<Exception>();
+		public static readonly List<Exception> Exceptions = new List<Exception>();
 
 		public static void Log(object message)
 		{
