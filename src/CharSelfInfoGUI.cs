@@ -393,6 +393,7 @@ public class FightRewardInfo : EEJsonObjectInterface
 		json.getValue("exp_reward_givehero_lv", out exp_reward_givehero_lv);
 		json.getValue("exp_reward_givehero_num", out exp_reward_givehero_num);
 		json.getValue("exp_reward_givebox", out exp_reward_givebox);
+		json.getValue("notes", out notes);
 		return true;
 	}
 }

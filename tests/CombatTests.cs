@@ -1157,12 +1157,14 @@ public class CombatTests : GameStart
 		Assert.True(Run(() => (duel = Object.FindObjectOfType<DuelSystemInfo>()) != null), "no duel screen");
 		Settle();
 
-		// The rewards of FightingWinReward by streak and by place; the ranking by the roles' duels,
-		// the challenger fourth.
+		// The rewards of FightingWinReward by streak and by place, each row with its notes; the
+		// ranking by the roles' duels, the challenger fourth.
 		string[] rewards = duel.panel[1].GetComponentsInChildren<UILabel2>().Select(label => label.text).ToArray();
 		Assert.Contains("连胜次数：3", rewards);
 		Assert.Contains("0-30级排名奖励：", rewards);
 		Assert.Contains("排名：4以下", rewards);
+		Transform threeWins = duel.panel[1].GetComponentsInChildren<UILabel2>().First(label => label.text == "连胜次数：3").transform.parent;
+		Assert.Equal("3 wins in a row", threeWins.FindChild("Text").GetComponent<UILabel2>().text);
 		Assert.Equal(new[] { "Duelist1", "Duelist2", "Duelist3", "Challenger" }, duel.panel[4].GetComponentsInChildren<PaiHangItem>().Select(row => row.labText[1].text));
 		Assert.Equal("Duelist1", duel.firstItem.labText[0].text);
 		Assert.Equal("10", duel.firstItem.labText[2].text);
