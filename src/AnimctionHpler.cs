@@ -17,8 +17,8 @@ public class AnimctionHpler : MonoBehaviour {
 	void Start () {
 		rds = GetComponentsInChildren<Renderer>();
 		// Alpha change per second. For example, startAngl 1, endAngl 0.5 and animctionTime 1 give
-		// 0.5 added per second.
-		speed = (startAngl - endAngl)/animctionTime;
+		// 0.5 removed per second.
+		speed = (endAngl - startAngl)/animctionTime;
 		// Delay before this component removes itself. For example, animctionTime 3 gives 0.1 s.
 		animction = animctionTime/30f;
 	}
