@@ -39,10 +39,11 @@ public class ArrowsItem : MonoBehaviour {
     {
         obj.transform.localPosition = new Vector3(56 + idt.arrowsVec.x, idt.arrowsVec.y - 75);
         obj.SetActive(true);
+        sprite.gameObject.transform.localRotation = Quaternion.identity;
         if (idt.pointTo == (int)Point.Left)
         {
-            // Pointing left mirrors the sprite, and a second Show toggles it back, because Rotate
-            // adds to the current angle.
+            // Pointing left mirrors the sprite; the rotation is reset first, so repeated Show
+            // calls start from the same angle.
             sprite.gameObject.transform.Rotate(Vector3.up * 180);
         }
         isRun = true;
