@@ -180,9 +180,8 @@ public class CJGGetGoodsPartInfo : DataBase
                 for (int i = 0; i < book.Length; i++)
                 {
                     book[i].SetData();
-                    // The state is read from book[0] for every book, so the first book's state
-                    // decides whether each book's timer is added or removed.
-                    if (book[0].state == 1)
+                    // Each book's own state decides whether its timer is added or removed.
+                    if (book[i].state == 1)
                     {
                         GameData.role.AddBookHcTime(book[i].bookId, book[i].second);
                     }
