@@ -32,6 +32,7 @@ public class BackcopyUI : MonoBehaviour {
 	public UILabel mBossText;
 	public GameObject mCDImg;
 	public onButtonCall mCDCall;
+	private bool mCDFired = false;
 	
 	public GameObject mResetBt;
 	public GameObject mEnterBt;
@@ -152,6 +153,7 @@ public class BackcopyUI : MonoBehaviour {
 		mCDImg.SetActive (b);
 		mCDText.enabled = b;
 		mCDime = time;
+		mCDFired = false;
 	}
 	
 	/// <summary>
@@ -207,9 +209,11 @@ public class BackcopyUI : MonoBehaviour {
 			
 			mCDText.text = hstr + " : " + mstr + " : " + sstr;
 			mCDime -= Time.deltaTime;
+			mCDFired = false;
 		} else {
 			mCDime = 0;
-			if (mCDCall != null) {
+			if (mCDCall != null && !mCDFired) {
+				mCDFired = true;
 				mCDCall ();
 			}
 		}
