@@ -43,8 +43,8 @@ public class BattleCameraController : MonoBehaviour {
 	{
 		mMainCameraNewPos = destPostion;
 		
-		// The speed still uses mCameraMovedTime; only the timer uses the time passed in.
-		mCameraMoveSpeed = (mMainCameraNewPos - mMainCamera.transform.position) / mCameraMovedTime;
+		// The speed and the timer both use the time passed in.
+		mCameraMoveSpeed = (mMainCameraNewPos - mMainCamera.transform.position) / time;
 		
 		mIsStartMovingCamera = true;
 		
@@ -59,7 +59,7 @@ public class BattleCameraController : MonoBehaviour {
 	
 	public void resetCameraPos (float time)
 	{
-		pushCameraIn (mCameraSrcPos);
+		pushCameraIn (mCameraSrcPos, time);
 		mMovedTimer = time;
 	}
 
