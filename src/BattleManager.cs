@@ -501,6 +501,7 @@ public class BattleManager : MonoBehaviour {
             {
                 // Index below 10 means the left side.
                 bool isLeft = data.index < 10;
+                temp = null;
                 bool isHero = false;
                 if ((isLeft && mBattleType != 3) || 
                     (!isLeft && mBattleType == 1))
@@ -549,8 +550,12 @@ public class BattleManager : MonoBehaviour {
                         yield return null;
                     }
                 }
-                // temp still holds the previous fighter if this actorType matched none of the
-                // branches above.
+                // temp is null if this actorType matched none of the branches above or the model
+                // failed to load; such a fighter is skipped.
+                if (temp == null)
+                {
+                    continue;
+                }
                 temp.mIsLeft = isLeft;
                 mBattleObjectSet.Add(temp);
                 temp.InitData(data, mTopState);
