@@ -26,9 +26,9 @@ public class BigMealSystem : UIInterface
 	{
 		// True when the hour has reached 12 or 18 and the last sync allows a meal. Either no meal
 		// entry is recorded yet and the current slot is noon, or no code 1 is recorded, infos[1]
-		// is 0 and the slot is evening. infos needs at least two entries whenever it holds no 1
-		// and mSaveHour is 18, otherwise infos[1] is out of range.
-		return mCanEat && mInfoReceive != null && (!((mInfoReceive.infos.Length != 0) && ((new List<int>(mInfoReceive.infos)).Contains(1) || mSaveHour != 12)) || ((!(new List<int>(mInfoReceive.infos)).Contains(1)) && mInfoReceive.infos[1] == 0 && mSaveHour == 18));
+		// is 0 and the slot is evening. infos[1] is read only when infos holds at least two
+		// entries.
+		return mCanEat && mInfoReceive != null && (!((mInfoReceive.infos.Length != 0) && ((new List<int>(mInfoReceive.infos)).Contains(1) || mSaveHour != 12)) || ((!(new List<int>(mInfoReceive.infos)).Contains(1)) && mInfoReceive.infos.Length > 1 && mInfoReceive.infos[1] == 0 && mSaveHour == 18));
 	}
 	
 	private static BigMealSystem mInstance = null;
