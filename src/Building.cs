@@ -79,7 +79,7 @@ public class Building
            // dropped, and a single-character input becomes one piece.
            if (str2.Equals("|") | i == value.Length - 1)
            {
-               if (i == value.Length - 1)
+               if (i == value.Length - 1 && !str2.Equals("|"))
                {
                    str += str2;
                }
