@@ -492,12 +492,13 @@ public class CGManager : ManagerBase
                 go.SetActive(false);
             }
         }
-        // Surplus slots left from a longer earlier list are destroyed. hiList is rebuilt
-        // afterwards, although Destroy only takes effect later in the frame.
+        // Surplus slots left from a longer earlier list are detached and destroyed. Destroy only
+        // takes effect later in the frame, so detaching keeps them out of the rebuilt hiList.
         if (hiList.Count > make && make >= 4)
         {
             for (int i = make; i < hiList.Count; i++ )
             {
+                hiList[i].transform.parent = null;
                 Destroy(hiList[i].gameObject);
             }
         }
