@@ -27,6 +27,7 @@ public class CameraLook : MonoBehaviour
     static public int sPathId = 0;
 
     public static bool isResetNameUI = false;
+    private static int sResetNameFrame = -1;
 
     private List<GameObject> nameUI = new List<GameObject>();
 
@@ -45,19 +46,20 @@ public class CameraLook : MonoBehaviour
 
     void Update()
     {
-        // The flag is static and cleared by the first building that sees it, so the other
-        // buildings skip this reset in that frame.
-        if (isResetNameUI)
+        // The flag is static and cleared by the first building that sees it; the frame is kept
+        // so the other buildings still reset in that frame.
+        if (isResetNameUI || sResetNameFrame == Time.frameCount)
         {
             isResetNameUI = false;
+            sResetNameFrame = Time.frameCount;
+            nameUI.RemoveAll(o => o == null);
             for (int i = 0; i < nameUI.Count; i++)
             {
                 ShowNameUI mShow = nameUI[i].GetComponent<ShowNameUI>();
                 if (mShow)
                 {
-                    // The labels are refreshed with the GameObject's name, not with
-                    // mData.panelName.
-                    mShow.nameString = this.name;
+                    // The labels are refreshed with mData.panelName.
+                    mShow.nameString = mData.panelName;
                     mShow.ResetUI();
                 }
             }
