@@ -71,6 +71,7 @@ public class CensorshipMange : ManagerBase
 	public GameObject enterGate;
 	
 	private Censorship lastCensorship;
+	private Censorship newActCensorship;
 
 	private bool isWaitingChallengeBossMessage=false;
 
@@ -324,12 +325,13 @@ public class CensorshipMange : ManagerBase
 				}
 			}
 			cen = GetSens(int.Parse(acts[temp1].actId.ToString() + acts[temp1].gateNum.ToString()));
+			newActCensorship = cen;
 			if (!cen.giveStone.Equals("0") || !cen.giveItem.Equals("0"))
 			{
 				mEffectObject.SetActive(true);
 				// The 3.1 second delay lets mEffectObject play before the box opens. Invoke uses
 				// the method name as a string.
-				Invoke("openTgBox",3.1f);
+				Invoke("openNewActTgBox",3.1f);
 			}
 			else
 			{
@@ -610,6 +612,14 @@ public class CensorshipMange : ManagerBase
 		getBoxConfirm.SetActive(true);
 	}
 
+	private void openNewActTgBox()
+	{
+		Censorship selected = lastCensorship;
+		lastCensorship = newActCensorship;
+		openTgBox();
+		lastCensorship = selected;
+	}
+
 	public void openNoTgBox()
 	{
 		tgStoneIcon.aynascMainTexture = IconManager.getEquipIcon("QHS");
@@ -617,12 +627,15 @@ public class CensorshipMange : ManagerBase
 		tgStoneName.text = "强化石";
 		tgStoneQual.spriteName = Goods.GetQualImgName(2);
 
-		Goods temp = GameData.allGoods[lastCensorship.giveItem];
-		tgItemIcon.aynascMainTexture = IconManager.getEquipIcon(temp.iconName);
-		tgItemName.text = temp.name;
-		tgItemName.color = TipsBase.GetTipsColor(temp.qual);
-		tgItemNum.text = lastCensorship.giveItemNum;
-		tgItemQual.spriteName = Goods.GetQualImgName(temp.qual);
+		if (!lastCensorship.giveItem.Equals("0"))
+		{
+			Goods temp = GameData.allGoods[lastCensorship.giveItem];
+			tgItemIcon.aynascMainTexture = IconManager.getEquipIcon(temp.iconName);
+			tgItemName.text = temp.name;
+			tgItemName.color = TipsBase.GetTipsColor(temp.qual);
+			tgItemNum.text = lastCensorship.giveItemNum;
+			tgItemQual.spriteName = Goods.GetQualImgName(temp.qual);
+		}
 
 		// This variant only previews the rewards, showing the close button and not the claim
 		// button.
