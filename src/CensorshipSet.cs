@@ -221,6 +221,11 @@ public class CensorshipSet : ManagerBase
 
         mainUi = ui.mainUI;
         mang = GameData.mainMange;
+
+        // 屏蔽功能菜单功能按钮s
+
+        funcBtnObject = ui.GetComponentInChildren<FunctionButtonSystem>();
+
         InitData();
 
         // 对话面板
@@ -231,10 +236,6 @@ public class CensorshipSet : ManagerBase
         // 英雄抽奖回调
         GameData.HeroLotteryToGuanKaUI += Test4;
         zhiXingEnd = true;
-
-        // 屏蔽功能菜单功能按钮s
-
-        funcBtnObject = ui.GetComponentInChildren<FunctionButtonSystem>();
 
         GameData.CallMsgAnchor(1);
         GameData.CallMsgAnchor(2);
@@ -1257,6 +1258,8 @@ public class CensorshipSet : ManagerBase
     /// </summary>
     private void doHeroLottery()
     {
+        GameData.HeroLotteryToGuanKaUI -= this.Test4;
+        GameData.HeroLotteryToGuanKaUI += this.Test4;
         HeroLotterySystem hls = HeroLotterySystem.getInstance();
         if (hls != null)
         {
