@@ -344,11 +344,12 @@ public class CompileMange : MonoBehaviour
     List<CompilePath1> tempList = new List<CompilePath1>();
 
     /// <summary>
-    /// Every point gets the same scene name, id and num; tempList is a field, so entries from
-    /// earlier exports stay in it.
+    /// Every point gets the same scene name, id and num; tempList keeps the paths of other ids
+    /// exported earlier, and this id's earlier points are dropped at the start of each export.
     /// </summary>
     public void MakeCompileMap()
     {
+        tempList.RemoveAll(x => x.id == idAll);
         for (int i = 0; i < list.Count; i++)
         {
             list[i].cj = cjName;
