@@ -26,7 +26,7 @@ public class DayTaskinfo : MonoBehaviour
             label[3].text = task.Data.rewardDesc;
             if (task.IsHavValue)
             {
-                label[2].text = string.Format("{0}/{1}", int.Parse(task.nowValue) - int.Parse(task.maxValue), task.nowValue);
+                label[2].text = string.Format("{0}/{1}", task.nowValue, task.maxValue);
             }
             else
             {

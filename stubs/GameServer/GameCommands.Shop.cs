@@ -110,7 +110,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The tasks of category type (0: every category): state 0 open, 1 done, 2 claimed; nowValue is
-		/// the target and maxValue what is left, as the task row reads them.
+		/// what is done and maxValue the target.
 		/// </summary>
 		static JsonArray TaskList(RoleInfo role, int type)
 		{
@@ -123,7 +123,7 @@ namespace GameServer
 				tasks.Add(new JsonObject
 				{
 					["id"] = task.id, ["type"] = task.type, ["state"] = TaskState(role, task),
-					["maxValue"] = (task.target - done).ToString(), ["nowValue"] = task.target.ToString()
+					["maxValue"] = task.target.ToString(), ["nowValue"] = done.ToString()
 				});
 			}
 			return tasks;
