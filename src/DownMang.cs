@@ -264,9 +264,8 @@ public class DownMang : MonoBehaviour {
 
             //获取数据流
             Stream stream = webResponse.GetResponseStream();
-            // OpenOrCreate does not truncate, so a shorter download over a longer old file leaves
-            // the old tail behind.
-            FileStream fileStream = new FileStream(LocalPath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            // Create truncates any existing file before writing.
+            FileStream fileStream = new FileStream(LocalPath, FileMode.Create, FileAccess.ReadWrite);
 
             //每次读取的数据还和总长度
 
@@ -275,9 +274,8 @@ public class DownMang : MonoBehaviour {
 
             decimal mmm = new decimal(0);
 
-            // A response without a ContentLength reports -1, so the loop never runs and an empty
-            // file is written.
-            while (startIndex < FileLength)
+            // A response without a ContentLength reports -1, so the loop reads until the stream ends.
+            while (FileLength < 0 || startIndex < FileLength)
             {
 
 
