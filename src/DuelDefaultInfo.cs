@@ -37,9 +37,9 @@ public class DuelDefaultInfo : DataBase
                     System.Collections.Generic.List<Goods> gLists = GameData.BBGoods.FindAll(x => x.id.Equals(goods.id));
                     if (gLists.Count > 0)
                     {
-                        // The stored count decides: a held count above zero takes the server's
-                        // count, while an entry already at zero or below is removed.
-                        if (gLists[0].num > 0)
+                        // The server's count decides: a count above zero is stored on the
+                        // held entry, while a count of zero or below removes the entry.
+                        if (goods.num > 0)
                             gLists[0].num = goods.num;
                         else
                             GameData.BBGoods.Remove(gLists[0]);
