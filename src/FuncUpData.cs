@@ -163,6 +163,7 @@ public class FuncUpData : MonoBehaviour {
 	
 	public void Init(BuildLocaData bData)
 	{
+		int reapTimes=(data!=null&&data.Type==bData.Type)?data.reapTimes:bData.reapTimes;
 		data=bData;
 		labText[1].gameObject.SetActive(true);
 		labText[2].gameObject.SetActive(true);
@@ -171,14 +172,14 @@ public class FuncUpData : MonoBehaviour {
 		labText[0].text=bData.exp_upgrade_subgold.ToString();
 		// Harvest indices run 0 to 9: the first 5 are normal harvests and 5 to 9 are forced
 		// harvests; Count is indexed by the harvest number, so it needs at least 10 entries.
-		if(data.reapTimes<10)
+		if(reapTimes<10)
 		{
-			labText[2].text=bData.Count[data.reapTimes].ToString();
+			labText[2].text=bData.Count[reapTimes].ToString();
 		}
 
-		if(data.reapTimes<5)
+		if(reapTimes<5)
 		{
-			labText[3].text=data.reapTimes.ToString();
+			labText[3].text=reapTimes.ToString();
 		}
 		else
 		{
@@ -186,13 +187,13 @@ public class FuncUpData : MonoBehaviour {
 		}
 		// After normal harvest n, clearing its cooldown costs ClearCdPoint[n-1]; forced harvest k
 		// costs ForceReapPoint[k-5], so reapTimes 7 reads ForceReapPoint[2].
-		if(data.reapTimes>0&&data.reapTimes<5)
+		if(reapTimes>0&&reapTimes<5)
 		{
-			labText[4].text=bData.ClearCdPoint[data.reapTimes-1].ToString();
+			labText[4].text=bData.ClearCdPoint[reapTimes-1].ToString();
 		}
-		else if(data.reapTimes>=5&&data.reapTimes<10)
+		else if(reapTimes>=5&&reapTimes<10)
 		{
-			labText[4].text=bData.ForceReapPoint[data.reapTimes-5].ToString();
+			labText[4].text=bData.ForceReapPoint[reapTimes-5].ToString();
 		}
 
 		
