@@ -72,9 +72,9 @@ public class FunctionData:EEJsonObjectInterface
         {            
             case fuctionCheckType.fuctionCheckType_NoCheck:
                 // Shown only while the identify panel is open and the viewed item's id equals both
-                // par[0] and par[1]; par must already be set, since a parm that was never parsed
-                // leaves it null.
-                if (GameData.IdtPanel != null && GameData.currIdtItem != null && par.Length >= 2 && GameData.currIdtItem.id == par[0] && GameData.currIdtItem.id == par[1])
+                // par[0] and par[1]; a parm that was never parsed leaves par null, and the entry is
+                // not shown.
+                if (GameData.IdtPanel != null && GameData.currIdtItem != null && par != null && par.Length >= 2 && GameData.currIdtItem.id == par[0] && GameData.currIdtItem.id == par[1])
                     return true;
                 else
                 {
