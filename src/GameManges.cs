@@ -28,6 +28,7 @@ public class GameManges : MonoBehaviour
 
     public bool isInitData = false;
     public bool isInitLoginData = false;
+    private bool isLoadingData = false;
 
     private MonoBehaviour mobj;
     private string funcName;
@@ -112,13 +113,14 @@ public class GameManges : MonoBehaviour
     }
 
     /// <summary>
-    /// Polled until it returns true; each call made while loading is still running starts another
+    /// Polled until it returns true; calls made while loading is still running do not start another
     /// theadToLoadData coroutine.
     /// </summary>
     public bool InitData()
     {
-        if (!isInitData)
+        if (!isInitData && !isLoadingData)
         {
+            isLoadingData = true;
             this.StartCoroutine(this.theadToLoadData());
         }
         return isInitData;
@@ -278,6 +280,7 @@ public class GameManges : MonoBehaviour
         // Set last, so InitData reports true only once every table is built. ladingScript is
         // cleared, so the next run needs a new NavLoading assigned.
         isInitData = true;
+        isLoadingData = false;
         ladingScript = null;
         
     }
