@@ -60,9 +60,10 @@ public class GlobalPopWinManager : MonoBehaviour
             foreach (string msgStr in missJsons)
             {
                 string[] mvs = msgStr.Split('|');
-                // If there are more pairs than placeholders, IndexOf returns -1 and Substring
-                // throws; there is no guard here.
+                // If there are more pairs than placeholders, IndexOf returns -1 and the
+                // remaining pairs are skipped.
                 int indexTo = txt.IndexOf("{" + i + "}");
+                if (indexTo < 0) break;
                 string temp = txt.Substring(0, indexTo);
                 txt = txt.Replace(temp + "{" + i + "}", string.Empty);
                 i++;
