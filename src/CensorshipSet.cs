@@ -984,7 +984,7 @@ public class CensorshipSet : ManagerBase
 			GameData.HideIdtPanel();
 		}
         Debug.Log(SceneManager.curScene.sceneName);
-        if ( GuanKaUIInfo.voUp.result != 1 )
+        if ( GuanKaUIInfo.voUp == null || GuanKaUIInfo.voUp.result != 1 )
         {
             GameData.ShowIdtPanel(1, 1);
             GameData.ShowIdtPanel(2, 1);

@@ -259,7 +259,7 @@ public class GuanKaUIInfo : MonoBehaviour {
 
     /// <summary>
     /// Needs voUp set by Start from the "upgrade" block; if no upgrade was parsed, voUp is null and
-    /// reading its result throws.
+    /// the no-level-up path runs.
     /// </summary>
     public void ShowUpdate()
     {
@@ -268,7 +268,7 @@ public class GuanKaUIInfo : MonoBehaviour {
 		GameData.CallMsgAnchor(3);
         CensorshipSet.isAttack = false;
 
-        if (voUp.result == 1)
+        if (voUp != null && voUp.result == 1)
         {
             // isJX blocks the menu buttons while the level-up popup is open; UpToast clears it
             // again.
