@@ -53,7 +53,8 @@ public class GuankaMainUiMenuButton : MonoBehaviour
     TweenScale tsBox;
 
     /// <summary>
-    /// Only shutDown sets this false, and it turns true again when the background scale tween ends.
+    /// shutDown and the swipes set this false, and it turns true again when the background scale
+    /// tween or the box rotation ends.
     /// Swipes and further toggles are ignored in between.
     /// </summary>
     bool isStop = true;
@@ -93,8 +94,9 @@ public class GuankaMainUiMenuButton : MonoBehaviour
     //归0
     public void goZero()
     {
-        // Relabels from entry 0 at the current nowBtnIndex, then snaps the angles and scales:
+        // Resets nowBtnIndex and relabels from entry 0, then snaps the angles and scales:
         // buttons[1] is full size and the rest are 0.7. buttons needs at least five entries.
+        nowBtnIndex = 0;
         goTo(0);
         buttonBox.transform.localEulerAngles = new Vector3(0, 0, 0);
         backGroud1.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -113,6 +115,7 @@ public class GuankaMainUiMenuButton : MonoBehaviour
         if(isOpen() && isStop && IsEnabled)
         {
             // Wrap-around decrement, so 0 becomes buttons.Length-1 (4).
+            isStop = false;
             nowBtnIndex = nowBtnIndex - 1 < 0 ? buttons.Length -1 : nowBtnIndex -1;
             // nowSit - 1 is never below -1, and goTo maps -1 to the last entry.
             goTo(nowSit -1);
@@ -182,6 +185,7 @@ public class GuankaMainUiMenuButton : MonoBehaviour
         {
             // Example: nowBtnIndex goes 0→1, slot 2 grows, and slot 1, the previous focus,
             // shrinks.
+            isStop = false;
             nowBtnIndex = (nowBtnIndex +1 ) % buttons.Length;
             goTo(nowSit + 1);
             //放大变换
