@@ -46,8 +46,10 @@ public class HeroSkillItemInfo : MonoBehaviour {
 			heroText[4].text = hero.readme.ToString();
 		}
 
-		// The skill checks read hero fields outside the null guard above, so a null hero throws
+		// The skill checks read hero fields outside the null guard above, so a null hero stops
 		// here.
+		if(hero == null)
+			return;
 		if(hero.normalSkill != null && hero.normalSkill != string.Empty)
 		{
 			// Skill ids are numeric strings keyed into GameData.skillData; a non-number or unknown
