@@ -65,7 +65,7 @@ public class HeroState : MonoBehaviour
                 {
                     //同步HUD文本方位
                     Vector3 _modelInScreenPos = mainCamera.WorldToScreenPoint(heros1[i].statePoDown.position);
-                    _modelInScreenPosDown.z = 0.0f;
+                    _modelInScreenPos.z = 0.0f;
                     Vector3 _hudPointInWorlddown = myCamera.ScreenToWorldPoint(_modelInScreenPos);
                     heros1[i].allState[j].transform.position = _hudPointInWorlddown;
                 }
