@@ -101,11 +101,12 @@ public class HeroWantedUI : MonoBehaviour {
 	public void onSelectWantedRecive( HeroWantedSelectMsgForReceive data)
 	{
 		if(mSelectIndex < 3){
-			if(mWantedData[data.id-1].cd > 0){
+			if(data.id > 0 && mWantedData[data.id-1].cd > 0){
 		
 				mMoneyShowObj[data.id - 1].SetActive(true);
 			}
-			onShowCDTime(data.id - 1);
+			if(data.id > 0)
+				onShowCDTime(data.id - 1);
 			mShowPoint.text = data.data.point.ToString();
 			if(data.data.box.type == 2){
 				HeroWantedSystem.getInstance().showHeroResult(data.data.box.heros[0]);

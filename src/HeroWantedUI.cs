@@ -526,13 +526,14 @@ public class HeroWantedSystem : UIInterface
 		HeroWantedSelectMsgForReceive selectSend = new HeroWantedSelectMsgForReceive();
 		if (selectSend.Receive(json))
 		{
-			if(selectSend.data.cd != 0)
+			if(selectSend.id > 0 && selectSend.data.cd != 0)
 			{
 				// Reply id is 1-based, so slot index is id - 1. A cooldown of 0 in the reply keeps
 				// the existing countdown.
 				mWantedData[(selectSend.id - 1)].cd = selectSend.data.cd;
 			}
-			mWantedData[(selectSend.id - 1)].num = selectSend.data.hasNum;
+			if (selectSend.id > 0)
+				mWantedData[(selectSend.id - 1)].num = selectSend.data.hasNum;
 			if (mUI)
 				mUI.onSelectWantedRecive(selectSend);
 			// box is dereferenced here without a null check, so a select reply is expected to
