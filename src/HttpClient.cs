@@ -224,7 +224,10 @@ public class HttpManager
     public void GetHttpClient(string json, httpType type)
     {
         HttpClient client = new HttpClient(this, json, type);
-		client.SetJson(json);
+		if (type == httpType.payYD)
+		{
+			client.SetJson(json);
+		}
 
     }
 
@@ -534,7 +537,7 @@ public class HttpClient
                 manager.IsRun[type] = true;
                 if (type != httpType.pay && type != httpType.payResult && manager.nano.ReconnectionJson.Length > 0)
                 {
-                    manager.nano.Send(manager.nano.ReconnectionJson);
+                    manager.nano.Send(manager.nano.ReconnectionJson, type);
                 }
             }
 			Debug.Log("整体处理时间" ) ;
