@@ -343,7 +343,7 @@ public class CensorshipSet : ManagerBase
         }
         hero = (Instantiate(Resources.Load(path)) as GameObject).GetComponent<AceVOObject>();
         hero.copyObj = copyObj;
-        hero.lookAt.rotation = new Quaternion(0, 0, 0, 0);
+        hero.lookAt.rotation = Quaternion.identity;
         hero.transform.localRotation = Quaternion.Euler(0, 90, 0);
         hero.transform.localScale = Vector3.one * HEROscale;
         hero.lookAt.Rotate(heroLookRoate);

@@ -115,7 +115,7 @@ public class IdtManager : MonoBehaviour
 
                 arrowsPic.Show(idtItem);
                 // Rotation is reset before Rotate, because Rotate adds to the current rotation.
-                arrowsPic.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                arrowsPic.transform.localRotation = Quaternion.identity;
                 arrowsPic.transform.Rotate(Vector3.forward * idtItem.rotation);
             }
             else if (idtItem.type == arrowsType.flash)
@@ -124,7 +124,7 @@ public class IdtManager : MonoBehaviour
                 obj[1].SetActive(false);
 
                 picOrbit.Show(idtItem);
-                picOrbit.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                picOrbit.transform.localRotation = Quaternion.identity;
                 picOrbit.transform.Rotate(Vector3.forward * idtItem.rotation);
             }
         }
