@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -34,6 +35,9 @@ public class InductionItem : EEJsonObjectInterface
     public bool isThrough;
     public int pointTo;
     public UIPanel[] panels;
+    private List<UIPanel> addedPanels = new List<UIPanel>();
+    private Dictionary<GameObject, int> stereoLayers = new Dictionary<GameObject, int>();
+    private HashSet<GameObject> layer16Objs = new HashSet<GameObject>();
 
     /// <summary>
     /// Maps the raw int arrowsType onto the arrowsType enum. Unknown values give an unnamed enum
@@ -154,7 +158,7 @@ public class InductionItem : EEJsonObjectInterface
                         {
                             // UIP is still null after this add, which is why lowering checks for a
                             // panel again.
-                            gameObj.AddComponent<UIPanel>();
+                            addedPanels.Add(gameObj.AddComponent<UIPanel>());
                         }
                         this.SetPanel(gameObj, isUp);   
                     }
@@ -164,8 +168,11 @@ public class InductionItem : EEJsonObjectInterface
                         {
                             this.SetPanel(gameObj, isUp);
                             // When lowering, the UIPanel is removed after the layers are restored,
-                            // so a panel the object had before raising is removed too.
-                            GameObject.Destroy(UIP);
+                            // but only if it was added when raising.
+                            if (addedPanels.Remove(UIP))
+                            {
+                                GameObject.Destroy(UIP);
+                            }
                         }
                     }
                     break;
@@ -226,12 +233,18 @@ public class InductionItem : EEJsonObjectInterface
 
         if (isUp)
         {
-            // Lowering always sets layer 0, whatever layer the object had before it was raised.
+            // Lowering restores the layer the object had before it was raised, or 0 if unknown.
+            if (!stereoLayers.ContainsKey(obj))
+            {
+                stereoLayers[obj] = obj.layer;
+            }
             obj.layer = 30;     //提层
         }
         else
         {
-            obj.layer = 0;      //降层
+            int layer;
+            obj.layer = stereoLayers.TryGetValue(obj, out layer) ? layer : 0;      //降层
+            stereoLayers.Remove(obj);
         }
 
     }
@@ -265,8 +278,8 @@ public class InductionItem : EEJsonObjectInterface
         {
 
             // The raise map (0→25, 13→24, 14→28, 15/16→26, 17→27, 20→29) must stay the inverse of
-            // the lower map. Both 15 and 16 map to 26, and 26 lowers to 15, so a layer-16 object
-            // comes back as 15.
+            // the lower map. Both 15 and 16 map to 26; layer-16 objects are remembered so 26
+            // lowers them back to 16, and others to 15.
             switch (obj.layer)
             {
                 case 0:         //默认
@@ -282,6 +295,7 @@ public class InductionItem : EEJsonObjectInterface
                     obj.layer = 26;
                     break;
                 case 16:
+                    layer16Objs.Add(obj);
                     obj.layer = 26;
                     break;
                 case 17:
@@ -305,7 +319,7 @@ public class InductionItem : EEJsonObjectInterface
                     obj.layer = 0;
                     break;
                 case 26:
-                    obj.layer = 15;
+                    obj.layer = layer16Objs.Remove(obj) ? 16 : 15;
                     break;
                 case 27:
                     obj.layer = 17;
