@@ -41,17 +41,19 @@ public class JYWebClient : MonoBehaviour
     }
     void Update()
     {
-        // Results are run outside the lock and the list is cleared after. A result added during
-        // the loop is never executed before Clear drops it.
+        // Pending results are taken out under the lock and run outside it. A result added during
+        // the loop waits for the next Update.
         if (webResult.Count > 0)
         {
-            for (int i = 0; i < webResult.Count; i++)
-            {
-                Execute(webResult[i]);
-            }
+            WebResult[] results;
             lock (lockObj)
             {
+                results = webResult.ToArray();
                 webResult.Clear();
+            }
+            for (int i = 0; i < results.Length; i++)
+            {
+                Execute(results[i]);
             }
         }
         if (isReconnection)
@@ -152,9 +154,12 @@ public class JYWebClient : MonoBehaviour
     {
         JYHttpClient httpClient = GetHttpClient(type);
 
-        if (!sendList.ContainsKey(type))
+        lock (lockObj)
         {
-            sendList.Add(type, new List<string>());
+            if (!sendList.ContainsKey(type))
+            {
+                sendList.Add(type, new List<string>());
+            }
         }
 
         switch (type)
@@ -164,7 +169,10 @@ public class JYWebClient : MonoBehaviour
                 // For game messages a fresh mid is stamped from the current ticks. Other types are
                 // queued as they are.
                 eeJson.setValue("mid", DateTime.Now.Ticks.ToString());
-                sendList[type].Add(eeJson.ToJson());
+                lock (lockObj)
+                {
+                    sendList[type].Add(eeJson.ToJson());
+                }
                 break;
             case httpType.gameList:
             case httpType.chat:
@@ -173,7 +181,10 @@ public class JYWebClient : MonoBehaviour
             case httpType.payResult:
             case httpType.machineId:
                 Debug.Log(msgData);
-                sendList[type].Add(msgData);
+                lock (lockObj)
+                {
+                    sendList[type].Add(msgData);
+                }
                 break;
             default:
                 break;
@@ -333,9 +344,15 @@ public class JYWebClient : MonoBehaviour
             {
                 // For every type except game, a transport error drops the whole queue.
                 // ExecReconnection then puts back only the message that was in flight.
-                sendList[httpClient.Type].Clear();
+                lock (lockObj)
+                {
+                    sendList[httpClient.Type].Clear();
+                }
             }
-            ExecReconnection(httpClient);
+            lock (lockObj)
+            {
+                ExecReconnection(httpClient);
+            }
         }
 
         // The channel is marked idle even on failure, so that Reconnection can send again.
@@ -493,15 +510,18 @@ public class JYWebClient : MonoBehaviour
         data.SendJson.setValue("mid", DateTime.Now.Ticks.ToString() + data.SendJson.getString("c"));
         // Requests are dropped if they have the same c as the message in flight or as the last one
         // queued. This keeps the same request from being repeated many times in a row.
-        if (jyWebClient.IsSend && SendDataList.Count == 0 && (jyWebClient.DataBase1 == null || jyWebClient.DataBase1.SendJson.getInt("c") != data.SendJson.getInt("c")))
+        lock (lockObj)
         {
-            jyWebClient.IsSend = false;
-            jyWebClient.DataBase1 = data;
-            Invoke("JYReconnection", 0.1f);
-        }
-        else if (SendDataList.Count > 0 && SendDataList[SendDataList.Count - 1].SendJson.getInt("c") != data.SendJson.getInt("c") || SendDataList.Count == 0 && jyWebClient.DataBase1 != null && jyWebClient.DataBase1.SendJson.getInt("c") != data.SendJson.getInt("c"))
-        {
-            SendDataList.Add(data);
+            if (jyWebClient.IsSend && SendDataList.Count == 0 && (jyWebClient.DataBase1 == null || jyWebClient.DataBase1.SendJson.getInt("c") != data.SendJson.getInt("c")))
+            {
+                jyWebClient.IsSend = false;
+                jyWebClient.DataBase1 = data;
+                Invoke("JYReconnection", 0.1f);
+            }
+            else if (SendDataList.Count > 0 && SendDataList[SendDataList.Count - 1].SendJson.getInt("c") != data.SendJson.getInt("c") || SendDataList.Count == 0 && jyWebClient.DataBase1 != null && jyWebClient.DataBase1.SendJson.getInt("c") != data.SendJson.getInt("c"))
+            {
+                SendDataList.Add(data);
+            }
         }
     }
     DateTime time;
@@ -593,29 +613,36 @@ public class JYWebClient : MonoBehaviour
                     int rs = jsonData.getInt("rs");
                     if (rs == -99)
                     {
-                        if (httpClient.DataBase1.Type == httpType.game)
+                        lock (lockObj)
                         {
-                            // For session loss on game, a LoginRecData is put first and the failed
-                            // request second, each with a new mid.
-                            SendDataList.Insert(0, new LoginRecData());
-                            jsonData = SendDataList[0].SendJson;
-                            jsonData.setValue("reconnect", true);
-                            jsonData.setValue("sid", SDKInterface.sId);
+                            bool isRecData = httpClient.DataBase1.Type == httpType.game || httpClient.DataBase1.Type == httpType.chat;
+                            if (httpClient.DataBase1.Type == httpType.game)
+                            {
+                                // For session loss on game, a LoginRecData is put first and the failed
+                                // request second, each with a new mid.
+                                SendDataList.Insert(0, new LoginRecData());
+                                jsonData = SendDataList[0].SendJson;
+                                jsonData.setValue("reconnect", true);
+                                jsonData.setValue("sid", SDKInterface.sId);
+                                jsonData.setValue("mid", DateTime.Now.Ticks.ToString() + jsonData.getString("c"));
+                            }
+                            else if (httpClient.DataBase1.Type == httpType.chat)
+                            {
+                                jsonData.setValue("c", 600005);
+                                jsonData.setValue("user_id", GameData.role.id);
+                                jsonData.setValue("user_name", GameData.role.name);
+                                jsonData.setValue("reconnect", true);
+                                jsonData.setValue("mid", DateTime.Now.Ticks.ToString() + jsonData.getString("c"));
+                                SendDataList.Insert(0, new ChatRecData(jsonData));
+                            }
+                            if (isRecData)
+                            {
+                                SendDataList[0].SendJson = jsonData;
+                            }
+                            jsonData = httpClient.DataBase1.SendJson;
                             jsonData.setValue("mid", DateTime.Now.Ticks.ToString() + jsonData.getString("c"));
+                            SendDataList.Insert(isRecData ? 1 : 0, httpClient.DataBase1);
                         }
-                        else if (httpClient.DataBase1.Type == httpType.chat)
-                        {
-                            jsonData.setValue("c", 600005);
-                            jsonData.setValue("user_id", GameData.role.id);
-                            jsonData.setValue("user_name", GameData.role.name);
-                            jsonData.setValue("reconnect", true);
-                            jsonData.setValue("mid", DateTime.Now.Ticks.ToString() + jsonData.getString("c"));
-                            SendDataList.Insert(0, new ChatRecData(jsonData));
-                        }
-                        SendDataList[0].SendJson = jsonData;
-                        jsonData = httpClient.DataBase1.SendJson;
-                        jsonData.setValue("mid", DateTime.Now.Ticks.ToString() + jsonData.getString("c"));
-                        SendDataList.Insert(1, httpClient.DataBase1);
                     }
                     else if (rs == -602)
                     {
@@ -637,14 +664,20 @@ public class JYWebClient : MonoBehaviour
                     {
                         // For rs -104 the request is put back at the head of the queue, so it is
                         // sent again after this result is delivered.
-                        SendDataList.Insert(0, httpClient.DataBase1);
+                        lock (lockObj)
+                        {
+                            SendDataList.Insert(0, httpClient.DataBase1);
+                        }
                     }
                     else if (rs == -1007)
                     {
                         Debug.Log("rs：" + rs);
                         // For rs -1007 all pending work is dropped before the re-login prompt.
-                        ResultList.Clear();
-                        SendDataList.Clear();
+                        lock (lockObj)
+                        {
+                            ResultList.Clear();
+                            SendDataList.Clear();
+                        }
                         isLoginError = true;
                         httpClient.DataBase1 = null;
                         jyWebClient.IsSend = true;
@@ -682,7 +715,10 @@ public class JYWebClient : MonoBehaviour
 
             // For a transport error the request goes back to the head of the queue, and ReSend
             // runs it after the five-second delay in Update.
-            SendDataList.Insert(0, jyWebClient.DataBase1);
+            lock (lockObj)
+            {
+                SendDataList.Insert(0, jyWebClient.DataBase1);
+            }
             isShowWaitingPanel = true;
             isReSend = true;
         }
