@@ -64,6 +64,7 @@ public class LanternManager : MonoBehaviour
         }
         else
         {
+            isRun = false;
             Invoke("Del", 3);
         }
     }
