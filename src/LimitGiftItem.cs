@@ -181,10 +181,10 @@ public class LimitGiftItem : MonoBehaviour
 			count++;
 		}
 		if (info.exp_reward_givevip > 0) {
-			// The VIP entry skips the page check and is parented under tempsObj[2] instead of the
-			// grid.
+			// The VIP entry is built only on its page and is parented under the grid.
+			if (count >= index * 5 && count < index * 5 + 5) {
 			GameObject gift1 = Instantiate (tempsObj [3]) as GameObject;
-			gift1.transform.parent = tempsObj [2].transform;
+			gift1.transform.parent = tempsObj [0].transform;
 			gift1.transform.localScale = Vector3.one;
 			gift1.transform.localPosition = new Vector3 (0, 0, -1);
 			gift1.name = ToolManager.NumToString (count, 2);
@@ -195,6 +195,7 @@ public class LimitGiftItem : MonoBehaviour
 				num = info.exp_reward_givevip
 			}
 			);
+			}
 			count++;
 		}
 
