@@ -94,9 +94,16 @@ public class LimitGiftManager :ManagerBase
 
 	public void Show ()
 	{
-		// Builds a row for every matching gift each time, without clearing earlier rows or using
-		// currPage.
-		for (int i = 0; i < rsInfos.Count; i++) {
+		// Clears earlier rows, then builds rows for the two gifts of currPage.
+		for (int j = lgItem [1].transform.childCount - 1; j >= 0; j--) {
+			Transform old = lgItem [1].transform.GetChild (j);
+			if (old == lgItem [0].transform) {
+				continue;
+			}
+			old.parent = null;
+			Destroy (old.gameObject);
+		}
+		for (int i = currPage * 2; i < rsInfos.Count && i < currPage * 2 + 2; i++) {
 
 			if (InitGift.giftTypes.ContainsKey (rsInfos [i].id)) {
 				GameObject items = Instantiate (lgItem [0]) as GameObject;
