@@ -65,7 +65,7 @@ public class LingQuJangLiInfo : MonoBehaviour {
 		panel[0].GetComponent<UIGrid> ().RepositionByAll ();
 		
 		// Reads giveItem outside the null check, so giveItem must be set when this runs.
-		if (ZhengXieContentInfo.giveItem.RewardGoods.Count == 0)
+		if (ZhengXieContentInfo.giveItem.RewardGoods.Count == 0 && panel[0].transform.childCount > 0)
 		{
 			// With no goods, only the stone cell or no cell is present; it is moved to x = 100.
 			Vector3 v = panel[0].transform.GetChild(0).localPosition;
