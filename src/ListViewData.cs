@@ -65,8 +65,8 @@ public class ListViewData : MonoBehaviour {
 	// 销毁data元素
 	public void DestoryData()
 	{
-		// Uses count, so count must not change between InitInstall and this call.
-		for(int i = 0 ;i< count;i++)
+		// Destroys every element that InitInstall created, whatever count is now.
+		for(int i = 0 ;install != null && i< install.Length;i++)
 		{
 			Destroy(install[i]);
 		}
