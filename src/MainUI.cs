@@ -41,7 +41,7 @@ public class MainUI : ManagerBase
 	public static bool updateData {
 		
 		get {
-			return updateData;
+			return false;
 		}
 		set {
 			if (GameData.mainMange.main != null) {
