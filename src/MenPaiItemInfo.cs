@@ -103,7 +103,7 @@ public class MenPaiItemInfo : ManagerBase {
 		roleLabel[5].text = string.Format("体力{0}/{1}",GameData.role.tl,GameData.role.tlsx);
 		roleLabel[6].text = string.Format("精力{0}/{1}",GameData.role.jl,GameData.role.jlsx);
 		
-		if(GameData.MyBuilds!=null)
+		if(GameData.MyBuilds!=null && GameData.MyBuilds.Count > 0)
 		{
 			
 			if(GameData.MyBuilds[BuildingType.JiuGuan].reapCdEnd > 0)
