@@ -27,8 +27,8 @@ public abstract class MyAnimate : MonoBehaviour
 	public void setAlpha(GameObject obj,float value)
 	{
 		mPanel = obj.GetComponent<UIPanel>();
-		// mWidget keeps its value from an earlier call when a panel is found, so that earlier
-		// widget is faded instead of this panel.
+		// mWidget is cleared when a panel is found, so only this panel is faded.
+		mWidget = null;
 		if(mPanel == null)
 		{
 			mWidget = obj.GetComponentInChildren<UIWidget>();
