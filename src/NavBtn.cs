@@ -211,13 +211,13 @@ public class NavBtn : MonoBehaviour
                 dm.uiPath = parm[2].ToString();
             }
 
-            // Dictionary.Add throws if the group already has a panel registered.
-            currPanel.Add(((NavBtn)parm[1]).group, new NavBtnItem()
+            // The group's record is replaced if the group already has a panel registered.
+            currPanel[((NavBtn)parm[1]).group] = new NavBtnItem()
             {
                 NavBtn = (NavBtn)parm[1],
                 NavNum = ((NavBtn)parm[1]).navNum,
                 Panel = tmp
-            });
+            };
 
             NavPanelBase npb = tmp.GetComponent<NavPanelBase>();
             if (npb != null)
