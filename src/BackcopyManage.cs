@@ -94,6 +94,9 @@ public class BackcopyManage : ManagerBase {
 			//遍历大关卡列表 单项格式：大关1ID,状态值;
 			for(int i = 0;i < bigGateInfos.Length; i++){
 				string[] bigGateInfo = bigGateInfos[i].Split(',');
+				if(bigGateInfo.Length < 2){
+					continue;
+				}
 				//转换为精英战类型
 				JingYing temp = GetJY(bigGateInfo[0]+1);
 				// Stages are grouped under their region by duplicateId; a new FuBen is created the

@@ -547,13 +547,17 @@ public class NavLoading : ManagerBase {
 		if (rs == 1)
 		{
 			
-			// Any entry whose second field is above 0 marks the role as PVE; each entry needs at
-			// least two comma fields.
+			// Any entry whose second field is above 0 marks the role as PVE; entries with fewer
+			// than two comma fields are skipped.
 			string[] strs = json.getString("result").Split(';');
 
 			foreach (var str in strs) 
             {
 				string[] _string = str.Split(',');
+				if (_string.Length < 2)
+				{
+					continue;
+				}
 				
 				if (int.Parse(_string[1]) > 0)
 				{
@@ -671,11 +675,11 @@ public class NavLoading : ManagerBase {
             DuelSystemInfo.lastRanking = json.getInt("loc");
             DuelSystemInfo.isHaveReward = json.getInt("getBox") == 1 ? true : false;
             Ranking[] rankingArr = Ranking.GetArray(json, "rankList");
+            DuelSystemInfo.Ranking.Clear();
 
             for (int i = 0; i < rankingArr.Length; i++)
             {
-                // Rankings are grouped by type and appended, so entries from earlier loads stay in
-                // the lists.
+                // Rankings are grouped by type; entries from earlier loads are cleared first.
                 if (!DuelSystemInfo.Ranking.ContainsKey(rankingArr[i].type))
                 {
                     DuelSystemInfo.Ranking.Add(rankingArr[i].type, new List<Ranking>());
@@ -801,12 +805,13 @@ public class NavLoading : ManagerBase {
             }
 
             string prop = json.getString("towerProp");
-            // A non-empty towerProp needs at least three comma fields; IBProp is appended to,
-            // never cleared.
+            // A non-empty towerProp needs at least three comma fields; IBProp is cleared before
+            // the new entries are added.
             if (prop.Length > 0)
             {
                 //正邪系统 随机增益BUFF
                 string[] towerProp = prop.Split(',');
+                ZhengXieContentInfo.IBProp.Clear();
                 for (int i = 0; i < 3; i++)
                 {
                     ZhengXieContentInfo.IBProp.Add(new InfiniteBattleProp(towerProp[i]));

@@ -37,8 +37,6 @@ public class GameStart : IDisposable
 		// The loading chain adds the treasure table to these once per process and throws on a repeat.
 		DiggerTempInfo.dicList.Clear();
 		DiggerTempInfo.list.Clear();
-		// The loading chain appends the duel ranking (702015) to this once per login.
-		DuelSystemInfo.Ranking.Clear();
 	}
 
 	/// <summary>Fails the test when the game logged an exception while it ran.</summary>
