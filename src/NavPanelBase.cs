@@ -53,7 +53,10 @@ public class NavPanelBase : MonoBehaviour
 	}
     public void NavToPrf()
     {
-        Btns[NavLevel[level]].OnMouseDown();
+        if (NavLevel[level] >= 0 && NavLevel[level] < Btns.Length)
+        {
+            Btns[NavLevel[level]].OnMouseDown();
+        }
         NavLevel[level] = 0;
     }
     /// <summary>
@@ -61,16 +64,16 @@ public class NavPanelBase : MonoBehaviour
     /// </summary>
     public void NavToPanel(NavPanelBase np)
     {
-        if (NavLevel[level] >= 0)
+        if (NavLevel[np.level] >= 0)
         {
             for (int i = 0; i < np.panels.Length; i++)
             {
                 // Assumes every child panel is already loaded; a null entry here throws.
-                np.panels[i].gameObject.SetActive(np.panels[i].level == NavLevel[level]);
-                if (np.panels[i].level == NavLevel[level])
+                np.panels[i].gameObject.SetActive(np.panels[i].level == NavLevel[np.level]);
+                if (np.panels[i].level == NavLevel[np.level])
                 {
                     NavToPanel(np.panels[i]);
-                    SetBtnShow(i);
+                    np.SetBtnShow(i);
                 }
             }
         }
