@@ -63,6 +63,7 @@ public class NumberController : MonoBehaviour
         if (mNodeRoot == null)
         {
             mNodeRoot = NGUITools.AddChild(gameObject).transform;
+            mNodeRoot.name = "nodeRoot";
         }
         int len = mNumberValue.Length;
         // Width is the cells plus the gaps: 3 digits of size 20 with a gap of 4 give 3*20+2*4 =
