@@ -351,6 +351,9 @@ public class GamePatchLoadSystem : MonoBehaviour
         if (webClient.IsBusy)
         {
             webClient.CancelAsync();
+            webClient = new WebClient();
+            webClient.DownloadProgressChanged += webClient_DownloadProgressChanged;
+            webClient.DownloadFileCompleted += webClient_DownloadCompleted;
         }
         //当前下载状态
         mLoadState = loadState._Load_None_;
@@ -375,6 +378,9 @@ public class GamePatchLoadSystem : MonoBehaviour
         if (webClient.IsBusy)
         {
             webClient.CancelAsync();
+            webClient = new WebClient();
+            webClient.DownloadProgressChanged += webClient_DownloadProgressChanged;
+            webClient.DownloadFileCompleted += webClient_DownloadCompleted;
         }
 
         if (mUI)

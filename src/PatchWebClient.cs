@@ -20,6 +20,8 @@ public class PatchWebClient
         if (webClient.IsBusy)
         {
             webClient.CancelAsync();
+            webClient = new WebClient();
+            init();
         }
 
         Debug.Log("开始下载" + url);
@@ -31,6 +33,8 @@ public class PatchWebClient
         if (webClient.IsBusy)
         {
             webClient.CancelAsync();
+            webClient = new WebClient();
+            init();
         }
 
         mProgressChangeCall = proc;
