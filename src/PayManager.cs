@@ -97,9 +97,9 @@ public class PayManager : SwitchPage
         vipSprite[2].spriteName = string.Format("sVip{0}", GameData.role.vip / 10);
         vipSprite[3].gameObject.SetActive(true);
         vipSprite[3].spriteName = string.Format("sVip{0}", GameData.role.vip % 10);
-        // The target tier's tens digit is shown or hidden by the role's own tier, not by the
-        // target tier.
-        vipSprite[0].gameObject.SetActive(GameData.role.vip >= 10);
+        // The target tier's tens digit is shown or hidden by the target tier, not by the
+        // role's own tier.
+        vipSprite[0].gameObject.SetActive(info.exp_autoReward_givevip >= 10);
         vipSprite[0].spriteName = string.Format("sVip{0}", info.exp_autoReward_givevip / 10);
         vipSprite[1].gameObject.SetActive(true);
         vipSprite[1].spriteName = string.Format("sVip{0}", info.exp_autoReward_givevip % 10);
