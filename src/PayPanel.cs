@@ -25,9 +25,9 @@ public class PayPanel : MonoBehaviour
         labText.text = string.Format("{0}元={1}元宝", MsgRoot.currPayInfo.rmb, MsgRoot.currPayInfo.point);
         for (int i = 0; i < grid.gameObject.transform.childCount; i++)
         {
-            // A Transform is passed here rather than its gameObject, so Destroy removes only the
-            // Transform component and not the child object.
-            Destroy(grid.gameObject.transform.GetChild(i));
+            // The child's gameObject is passed here so that Destroy removes the whole child
+            // object.
+            Destroy(grid.gameObject.transform.GetChild(i).gameObject);
         }
         for (int i = 0; i < MsgRoot.payTypes.Count; i++)
         {
