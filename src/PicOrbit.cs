@@ -56,10 +56,10 @@ public class PicOrbit : MonoBehaviour
     {
         foreach (PicOrbitItem item in items)
         {
-            // Only the PicOrbitItem component is destroyed, not its GameObject, and items stays
-            // non-null.
-            Destroy(item);
+            // The whole GameObject of each item is destroyed and items is emptied.
+            Destroy(item.gameObject);
         }
+        items = new PicOrbitItem[0];
         currItem = 0;
     }
 
