@@ -21,8 +21,8 @@ public class PicSwitch : MonoBehaviour
     public bool isRun               //设置是否执行
     {
         get { return _isRun; }
-        // Turning this off moves the sprite back by moveLength along moveType. moveLength does not
-        // grow in this class, so the offset stays whatever it was set to from outside.
+        // Turning this off moves the sprite back by moveLength along moveType. moveLength counts
+        // the steps taken in the current direction.
         set 
         { 
             _isRun = value;
@@ -98,14 +98,15 @@ public class PicSwitch : MonoBehaviour
                 //如果需要往上移动
                 if (isMove)
                 {
-                    // moveLength never increases in this class, so the direction only flips when
-                    // moveLength is already at moveMax.
+                    // moveLength grows by one per step, and the direction flips when it reaches
+                    // moveMax.
                     if (moveLength >= moveMax)
                     {
                         isDown = !isDown;
                         moveLength = 0;
                     }
                     SetPoint(isDown ? 1 : -1);
+                    moveLength++;
                 }
             }
             number++;
