@@ -560,8 +560,8 @@ public class ResManager : MonoBehaviour {
             clearReal(true);
     }
     /// <summary>
-    /// Unloads every pack except .gd ones, including loaded objects, empties both queues and
-    /// restarts the loader coroutine.
+    /// Unloads every pack except .gd ones, including loaded objects when isUnloadTrue is set,
+    /// empties the unload queue, keeps unfinished packs queued and restarts the loader coroutine.
     /// </summary>
     public void clearReal(bool isUnloadTrue)
     {
@@ -579,9 +579,11 @@ public class ResManager : MonoBehaviour {
         for (int j = 0; j < keys.Length; j++)
         {
             ResData temp = keys[j];
+            if (!temp.isDone)
+                mLoadList.Add(temp);
             if (temp.bundle != null && temp.resType != ResData.ResReleaseType._Release_OtherWays)
             {
-                temp.bundle.Unload(true);
+                temp.bundle.Unload(isUnloadTrue);
                 Debug.Log("释放资源!!!!! name" + temp.path);
                 mLoadedAssetMap.Remove(temp.path);
             }
