@@ -418,9 +418,9 @@ public class SZBuildingManager : ManagerBase
                 btnFunctionName[1].functionName = "Collect";
             }
             else if (currData.reapTimes == 5 || (currData.reapTimes > 5 && collectType != null && (
-                (collectType==BtnType.collect_Gold && currData.reapTimes < GameData.VipInfos[GameData.role.vip].reapTimesA) ||
-                (collectType == BtnType.collect_Stone && currData.reapTimes < GameData.VipInfos[GameData.role.vip].reapTimesB) ||
-                (collectType==BtnType.collect_XiuLian&&currData.reapTimes<GameData.VipInfos[GameData.role.vip].reapTimesC)
+                (collectType==BtnType.collect_Gold && currData.reapTimes < 5+GameData.VipInfos[GameData.role.vip].reapTimesA) ||
+                (collectType == BtnType.collect_Stone && currData.reapTimes < 5+GameData.VipInfos[GameData.role.vip].reapTimesB) ||
+                (collectType==BtnType.collect_XiuLian&&currData.reapTimes<5+GameData.VipInfos[GameData.role.vip].reapTimesC)
                 )))
             {
                 zsItem[0].SetActive(false);
@@ -643,8 +643,8 @@ public class SZBuildingManager : ManagerBase
     }
     public void Collect()
     {
-        // This uses 5 plus the VIP extra as the limit, while ReloadUI compares against the VIP
-        // value alone. Any change to the limits should keep both checks in step.
+        // This uses 5 plus the VIP extra as the limit, the same as ReloadUI. Any change to the
+        // limits should keep both checks in step.
         if (szUpData.data.reapTimes == 5 || (szUpData.data.reapTimes > 5 && collectType != null && (
                (collectType==BtnType.collect_Gold && szUpData.data.reapTimes < 5+GameData.VipInfos[GameData.role.vip].reapTimesA) ||
                (collectType==BtnType.collect_Stone && szUpData.data.reapTimes < 5+GameData.VipInfos[GameData.role.vip].reapTimesB) ||
