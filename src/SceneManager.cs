@@ -184,13 +184,14 @@ public class SceneManager
             {
                 scene = mSceneData[name];
             }
-            // An unknown name gets a bare SceneData with a null resPath, so the Split below throws
-            // for it.
+            // An unknown name gets a bare SceneData whose resPath is the name itself, so it is
+            // loaded by that name when a load type is given; type -1 loads nothing.
             if (scene == null)
             {
                 scene = new SceneData();
                 scene.sceneName = name;
                 scene.isNeedQuickLoad = -1;
+                scene.resPath = name;
             }
 
             curScene = scene;
