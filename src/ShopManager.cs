@@ -50,7 +50,7 @@ public class ShopItem : MonoBehaviour, ITipsBase {
         }
 
         // With discount == 1, slot 1 holds the normal price and slot 0 the discounted one;
-        // otherwise slot 0 holds the normal price alone.
+        // otherwise slot 1 holds the normal price alone.
         if (item.discount == 1) {
             // 没活动价格
             if (item.exp_price_subgold > 0) {
@@ -74,12 +74,12 @@ public class ShopItem : MonoBehaviour, ITipsBase {
         }
         else {
             if (item.exp_price_subgold > 0) {
-                currency[0].spriteName = "Gold_0";
-                priceNum[0].text = item.exp_price_subgold.ToString();
+                currency[1].spriteName = "Gold_0";
+                priceNum[1].text = item.exp_price_subgold.ToString();
             }
             else if (item.exp_price_subpoint > 0) {
-                currency[0].spriteName = "YuanBao_1";
-                priceNum[0].text = item.exp_price_subpoint.ToString();
+                currency[1].spriteName = "YuanBao_1";
+                priceNum[1].text = item.exp_price_subpoint.ToString();
             }
         }
 
