@@ -121,10 +121,10 @@ public class ShopPageManager : ManagerBase {
                 if (page) {
                     page.mManager = this;
                     mLeftSelectCall = page.onButton;
-                    // The page index also selects the left button and the page's tab here, unlike
+                    // The first left button and the page's first tab are selected here, unlike
                     // creteUI, which uses NavLevel[1].
-                    switchToButton(mCurShowPageIndex);
-                    page.onTitleButton(mCurShowPageIndex);
+                    switchToButton(0);
+                    page.onTitleButton(0);
                 }
             }
             else {
@@ -150,6 +150,10 @@ public class ShopPageManager : ManagerBase {
                 // parm[0] is the page index passed to createRes; it decides which slot receives
                 // the instance.
                 int index = (int)parm[0];
+                if (mPageObj[index] != null) {
+                    Destroy(obj);
+                    return;
+                }
                 mPageObj[index] = obj;
                 mPageObj[index].transform.parent = mContentNode;
                 mPageObj[index].transform.localScale = Vector3.one;
@@ -167,6 +171,9 @@ public class ShopPageManager : ManagerBase {
                         // NavLevel[1] is reset after first use, so later loads open on tab 0.
                         NavPanelBase.NavLevel[1] = 0;
                     }
+                }
+                else {
+                    mPageObj[index].SetActive(false);
                 }
             }
         }
