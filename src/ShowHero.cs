@@ -48,11 +48,11 @@ public class ShowHero : ShowFigure {
 			}
 		}
 		
-		// showHero can hold fewer than icons.Length entries on the last page, and indexing it past
-		// its count throws.
+		// showHero can hold fewer than icons.Length entries on the last page; icons past its count
+		// are skipped.
 		for(int i =0 ;i <icons.Length ;i ++)
 		{
-			if(showHero[i] != null)
+			if(i < showHero.Count && showHero[i] != null)
 			{
 				icons[i].showHero = showHero[i];
 				icons[i].show = this;
@@ -172,9 +172,8 @@ public class ShowHero : ShowFigure {
 	}
 	public void Down()
 	{
-		// Moves on while the current page start is inside the list, so it can step to one page
-		// past the last.
-		if(now * 5 < GameData.heros.Length)
+		// Moves on only while the next page start is inside the list.
+		if((now + 1) * 5 < GameData.heros.Length)
 		{
 			now = now+1;
 			ResetHeros();
