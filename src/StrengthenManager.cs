@@ -113,6 +113,7 @@ public class StrengthenManager : ManagerBase
 					ReloadGoods (4);
 					isBook = true;
 				} else {
+					books.Clear ();
 					isBook = false;
 				}
 				if (SelectItem != null) {
@@ -426,6 +427,9 @@ public class StrengthenManager : ManagerBase
 
 	public void CreatItemstrengthCO ()
 	{
+		if (SelectItem == null || SelectItem.goods == null) {
+			return;
+		}
 		if (SelectItem.goods.itemLevel == ToolManager.GetMaxLevel ()) {
 			if (books.Count > 0) {
 				books.RemoveAt (books.Count - 1);
@@ -664,9 +668,9 @@ public class StrengthenManager : ManagerBase
 		for (int i = 0; i < tfCount; i++) {
 			hei.Add (proObj [1].transform.GetChild (i).gameObject);
 		}
-		// count is computed but the loop runs to gridCount.
+		// The loop runs to count, so surplus rows are visited too and get empty goods.
 		int count = Mathf.Max (hei.Count, gridCount);
-		for (int i = 0; i < gridCount; i++) {
+		for (int i = 0; i < count; i++) {
 			GameObject goodsItem = null;
 			if (i < hei.Count) {
 				goodsItem = hei [i];
