@@ -181,7 +181,10 @@ public class TGShowHero : MonoBehaviour
             }
 
             HeroObject data = GameData.GetHeroData(hero.baseId);
-            levelImg.show(hero.level);
+            if (levelImg != null)
+            {
+                levelImg.show(hero.level);
+            }
             heroLab[8].text = string.Format("{0}", hero.specialLv > 0 ? ("(+" + hero.specialLv + "级)") : string.Empty);
             heroLab[1].text = string.Format("{0}/{1}", GameData.heros.Length, GameData.role.wjsx);
             switch (hero.attType)
