@@ -22,6 +22,7 @@ public class CouJiaManager : ManagerBase
         else
         {
             isCallback = false;
+            ReloadRole();
         }
     }
     void Update()

@@ -26,6 +26,7 @@ public class TiGuanManager : ManagerBase
         else
         {
             isCallback = false;
+            ReloadRole();
         }
 
         ShowTxt();
