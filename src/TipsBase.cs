@@ -163,6 +163,8 @@ public class TipsBase : MonoBehaviour
 		{ 
 			tips.gameObject.SetActive(true);
 		}
+		
+		isLoading = false;
 	}
 
 	/// <summary>
