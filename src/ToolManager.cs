@@ -264,6 +264,7 @@ public class ToolManager
                 OnDo(_destroyPanel.BtnType);
             }
             ClosePrefabUI();
+            currBtnTypeInfo = btnType;
         }
 
         // page is a comma-separated list of ints copied into NavLevel in order; with no page every
@@ -315,7 +316,7 @@ public class ToolManager
         if (PrefabList.Count > 0)
         {
             BtnTypeInfo _types = PrefabList[PrefabList.Count - 1];
-            PrefabList.Remove(_types);
+            PrefabList.RemoveAt(PrefabList.Count - 1);
             ClosePrefabUI();
             OpenPrefabUI(_types.type);
         }
