@@ -61,8 +61,8 @@ public class TuPoItemInfo : ManagerBase
 				heroType [0].spriteName = attTypeAndType [1].ToString ();
 				heroType [1].spriteName = attTypeAndType [0].ToString ();
         }
-        // Reads nowHero.qual outside the null check above.
-        if (qualdb != null) {
+        // Reads nowHero.qual outside the block above, so it repeats the null check.
+        if (qualdb != null && nowHero != null) {
             switch (nowHero.qual) {
             case 1:
                 qualdb.spriteName = "NewUI_v001_rw_bs";
