@@ -468,7 +468,7 @@ public class UIScaleGrid : MonoBehaviour {
 
 			// With a page size of 3 and 10 children, indexes below 3 give cell 1, and indexes 7
 			// and up give 10 - 1 - 1 = 8.
-			int dragIndex = 0;
+			int dragIndex = mDragToIndex;
 			if(mDragToIndex < mDragMaxCountInOnePage)
 			{
 				dragIndex = mDragMaxCountInOnePage / 2;
