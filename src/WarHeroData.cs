@@ -54,6 +54,7 @@ public class WarHeroData : EEJsonObjectInterface
         json.getValue("actorType", out this.actorType);
         json.getValue("hp", out this.hp);
         json.getValue("maxHp", out this.maxHp);
+        json.getValue("xp", out this.xp);
         json.getValue("battleType", out this.battleType); 
         json.getValue("lastHp", out this.lastHp);
         json.getValue("hpPer", out this.hpPer);
