@@ -325,7 +325,7 @@ public class WarObject : MonoBehaviour{
     /// </summary>
     public void StarMove()
     {
-        // va is only logged; toGoal is set whatever the distance. tempLcoal must be set before
+        // va becomes the move goal; toGoal is set whatever the distance. tempLcoal must be set before
         // this is called.
         if (Math.Abs(tempLcoal[0] - width) > moveWidth)
         {
@@ -340,6 +340,7 @@ public class WarObject : MonoBehaviour{
                 va = formation.formationAll[tempLcoal[0]][tempLcoal[1] - 1].transform.position;
             }
             Debug.Log(tempLcoal[0] + "移动" + va.x + "" + va.z);
+            moveGoal = va;
 
         }
         toGoal = true;
