@@ -64,6 +64,7 @@ public class WorkshopRecastUI : MonoBehaviour
         {
             mDestFragments[i].setData(null);
         }
+        mCreateBtn.SetActive(false);
 
         if (GameData.allGoods.ContainsKey(data.equipId))
         {
