@@ -81,7 +81,7 @@ public class WorkshopSystem : UIInterface {
         // The destination layer is consumed once; a later load without setting it again looks up
         // layer 0.
         mDestUILayer = 0;
-        if (mLayer == null) {
+        if (mLayer == null || !getIsOpen()) {
             return;
         }
         if (resObj) {
