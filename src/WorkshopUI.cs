@@ -150,7 +150,10 @@ public class WorkshopUI : MonoBehaviour {
                 for (int j = 0; j < mItems.Count; j++) {
                     mItems[j].mIndex = j;
                 }
-                if (mCurSelectIndex == i) {
+                if (mCurSelectIndex > i) {
+                    mCurSelectIndex--;
+                }
+                else if (mCurSelectIndex == i) {
                     mCurSelectIndex = -1;
                     if (mCreateUI != null) {
                         mCreateUI.setData(null);
@@ -187,8 +190,8 @@ public class WorkshopUI : MonoBehaviour {
                 removeEquip(id);
             }
             else {
-                // Indexes with mCurSelectIndex, so it expects a valid selection here.
-                if (id.Equals(mDataRef[mCurSelectIndex].equipId)) {
+                // Indexes with mCurSelectIndex only when a valid selection exists.
+                if (mCurSelectIndex >= 0 && mCurSelectIndex < mDataRef.Count && id.Equals(mDataRef[mCurSelectIndex].equipId)) {
                     onSelecteEquip(mCurSelectIndex);
                 }
             }
