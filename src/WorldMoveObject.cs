@@ -109,7 +109,7 @@ public class WorldMoveObject : MonoBehaviour {
 
                 // Snaps to the exact destination only when the callback returns true.
                 if (mOnMoveEndCall != null && mOnMoveEndCall.Invoke()) {
-                    mTrans.position = mDestPos;
+                    mTrans.position = new Vector3(mDestPos.x, Terrain.activeTerrain.SampleHeight(mDestPos), mDestPos.z);
                 }
             }
             else {
