@@ -145,8 +145,7 @@ public class WorldPathSystem : MonoBehaviour{
      
     /// <summary>
     /// Builds the list of points from the one after from through to, inclusive, stepping toward to.
-    /// For example, from 5 to 2 gives 4, 3, 2. If from equals to, the direction is -1 and the loop
-    /// never reaches to + direction, so callers should avoid equal values.
+    /// For example, from 5 to 2 gives 4, 3, 2. If from equals to, the list stays empty.
     /// </summary>
     public void createPath(int from ,int to)
     {
@@ -195,6 +194,10 @@ public class WorldPathSystem : MonoBehaviour{
     public void moveByPath(int from , int to)
     {
         createPath(from, to);
+        if (mMovePath.Count == 0)
+        {
+            return;
+        }
         if (mContrlObj != null)
         {
             pathPointData cur = getPathPoint(mCurIndex);
