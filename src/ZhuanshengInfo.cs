@@ -23,9 +23,10 @@ public class ZhuanshengInfo : DataBase {
                     {
                         if (GameData.BBGoods[j].baseId.Equals(goodsList[i].baseId))
                         {
-                            // RemoveAt does not step j back, so the entry right after a removed
-                            // one is not checked in that pass.
+                            // RemoveAt shifts later entries down, so j is stepped back to check
+                            // the entry that moved into this slot.
                             GameData.BBGoods.RemoveAt(j);
+                            j--;
                         }
                     }
                 }
