@@ -899,6 +899,11 @@ public class CombatTests : GameStart
 		Assert.DoesNotContain(GameData.BBGoods, g => g.baseId == "2800011" || g.baseId == "4800201");
 		Assert.Equal(0, Held("digger", "2800011") + Held("digger", "4800201"));
 		Assert.Equal("0", dig.labText[3].text);
+		// The dig refreshes the world map's name plates: building 2's keeps its title and loses
+		// its dig mark, its last map spent.
+		ShowNameUI plate = world.builds.worldBuild.Find(b => b.name == "2").GetComponentsInChildren<ShowNameUI>(true)[0];
+		Assert.True(Run(() => !plate.diggerIcon.activeSelf), "the name plate never refreshed");
+		Assert.Equal("build2", plate.nameString);
 
 		// Fighting it: the keeper's fight, then back to the dig screen.
 		boss.onBattle();
