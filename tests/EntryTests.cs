@@ -159,6 +159,8 @@ public class EntryTests : GameStart
 		Assert.True(Run(() => Application.loadedLevelName == "Login1"));
 		LoginToManor("rover");
 		Assert.Equal("Rov", GameData.role.name);
+		// After three logins the duel ranking of the role's bracket lists it once.
+		Assert.Single(DuelSystemInfo.Ranking[DuelSystemInfo.type], row => row.name == "Rov");
 	}
 
 	/// <summary>Sends a game request with code c.</summary>
