@@ -116,6 +116,13 @@ public class ItemTests : GameStart
 		strengthen.StrengthenGoods();
 		Assert.Contains("Choose a book", Message());
 		Press(CellOf(strengthen.proObj[1], "1401101"));
+		// A book chosen for the book slot is left out when the sword is picked and strengthened.
+		Press(row.goodsItem[0]);
+		strengthen.StrengthenGoods();
+		Assert.True(Run(() => GameData.SSGoods.Find(x => x.baseId == "1101101").itemLevel == 10));
+		Assert.Contains(GameData.BBGoods, x => x.baseId == "1401101");
+		Press(row.goodsItem[3]);
+		Press(CellOf(strengthen.proObj[1], "1401101"));
 		strengthen.StrengthenGoods();
 		Assert.True(Run(() => !GameData.BBGoods.Exists(x => x.baseId == "1401101")));
 		Assert.Equal(51, GameData.SSGoods.Find(x => x.baseId == "1401101").exp);
