@@ -98,6 +98,7 @@ public class ShopTests : GameStart
 
 		main.showVip();
 		Assert.True(Run(() => Goods("Healing salve") != null), "the shop never listed its goods");
+		Assert.Equal("200", Goods("Healing salve").priceNum[1].text);
 		ShopManager page = Object.FindObjectOfType<ShopManager>();
 		Press(Goods("Healing salve").gameObject);
 		page.onBuy();
