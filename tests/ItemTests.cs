@@ -273,6 +273,11 @@ public class ItemTests : GameStart
 		Click(recast.mEquipFragments[0]);
 		Click(recast.mEquipFragments[0]);
 		Assert.True(recast.mCreateBtn.activeSelf);
+		Click(product);
+		Assert.False(recast.mCreateBtn.activeSelf);
+		Click(recast.mEquipFragments[0]);
+		Click(recast.mEquipFragments[0]);
+		Assert.True(recast.mCreateBtn.activeSelf);
 		recast.exChange();
 		Assert.True(Run(() => GameData.CPGoods.Exists(x => x.baseId == "4501103")));
 		Assert.Equal(1, GameData.CPGoods.Find(x => x.baseId == "4501101").num);
