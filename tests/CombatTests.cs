@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 28-35 from the manor: the stage screen and its gates, the battle replay, the elite passes,
+/// From the manor: the stage screen and its gates, the battle replay, the elite passes,
 /// the tower, digging, the halls, the retainers and the duel. Screens are built as their prefabs hold
 /// them (only the fields the code uses); the battle's blank clips get their events from the test.
 /// </summary>
@@ -90,7 +90,7 @@ public class CombatTests : GameStart
 		Send("{\"c\":100005,\"select\":\"1,1\",\"name\":\"" + name + "\",\"resName\":\"10011\"}");
 	}
 
-	#region Job 28: stages
+	#region Stages
 
 	/// <summary>The stage screen (StageChooseSystem's uiRoot) with its act cell template.</summary>
 	static GameObject BuildStageChoose()
@@ -315,7 +315,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 29: battle replay and result
+	#region Battle replay and result
 
 	/// <summary>
 	/// A fighter model (HeroObject/&lt;ModelTemplate.modeName&gt;): the fighter, its state node,
@@ -602,7 +602,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 30: elite dungeon
+	#region Elite dungeon
 
 	/// <summary>
 	/// The elite dungeon (BtnType pve): the region cards, the four passes of a region and the
@@ -754,7 +754,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 31: endless tower
+	#region Endless tower
 
 	/// <summary>
 	/// The tower (BtnType infiniteBattle): its start page (skip offer) and its fight page.
@@ -848,7 +848,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 32: digging
+	#region Digging
 
 	/// <summary>
 	/// The dig screen (BtnType digger): the three hoes' dig buttons and counts, and its four find
@@ -923,7 +923,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 33: rival halls
+	#region Rival halls
 
 	/// <summary>
 	/// What the scene TiGuan holds: TiGuanManager with its purse labels, the rivals' grid and the
@@ -982,7 +982,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 34: retainers
+	#region Retainers
 
 	/// <summary>
 	/// The retainers screen (BtnType menKe): the lord's card, three retainer places, their buttons
@@ -1061,7 +1061,7 @@ public class CombatTests : GameStart
 
 	#endregion
 
-	#region Job 35: duel
+	#region Duel
 
 	/// <summary>A rival's card: name, level, power digits and six hero places.</summary>
 	static DuelItem BuildDuelCard(GameObject parent, string name)

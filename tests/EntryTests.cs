@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4, 6, 44 and 45 from the start: creating a role in xuanren, staying connected, the game
+/// From the start: creating a role in xuanren, staying connected, the game
 /// settings, and a new role's first guide and story.
 /// </summary>
 public class EntryTests : GameStart

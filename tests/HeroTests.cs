@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12-19, the heroes, each from the manor against the server stand-in: formation, feeding,
+/// The heroes, each from the manor against the server stand-in: formation, feeding,
 /// lottery, hero wanted, souls, skill upgrade, talents, rebirth.
 /// </summary>
 public class HeroTests : GameStart

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 20-27 from the manor: backpack, equipment, strengthen, wash, evolve, melt, workshop and
+/// From the manor: backpack, equipment, strengthen, wash, evolve, melt, workshop and
 /// skill-book pages. The role starts with the gear, bag and pages of NewRoleItems.
 /// </summary>
 public class ItemTests : GameStart

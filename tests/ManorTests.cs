@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7-11 from the manor: the world map and back, a building's upgrade, the levy, the big meal,
+/// From the manor: the world map and back, a building's upgrade, the levy, the big meal,
 /// the profile with stamina, energy and gold bought.
 /// </summary>
 public class ManorTests : GameStart
@@ -27,7 +27,7 @@ public class ManorTests : GameStart
 	}
 
 	/// <summary>
-	/// Job 7: from the manor into scene shijie, a locked building ignored, the opened one in the next
+	/// From the manor into scene shijie, a locked building ignored, the opened one in the next
 	/// area walked to point by point (202001 each), its stages opened, then back to the manor.
 	/// </summary>
 	[Fact]
@@ -57,7 +57,7 @@ public class ManorTests : GameStart
 	}
 
 	/// <summary>
-	/// Job 8: the tavern's upgrade spends gold and starts the build timer, the timer is finished for
+	/// The tavern's upgrade spends gold and starts the build timer, the timer is finished for
 	/// yuanbao after the pay note, and the next upgrade without the gold is refused with its message.
 	/// </summary>
 	[Fact]
@@ -101,7 +101,7 @@ public class ManorTests : GameStart
 	}
 
 	/// <summary>
-	/// Job 9: tavern, smithy and bureau each levy (gold, stone, prestige), cool down, are hurried for
+	/// Tavern, smithy and bureau each levy (gold, stone, prestige), cool down, are hurried for
 	/// yuanbao after the pay note and levy again; the tavern's forced levy after its fifth is bought,
 	/// and one past it refused.
 	/// </summary>
@@ -182,7 +182,7 @@ public class ManorTests : GameStart
 	}
 
 	/// <summary>
-	/// Job 10: the tavern's big meal: noon eaten, reopened for the evening meal, the wine taken, and
+	/// The tavern's big meal: noon eaten, reopened for the evening meal, the wine taken, and
 	/// reopened with nothing offered again.
 	/// </summary>
 	[Fact]
@@ -258,7 +258,7 @@ public class ManorTests : GameStart
 	}
 
 	/// <summary>
-	/// Job 11: the profile opens from the top bar; stamina is bought (none owned: using sends
+	/// The profile opens from the top bar; stamina is bought (none owned: using sends
 	/// nothing) and used, energy and a gold pack are bought, and the bar and profile labels follow.
 	/// </summary>
 	[Fact]

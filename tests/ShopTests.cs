@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 40-43 from the manor: tasks and achievements, gifts, the shop and recharge with VIP. The
+/// From the manor: tasks and achievements, gifts, the shop and recharge with VIP. The
 /// screens are built as their prefabs hold them (only the fields the code uses).
 /// </summary>
 public class ShopTests : GameStart

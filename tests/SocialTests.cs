@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 36-39 from the manor, with other roles made over the wire: friends and enemies, finding and
+/// From the manor, with other roles made over the wire: friends and enemies, finding and
 /// adding a friend, mail, world chat and notices.
 /// </summary>
 public class SocialTests : GameStart

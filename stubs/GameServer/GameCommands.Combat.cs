@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the fights: stages, elite dungeon, tower, digging, halls, retainers, duel (jobs 28-35).
+// Stand-in for the game's server: the fights: stages, elite dungeon, tower, digging, halls, retainers, duel.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: role creation, staying connected, guide and story (jobs 4, 6, 44, 45).
+// Stand-in for the game's server: role creation, staying connected, guide and story.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

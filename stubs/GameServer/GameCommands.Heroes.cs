@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the hero commands: formation, feeding, lottery, wanted, souls, skills, talents, rebirth (jobs 12-19).
+// Stand-in for the game's server: the hero commands: formation, feeding, lottery, wanted, souls, skills, talents, rebirth.
 using System;
 using System.Collections.Generic;
 using System.Linq;

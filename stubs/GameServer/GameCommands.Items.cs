@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the item commands: backpack, equipment, strengthen, wash, evolve, melt, workshop, book fragments (jobs 20-27).
+// Stand-in for the game's server: the item commands: backpack, equipment, strengthen, wash, evolve, melt, workshop, book fragments.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

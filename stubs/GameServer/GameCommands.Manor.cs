@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the manor's commands: world map, buildings, levy, meals, profile (jobs 7-11).
+// Stand-in for the game's server: the manor's commands: world map, buildings, levy, meals, profile.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: tasks, gifts, the shop, recharge and VIP (jobs 40-43).
+// Stand-in for the game's server: tasks, gifts, the shop, recharge and VIP.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: friends, mail and the chat channel (jobs 36-39).
+// Stand-in for the game's server: friends, mail and the chat channel.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
