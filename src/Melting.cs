@@ -447,7 +447,8 @@ public class MeltingSystem : UIInterface
         MeltingGetDataMessageForReceive meltingGetDataMessageForReceive = new MeltingGetDataMessageForReceive();
         if (meltingGetDataMessageForReceive.Receive(json))
         {
-            // The new item is merged by baseId, so a stack adds num; otherwise it is appended.
+            // The new item is merged by baseId: a held stack takes the reply's num, the stack's new
+            // count; otherwise it is appended.
             Goods goods = GameData.BBGoods.Find(delegate(Goods x) { return x.baseId.Equals(meltingGetDataMessageForReceive.item.baseId); });
 
             if (goods == null)
