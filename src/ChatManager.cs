@@ -46,21 +46,20 @@ public class ChatManager : ManagerBase
         {
             cm = ToolManager.prefabPanel.GetComponent<ChatManager>();
         }
-        if (cm != null)
+        // Trims the oldest entries so the count after the Add is chatMsgLength; e.g. 20 stored
+        // with a limit of 20 removes one.
+        if (chatMsgs.Count >= chatMsgLength)
         {
-            // Trims the oldest entries so the count after the Add is chatMsgLength; e.g. 20 stored
-            // with a limit of 20 removes one.
-            if (chatMsgs.Count >= chatMsgLength)
+            // With the panel open, cm.list is in step with chatMsgs and loses the same items.
+            if (cm != null)
             {
-                // Runs only with the panel open, so cm.list is assumed to be in step with
-                // chatMsgs; with the panel closed the history grows without trimming.
                 for (int i = 0; i <= chatMsgs.Count - chatMsgLength; i++)
                 {
                     Destroy(cm.list[i]);
                 }
                 cm.list.RemoveRange(0, chatMsgs.Count - chatMsgLength + 1);
-                chatMsgs.RemoveRange(0, chatMsgs.Count - chatMsgLength + 1);
             }
+            chatMsgs.RemoveRange(0, chatMsgs.Count - chatMsgLength + 1);
         }
 
         chatMsgs.Add(info);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
@@ -189,6 +190,7 @@ public class SocialTests : GameStart
 	public void AChatLineUsesAHornAndOtherLinesAndNoticesArriveThroughThePoll()
 	{
 		MakeRole("bo", "Bo");
+		Role("bo").items.First(i => Text(i.AsObject(), "baseId") == "4602000")["num"] = 1 + ChatManager.chatMsgLength;
 		Send("{\"c\":603001,\"content\":\"Anyone for a duel?\",\"chatType\":1}");
 		MainUI main = EnterSocialManor();
 		GameCommands.RoleInfo ann = Role(Player);
@@ -213,6 +215,17 @@ public class SocialTests : GameStart
 		Assert.Equal(new[] { "Hello all", "Anyone for a duel?" }, ChatManager.chatMsgs.ConvertAll(m => m.content));
 		Assert.Equal("Bo:", chat.list[1].GetComponent<ChatItemInfo>().taskItem[0].text);
 		Assert.Equal("Double gold today", LanternManager.lanternManager.labText.text);
+
+		// Lines that come while the chat is closed still keep the history to chatMsgLength.
+		BuildFriendScreens();
+		PressBuildingPanelButton(BtnType.friend);
+		Assert.True(Run(() => ToolManager.prefabPanel != null && ToolManager.prefabPanel.GetComponent<FriendManager>() != null), "the chat never closed");
+		for (int i = 0; i < ChatManager.chatMsgLength; i++)
+		{
+			SendAs("bo", "{\"c\":603001,\"content\":\"Line " + i + "\",\"chatType\":1}");
+		}
+		NextPoll(() => ChatManager.chatMsgs[ChatManager.chatMsgs.Count - 1].content == "Line " + (ChatManager.chatMsgLength - 1));
+		Assert.Equal(ChatManager.chatMsgLength, ChatManager.chatMsgs.Count);
 	}
 
 	// ---- roles and the server's facts ----
