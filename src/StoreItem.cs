@@ -45,17 +45,18 @@ public class StoreItem : MonoBehaviour
 	public void SetData()
 	{
 		this.icon.aynascMainTexture = IconManager.getEquipIcon(this.st.itemName);
-		// A positive gold price wins; otherwise the point price is shown even if it is zero.
+		// A positive gold price wins; otherwise the point price is shown even if it is zero. jq is
+		// the gold icon and yb the point icon.
 		if (this.st.exp_price_subgold > 0)
 		{
 			this.sl.text = this.st.exp_price_subgold.ToString();
-			this.yb.SetActive(true);
-			this.jq.SetActive(false);
+			this.yb.SetActive(false);
+			this.jq.SetActive(true);
 		}
 		else
 		{
-			this.jq.SetActive(true);
-			this.yb.SetActive(false);
+			this.jq.SetActive(false);
+			this.yb.SetActive(true);
 			this.sl.text = this.st.exp_price_subpoint.ToString();
 		}
 		if (this.st.hot == 1)
@@ -66,8 +67,7 @@ public class StoreItem : MonoBehaviour
 		{
 			this.rm.SetActive(false);
 		}
-		// A discount overwrites the price text set above. The icon pairing here is the reverse of
-		// the normal price branch: a discounted gold price turns on jq, not yb.
+		// A discount overwrites the price text set above, with the same icon pairing.
 		if (this.st.discount == 1)
 		{
 			this.dz.SetActive(true);

@@ -141,6 +141,7 @@ public class ShopTests : GameStart
 		Assert.True(Run(() => Application.loadedLevelName == "DJSC"), "the store scene never loaded");
 		StoreMang store = BuildStore();
 		Assert.True(Run(() => store.grid.GetComponentsInChildren<StoreItem>().Any(i => i.isShow)), "the store never selected its first goods");
+		Assert.All(store.grid.GetComponentsInChildren<StoreItem>(), i => Assert.Equal(i.st.exp_price_subgold > 0, i.jq.activeSelf));
 		store.SendGet();
 		Assert.True(Run(() => GameData.role.gd == gold - 600), "the store never sold");
 		Assert.Equal((gold - 600).ToString(), store.moeny.text);
