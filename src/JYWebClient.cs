@@ -340,15 +340,6 @@ public class JYWebClient : MonoBehaviour
                 Debug.Log(e.Error.Message);
 
             }
-            else
-            {
-                // For every type except game, a transport error drops the whole queue.
-                // ExecReconnection then puts back only the message that was in flight.
-                lock (lockObj)
-                {
-                    sendList[httpClient.Type].Clear();
-                }
-            }
             lock (lockObj)
             {
                 ExecReconnection(httpClient);
