@@ -77,8 +77,8 @@ public class BackcopyManage : ManagerBase {
 	public void GetBigJY(EEJson json){
 
 		//init subui
+		WaitingLoad.closeShow();
 		if(json.getInt("rs") == 1){
-			WaitingLoad.closeShow();
 			GameData.backcopyJson = json;
 			GameData.fbData.Clear();
 			ui.setContentRealShow(nowContent);
