@@ -375,8 +375,9 @@ public class AnimationController : MonoBehaviour {
 			 	 // elsewhere before any darkening starts.
 			 	 camera.cullingMask = mSaveCameraMask;
 			}
-			mIsShadow = false;
 		}
+		// This controller's darkening has ended even while another one keeps the camera dark.
+		mIsShadow = false;
 		changeLayer(gameObject.transform.parent.gameObject,mSaveLayer);
 		foreach(GameObject obj in mDestTarget)
 		{
