@@ -191,9 +191,9 @@ public class HeroEquiManager : ManagerBase {
 			}
 
 			ShowText(temp);
+			proObj [9].SetActive (!(temp.goods == null));
+			proObj [10].SetActive (temp.goods == null);
 		}
-		proObj [9].SetActive (!(temp.goods == null));
-		proObj [10].SetActive (temp.goods == null);
 		Debug.Log ("点击装备");
 
 	}
