@@ -37,9 +37,8 @@ public class HeroLotterySystem : UIInterface {
 	private void createEffect(UnityEngine.Object resObj, params object[] parm)
 	{
 		UILayerRoot pRoot 					= EEUIRoot.getLayer(mDestUILayer);
-		mDestUILayer						= 0;
-		// Resources that finish loading after the panel already exists are dropped. Each callback
-		// clears mDestUILayer after reading it.
+		// Resources that finish loading after the panel already exists are dropped. The layer is kept
+		// for the panel; createUI clears mDestUILayer after reading it.
 		if(mUI != null || pRoot == null)
 		{
 			return;
