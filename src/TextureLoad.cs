@@ -61,7 +61,7 @@ public class TextureLoad : MonoBehaviour {
                         break;
                     case "2DTextures/BuildTitle":
                         url = IconManager.BuildTitleResPath;
-                        resPath = IconManager.getRoleImgPath();
+                        resPath = IconManager.getNameTitlePath();
                         break;
                     case "2DTextures/backCopyName":
                         url = IconManager.BackcopyNameResPath;
