@@ -133,10 +133,10 @@ public class InterimShop : ManagerBase
             }
             temp.SetActive(true);
         }
-        Invoke("SortGoodsPanel", 0.1f);
-        // CancelInvoke with no arguments also cancels the SortGoodsPanel call just scheduled and
-        // any timer from an earlier Show.
+        // CancelInvoke with no arguments cancels any timer from an earlier Show before the sort is
+        // scheduled.
         CancelInvoke();
+        Invoke("SortGoodsPanel", 0.1f);
         switch (item.id)
         {
             case "100201":
