@@ -127,7 +127,7 @@ public abstract class MyAnimate : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Unlike the other End methods this only stops the tween and sets no final rotation.
+	/// Like the other End methods this stops the tween and sets the final rotation, dst in Euler angles.
 	/// </summary>
 	public void  EndExchangeRotate(int name , Vector3 dst)
 	{
@@ -136,6 +136,7 @@ public abstract class MyAnimate : MonoBehaviour
 		{
 			clip.enabled = false;
 		}
+		mObjects[name].transform.localRotation = Quaternion.Euler(dst);
 	}
 
 	public TweenPosition exchangePosition(int name , Vector3 cur , Vector3 dst , float time ,float delay)
