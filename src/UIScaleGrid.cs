@@ -289,8 +289,8 @@ public class UIScaleGrid : MonoBehaviour {
 	
 	
 	public void RepositionByAll (int count){
-		// count shifts every child by count cells along the line axis; the direction depends on
-		// sorted and arrangement.
+		// count shifts every child by count cells further along the line axis, whatever sorted and
+		// arrangement are.
 		Transform myTransform = transform;
 		int aX = 0;
 		int aY = 0;
@@ -308,7 +308,7 @@ public class UIScaleGrid : MonoBehaviour {
 	            float depth = t.localPosition.z;
 	            t.localPosition = arrangement == Arrangement.Horizontal ?
 	                    new Vector3(cellWidth * (aX+count), -cellHeight * aY, 0f) :
-	                    new Vector3(cellWidth * aY, -cellHeight * (aX - count), 0f);
+	                    new Vector3(cellWidth * aY, -cellHeight * (aX + count), 0f);
 				if (++aX >= maxPerLine && maxPerLine > 0){
 	                aX = 0;
 	                ++aY;
@@ -319,7 +319,7 @@ public class UIScaleGrid : MonoBehaviour {
 	            Transform t = myTransform.GetChild(i);
 				
 	            float depth = t.localPosition.z;
-    			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * (aX-count), -cellHeight * aY, 0 ) : new Vector3( cellWidth * aY, -cellHeight * (aX+count), 0 );
+    			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * (aX+count), -cellHeight * aY, 0 ) : new Vector3( cellWidth * aY, -cellHeight * (aX+count), 0 );
 				if (++aX >= maxPerLine && maxPerLine > 0){
 	                aX = 0;
 	                ++aY;
